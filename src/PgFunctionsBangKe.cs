@@ -677,6 +677,7 @@ namespace HosPrinter.BangKe
                     ht.Add(dreader.GetName(i), dreader.GetValue(i));
                 }
             }
+            dreader.Close();
             return ht;
         }
 
@@ -704,6 +705,7 @@ namespace HosPrinter.BangKe
                     ht.Add(dreader.GetName(i), dreader.GetValue(i));
                 }
             }
+            dreader.Close();
             return ht;
         }
 
@@ -1186,6 +1188,7 @@ namespace HosPrinter.BangKe
                     tab.Add(dreader.GetName(i), dreader.GetValue(i));
                 }
             }
+            dreader.Close();
             return tab;
         }
 

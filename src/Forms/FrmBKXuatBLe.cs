@@ -7,7 +7,6 @@ using OTH.ClsPostgres;
 using OTH.Common;
 using OTH.Model;
 using OTH.Adapter.Common;
-using MessageBoxAdv;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI.Tab;

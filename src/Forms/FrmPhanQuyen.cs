@@ -3,6 +3,7 @@ using Ctrl;
 using Janus.Windows.Common;
 using Janus.Windows.ExplorerBar;
 using OTH;
+using ClsPostgres = OTH.ClsPostgres;
 using System;
 using System.Data;
 using System.Windows.Forms;

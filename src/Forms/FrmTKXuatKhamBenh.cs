@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using HosPrinter.BangKe.CLSAdapter;
 using HosPrinter.BangKe.Reports;
 using OTH;
+using ClsPostgres = OTH.ClsPostgres;
 using OTH.Adapter;
 using OTH.Adapter.Common;
 using System.Linq;

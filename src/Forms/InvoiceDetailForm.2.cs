@@ -1,5 +1,6 @@
 using Janus.Windows.GridEX;
 using OTH;
+using ClsPostgres = OTH.ClsPostgres;
 using OTH.Adapter.Common;
 using OTH.Common;
 using OTH.Entity.Common;

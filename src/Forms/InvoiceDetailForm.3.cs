@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using OTH;
+using ClsPostgres = OTH.ClsPostgres;
 using OTH.Common;
 using OTH.Entity.HosPrinter;
 using OTH.Forms.SelectItem;

@@ -55,12 +55,12 @@ namespace HosPrinter.BangKe.Forms
 
                 // The database is written only when the row is not already marked printed. The
                 // grid cell is set either way so the list shows it at once.
-                if (dgDs.GetValue("dain")?.ToString() != "1")
+                if (detailGrid.GetValue("dain")?.ToString() != "1")
                 {
                     UpdateDain(txtSoHD.Text, 1);
                 }
-                dgDs.GetRow().Cells["dain"].Value = 1;
-                dgDs.UpdateData();
+                detailGrid.GetRow().Cells["dain"].Value = 1;
+                detailGrid.UpdateData();
 
                 ctrlbtn.btnThem.Select();
             }
@@ -73,13 +73,13 @@ namespace HosPrinter.BangKe.Forms
 
                 InPhieuThu(dtInPhieuThu, "Printer_XuatBanLe_PhieuThu", "Xuất bán lẻ");
 
-                if (dgDs.GetValue("dain")?.ToString() != "1")
+                if (detailGrid.GetValue("dain")?.ToString() != "1")
                 {
                     UpdateDain(txtSoHD.Text, 1);
                 }
 
-                dgDs.GetRow().Cells["dain"].Value = 1;
-                dgDs.UpdateData();
+                detailGrid.GetRow().Cells["dain"].Value = 1;
+                detailGrid.UpdateData();
 
                 ctrlbtn.btnThem.Select();
             }
@@ -189,13 +189,13 @@ namespace HosPrinter.BangKe.Forms
                 XtraRPT.Xtra.SetPara("soct", "Số HĐ: " + txtSoHD.Text);
 
                 XtraRPT.Xtra.SetPara("hotenbn", "Họ tên bệnh nhân: " + txtHoTenBN.Text.Trim().ToUpper());
-                XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + numTuoi.Value.ToString() + (mcboDVTuoi.Value?.ToString() != "1" ? mcboDVTuoi.Text : ""));
-                XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + mcboGT.Text);
+                XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + ageBox.Value.ToString() + (ageUnitCombo.Value?.ToString() != "1" ? ageUnitCombo.Text : ""));
+                XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + genderCombo.Text);
 
                 XtraRPT.Xtra.SetPara("diachi", "Địa chỉ: " + txtDiaChi.Text);
                 XtraRPT.Xtra.SetPara("bacsi", "Bán theo toa bác sĩ: " + txtHoTenBS.Text);
 
-                XtraRPT.Xtra.SetPara("chandoan", "Chẩn đoán: " + txtKQCDoan.Text);
+                XtraRPT.Xtra.SetPara("chandoan", "Chẩn đoán: " + diagnosisResultBox.Text);
 
                 XtraRPT.Xtra.SetPara("tongtienchu", "Tiền ghi bằng chữ: " + tienchu);
                 XtraRPT.Xtra.SetPara("tongtienchu", "Tiền ghi bằng chữ: " + tienchubh);
@@ -256,7 +256,7 @@ namespace HosPrinter.BangKe.Forms
             if (dtDL.DefaultView.ToTable().Rows.Count > 0)
             {
                 fPrintC21 = new Reports.FrmPrintReport(strThang, strNam, "xkp", "", "", strTendvCP);
-                fPrintC21.ShowPrintC21(strTenSoYTe, strTenBV, "xkp", txtSoHD.Text, tendiachi, txtKQCDoan.Text.Trim(), strTenKhoCP, ClsCommon.TextNgay(cboNgay.Value), txtHoTenBN.Text, reportTitle, dtDL.DefaultView.ToTable());
+                fPrintC21.ShowPrintC21(strTenSoYTe, strTenBV, "xkp", txtSoHD.Text, tendiachi, diagnosisResultBox.Text.Trim(), strTenKhoCP, ClsCommon.TextNgay(cboNgay.Value), txtHoTenBN.Text, reportTitle, dtDL.DefaultView.ToTable());
                 fPrintC21.MdiParent = MdiParent;
                 fPrintC21.strSoHD = txtSoHD.Text;
                 // Sends one collated copy straight to the printer. Start and end page 0 mean all
@@ -290,7 +290,7 @@ namespace HosPrinter.BangKe.Forms
                 fPrintMauSo7Nghien.MdiParent = MdiParent;
                 fPrintMauSo7Nghien.Show();
                 fPrintMauSo7Nghien.strSoHD = txtSoHD.Text;
-                f.Close();
+                StatusWindow.Close();
                 Cursor = Cursors.Default;
             }
             //Mau 7 phieu thuoc HT
@@ -316,7 +316,7 @@ namespace HosPrinter.BangKe.Forms
                 fPrintMauSo7HuongTT.strSoHD = txtSoHD.Text;
                 fPrintMauSo7HuongTT.Show();
 
-                f.Close();
+                StatusWindow.Close();
                 Cursor = Cursors.Default;
             }
             #endregion

@@ -8,7 +8,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 using HosPrinter.BangKe.CLSAdapter;
-using ClsCommon = OTH.Common.ClsCommon;
 using ClsExtensionMethods = OTH.Common.ClsExtensionMethods;
 using CmdPgSQL = OTH.ClsPostgres.CmdPgSQL;
 using HOSSytem = OTH.Model.HOSSytem;

@@ -1,0 +1,56 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using OTH.Entity.Common;
+using OTH.Model;
+using OTH.XForms.HosPrinter;
+
+namespace HosPrinter.BangKe
+{
+    /// <summary>
+    /// Main window: an MDI container whose menu strip mnuMedicine opens each screen as an MDI child.
+    /// FrmPhanQuyen reads the rights list from this menu strip by its name.
+    /// </summary>
+    public class FrmMain : Form
+    {
+        readonly Janus.Windows.Common.VisualStyleManager vsManager = new Janus.Windows.Common.VisualStyleManager();
+        readonly MenuStrip mnuMedicine = new MenuStrip { Name = "mnuMedicine" };
+        readonly ELogin login = callForm.login;
+        readonly string tenSoYTe = HOSSytem.GetThamSo("tensyt");
+        readonly string tenBV = HOSSytem.GetThamSo("tenbv");
+
+        public FrmMain()
+        {
+            Text = "Bán lẻ - Bảng kê - " + tenBV;
+            IsMdiContainer = true;
+            WindowState = FormWindowState.Maximized;
+            Size = new Size(1280, 860);
+            vsManager.ColorSchemes.Add(new Janus.Windows.Common.JanusColorScheme());
+            MainMenuStrip = mnuMedicine;
+            Controls.Add(new StatusStrip
+            {
+                Items = { new ToolStripStatusLabel(login.hoten + " | " + login.tendv + " | " + login.tenkho + " | " + login.ngaylv.ToString("dd/MM/yyyy")) }
+            });
+            Controls.Add(mnuMedicine);
+        }
+
+        ToolStripMenuItem Menu(string name, string text)
+        {
+            ToolStripMenuItem top = new ToolStripMenuItem(text) { Name = name };
+            mnuMedicine.Items.Add(top);
+            return top;
+        }
+
+        static void Item(ToolStripMenuItem top, string name, string text, Func<Form> create)
+        {
+            top.DropDownItems.Add(new ToolStripMenuItem(text, null, (s, e) => Open(top.Owner.FindForm(), create())) { Name = name });
+        }
+
+        static void Open(Form parent, Form child)
+        {
+            child.MdiParent = parent;
+            child.WindowState = FormWindowState.Maximized;
+            child.Show();
+        }
+    }
+}
