@@ -1476,7 +1476,8 @@ namespace HosPrinter.BangKe.Classes
                         strSQL += CNTonKho(r["mahh"]?.ToString() ?? "", r["giavat"], r["giaban"], r["handung"]?.ToString() ?? "", dSoLuong, strThang, strNam, strMaKhoCP, r["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa);
                     }
                 }
-                DeleteTemp("", strMaKhoCP, strLoaixn, strTenMay, pTrans);
+                strSQL += DeleteTemp("", strMaKhoCP, strLoaixn, strTenMay, pTrans);
+                CmdPgSQL.ExecuteSQL(strSQL, pTrans);
                 pTrans.Commit();
             }
             catch (Exception ex)
