@@ -9,7 +9,7 @@ using OTH.XForms.HosPrinter;
 
 namespace HosPrinter.BangKe
 {
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()

@@ -34,7 +34,7 @@ namespace HosPrinter.BangKe.Tests
         /// <summary>The start's login, then the adapter as the form's constructor makes it.</summary>
         void Open()
         {
-            typeof(XKXuatBLAdapter).Assembly.GetType("HosPrinter.BangKe.Program").GetMethod("Login").Invoke(null, null);
+            Program.Login();
             login = callForm.login;
             OptionPrinterRunMode options = callForm.PrinterRunAs == V_PrinterRunAs.Nhathuoc ? HisObj.OptionPrinter.Nhathuoc : HisObj.OptionPrinter.Khoaduoc;
             mode = options.V_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa.Co ? V_QuanlyKhoTheoLoHangHoa.Co : V_QuanlyKhoTheoLoHangHoa.Khong;
