@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using OTH.Entity.Common;
 using OTH.Model;
 using OTH.XForms.HosPrinter;
+using HosPrinter.BangKe.Forms;
 
 namespace HosPrinter.BangKe
 {
@@ -32,6 +33,23 @@ namespace HosPrinter.BangKe
                 Items = { new ToolStripStatusLabel(login.hoten + " | " + login.tendv + " | " + login.tenkho + " | " + login.ngaylv.ToString("dd/MM/yyyy")) }
             });
             Controls.Add(mnuMedicine);
+
+            bool nhaThuoc = callForm.PrinterRunAs == V_PrinterRunAs.Nhathuoc;
+            ToolStripMenuItem banLe = Menu("mnuBanLe", "Xuất bán lẻ");
+            Item(banLe, "mnuXuatBanLe", "Phiếu xuất bán lẻ", () => new InvoiceDetailForm(vsManager, login.khoaduoc, login.hoten, login.ngaylv,
+                login.thangkt, login.namkt, tenSoYTe, tenBV, login.madv, login.tendv, login.khochan, login.khocp, login.tenkho,
+                login.taikhoanlv, login.tenmay, callForm.PrinterRunAs));
+            Item(banLe, "mnuMoKhoaBanLe", "Mở khóa chứng từ bán lẻ", () => new FrmMoKhoCTXuatBL(vsManager, login.thangkt, login.namkt,
+                login.ngaylv, login.taikhoanlv, login.tenmay, login.khocp));
+            ToolStripMenuItem baoCao = Menu("mnuBaoCao", "Báo cáo");
+            Item(baoCao, "mnuBKXuatBanLe", "Bảng kê xuất bán lẻ", () => new FrmBKXuatBLe(vsManager, nhaThuoc ? 0 : 1, login.ngaylv,
+                login.thangkt, login.namkt, login.madv, login.tendv, login.khocp, tenSoYTe, tenBV));
+            Item(baoCao, "mnuTKXuatKhamBenh", "Thống kê xuất khám bệnh", () => new FrmTKXuatKhamBenh(vsManager, 0, login.ngaylv,
+                login.thangkt, login.namkt, tenSoYTe, tenBV, login.madv, login.tendv, login.khochan, login.khocp,
+                login.taikhoanlv, login.tenmay));
+            ToolStripMenuItem heThong = Menu("mnuHeThong", "Hệ thống");
+            Item(heThong, "mnuPhanQuyen", "Phân quyền", () => new FrmPhanQuyen(Janus.Windows.Common.VisualStyle.Office2010, login.madv,
+                login.khocp, 1, "PRINTER"));
         }
 
         ToolStripMenuItem Menu(string name, string text)

@@ -9,13 +9,11 @@ using Janus.Windows.GridEX;
 using Janus.Windows.Common;
 using System.Data.OleDb;
 using OTH;
-using OTH.ClsFox;
 using OTH.ClsPostgres;
 using OTH.Entity.HosPrinter;
 using OTH.Common;
 using OTH.XForms.HosPrinter;
 using OTH.Adapter.Common;
-using OTH.Adapter.QRCodeReader;
 using Status;
 using ControlButton;
 namespace HosPrinter.BangKe.Forms

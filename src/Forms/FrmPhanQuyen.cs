@@ -8,7 +8,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using OTH.ClsPostgres;
-using OTH.SQL;
 using OTH.Common;
 using InheritableBoolean = Janus.Windows.GridEX.InheritableBoolean;
 

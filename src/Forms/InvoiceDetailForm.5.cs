@@ -6,18 +6,11 @@ using CrystalDecisions.Shared;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using OTH;
-using OTH.Adapter.Business.His_MedicinManagement;
 using OTH.Adapter.Common;
-using OTH.Adapter.Model;
-using OTH.Adapter.Model.Thuoc;
 using OTH.Common;
 using OTH.Entity.HosFees;
 using OTH.Model;
-using OTH.SQL;
 using OTH.XForms;
-using OTH.XForms.Common.Mssql;
-using OTH.Security;
-using OTH.XForms.Common;
 using OTH.PAY.ViettinBank.QRCode;
 using OTH.ClsPostgres;
 
