@@ -162,6 +162,23 @@ namespace HosPrinter.BangKe.Tests
             for (int i = 0; i < times; i++) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        /// <summary>
+        /// Logs in as the start does, shows the main window and opens the screen of the menu item with the given
+        /// name; returns the new MDI child.
+        /// </summary>
+        public static Form OpenFromMenu(string itemName)
+        {
+            Program.Login();
+            FrmMain main = new FrmMain();
+            main.Show();
+            Pump();
+            ToolStripMenuItem item = main.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
+                .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == itemName);
+            item.PerformClick();
+            Pump();
+            return main.MdiChildren.Last();
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).First();
