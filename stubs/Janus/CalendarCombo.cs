@@ -28,6 +28,21 @@ namespace Janus.Windows.CalendarCombo
             Format = DateTimePickerFormat.Custom;
             accepted = base.Value;
             ApplyFormat();
+            Janus.Windows.GridEX.BoundItem.ShowNullAs(this, "Value", DateTime.MinValue);
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                Binding binding = e.Element as Binding;
+                if (e.Action == System.ComponentModel.CollectionChangeAction.Add && binding != null)
+                {
+                    binding.Parse += (s2, c) =>
+                    {
+                        if (isNullDate && c.Value is DateTime)
+                        {
+                            c.Value = DBNull.Value;
+                        }
+                    };
+                }
+            };
         }
 
         public new string CustomFormat
@@ -63,7 +78,7 @@ namespace Janus.Windows.CalendarCombo
 
         /// <summary>
         /// The date shown. DateTime.MinValue (what a binding to a null field gives) makes the box
-        /// blank; dates outside MinDate..MaxDate are brought inside.
+        /// blank, and such a box writes null back; dates outside MinDate..MaxDate are brought inside.
         /// </summary>
         public new DateTime Value
         {

@@ -108,6 +108,9 @@ namespace Janus.Windows.GridEX
 
         internal GridEX Owner { get; set; }
         internal DataGridViewColumn GridColumn { get; set; }
+        internal Type DataType { get; set; }
+        internal bool Editable { get; set; }
+        internal bool IsCheck { get; set; }
     }
 
     public class GridEXColumnCollection : Collection<GridEXColumn>
@@ -241,11 +244,14 @@ namespace Janus.Windows.GridEX
         private GridEXLayout layout;
         private object dataSource;
         private CurrencyManager cm;
+        private IBindingList boundList;
         private int lastCount;
         private object lastCurrent;
         private InheritableBoolean totalRow;
         private InheritableBoolean rowHeaders;
         private bool columnAutoResize;
+        private bool fitting;
+        private bool binding;
 
         public GridEX()
         {
@@ -265,13 +271,22 @@ namespace Janus.Windows.GridEX
             grid.DataError += (s, e) => e.ThrowException = false;
             grid.Click += (s, e) => OnClick(e);
             grid.Sorted += (s, e) => UpdateSortOrder();
-            grid.CurrentCellDirtyStateChanged += (s, e) =>
+            grid.CellPainting += PaintCheckBox;
+            grid.CellMouseClick += (s, e) =>
             {
-                if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewCheckBoxCell)
+                if (e.Button == MouseButtons.Left)
                 {
-                    grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                    ToggleCheckBox(e.RowIndex, e.ColumnIndex);
                 }
             };
+            grid.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Space && grid.CurrentCell != null)
+                {
+                    ToggleCheckBox(grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex);
+                }
+            };
+            grid.Resize += (s, e) => FitColumns();
             grid.Scroll += (s, e) => totalBar.Invalidate();
             grid.ColumnWidthChanged += (s, e) => totalBar.Invalidate();
             totalBar = new Panel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BackColor = SystemColors.Control };
@@ -338,7 +353,7 @@ namespace Janus.Windows.GridEX
             set
             {
                 columnAutoResize = value;
-                grid.AutoSizeColumnsMode = value ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                FitColumns();
             }
         }
 
@@ -349,6 +364,7 @@ namespace Janus.Windows.GridEX
             {
                 rowHeaders = value;
                 grid.RowHeadersVisible = value == InheritableBoolean.True;
+                FitColumns();
             }
         }
 
@@ -526,12 +542,14 @@ namespace Janus.Windows.GridEX
                         editable = false;
                         break;
                     default:
-                        editable = column.Selectable && gridColumn is DataGridViewCheckBoxColumn;
+                        editable = column.Selectable && column.IsCheck;
                         break;
                 }
-                gridColumn.ReadOnly = !editable;
+                column.Editable = editable;
+                gridColumn.ReadOnly = column.IsCheck || !editable;
                 gridColumn.Visible = column.Visible;
             }
+            FitColumns();
             totalBar.Invalidate();
         }
 
@@ -558,10 +576,42 @@ namespace Janus.Windows.GridEX
 
         private void Bind()
         {
+            // Reading BindingContext may make the form's context, which calls back here.
+            if (binding)
+            {
+                return;
+            }
+            binding = true;
+            try
+            {
+                BindNow();
+            }
+            finally
+            {
+                binding = false;
+            }
+        }
+
+        private void BindNow()
+        {
+            IBindingList list = dataSource == null ? null : ListBindingHelper.GetList(dataSource) as IBindingList;
+            if (!ReferenceEquals(list, boundList))
+            {
+                if (boundList != null)
+                {
+                    boundList.ListChanged -= KeepPositionInList;
+                }
+                boundList = list;
+                if (boundList != null)
+                {
+                    // Subscribed before the CurrencyManager is made, so that it runs first.
+                    boundList.ListChanged += KeepPositionInList;
+                }
+            }
             if (cm != null)
             {
-                cm.ListChanged -= OnListChanged;
                 cm.PositionChanged -= OnPositionChanged;
+                cm.ListChanged -= OnListChanged;
             }
             grid.DataSource = null;
             grid.Columns.Clear();
@@ -576,8 +626,8 @@ namespace Janus.Windows.GridEX
                 BuildColumns(cm.GetItemProperties());
                 grid.DataSource = dataSource;
                 ApplyColumnState();
-                cm.ListChanged += OnListChanged;
                 cm.PositionChanged += OnPositionChanged;
+                cm.ListChanged += OnListChanged;
             }
             UpdateTotalBar();
             CheckRowCount();
@@ -601,24 +651,12 @@ namespace Janus.Windows.GridEX
                     continue;
                 }
                 Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                DataGridViewColumn gridColumn;
-                if (column.CheckBox || type == typeof(bool))
+                DataGridViewColumn gridColumn = new DataGridViewTextBoxColumn();
+                column.DataType = type;
+                column.IsCheck = column.CheckBox || type == typeof(bool);
+                if (IsNumeric(type) && !column.IsCheck)
                 {
-                    DataGridViewCheckBoxColumn checkColumn = new DataGridViewCheckBoxColumn();
-                    if (type != typeof(bool))
-                    {
-                        checkColumn.TrueValue = Convert.ChangeType(1, type, CultureInfo.InvariantCulture);
-                        checkColumn.FalseValue = Convert.ChangeType(0, type, CultureInfo.InvariantCulture);
-                    }
-                    gridColumn = checkColumn;
-                }
-                else
-                {
-                    gridColumn = new DataGridViewTextBoxColumn();
-                    if (IsNumeric(type))
-                    {
-                        gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                    }
+                    gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 }
                 gridColumn.Name = column.Key;
                 gridColumn.HeaderText = column.Caption;
@@ -636,6 +674,61 @@ namespace Janus.Windows.GridEX
                 column.GridColumn = gridColumn;
                 grid.Columns.Add(gridColumn);
             }
+        }
+
+        private GridEXColumn ColumnAt(int index)
+        {
+            return index < 0 ? null : RootTable.Columns.FirstOrDefault(c => c.GridColumn != null && c.GridColumn.Index == index);
+        }
+
+        private static bool IsChecked(object value)
+        {
+            return value != null && value != DBNull.Value && Convert.ToDecimal(value, CultureInfo.InvariantCulture) != 0m;
+        }
+
+        // Check-box cells (bool columns, or numeric 0/1 columns) are drawn and toggled here.
+        private void PaintCheckBox(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            GridEXColumn column = e.RowIndex < 0 ? null : ColumnAt(e.ColumnIndex);
+            if (column == null || !column.IsCheck)
+            {
+                return;
+            }
+            e.PaintBackground(e.CellBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+            Rectangle box = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+            ControlPaint.DrawCheckBox(e.Graphics, box, (IsChecked(e.Value) ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
+            e.Handled = true;
+        }
+
+        private void ToggleCheckBox(int rowIndex, int columnIndex)
+        {
+            GridEXColumn column = rowIndex < 0 || cm == null || rowIndex >= cm.Count ? null : ColumnAt(columnIndex);
+            if (column == null || !column.IsCheck || !column.Editable || !Enabled)
+            {
+                return;
+            }
+            object item = cm.List[rowIndex];
+            bool on = !IsChecked(ReadField(item, column.Key));
+            object value = column.DataType == typeof(bool) ? on : Convert.ChangeType(on ? 1 : 0, column.DataType, CultureInfo.InvariantCulture);
+            WriteField(item, column.Key, value);
+        }
+
+        /// <summary>With ColumnAutoResize, shares the grid's width among the visible columns by their Width.</summary>
+        private void FitColumns()
+        {
+            List<DataGridViewColumn> shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+            if (!columnAutoResize || fitting || shown.Count == 0)
+            {
+                return;
+            }
+            int width = grid.ClientSize.Width - (grid.RowHeadersVisible ? grid.RowHeadersWidth : 0) - SystemInformation.VerticalScrollBarWidth - 2;
+            float weights = shown.Sum(c => c.FillWeight);
+            fitting = true;
+            foreach (DataGridViewColumn gridColumn in shown)
+            {
+                gridColumn.Width = Math.Max(20, (int)(width * gridColumn.FillWeight / weights));
+            }
+            fitting = false;
         }
 
         private static bool IsNumeric(Type type)
@@ -682,6 +775,22 @@ namespace Janus.Windows.GridEX
             }
         }
 
+        /// <summary>
+        /// When a reset (e.g. a RowFilter) leaves the current position past the end of the list, Mono's
+        /// CurrencyManager pushes that position to its bindings before moving it and fails; the
+        /// position (the manager's documented protected field) is brought into the list first.
+        /// </summary>
+        private void KeepPositionInList(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset && cm != null && cm.Position >= cm.Count)
+            {
+                ListPosition?.SetValue(cm, cm.Count - 1);
+            }
+        }
+
+        private static readonly System.Reflection.FieldInfo ListPosition =
+            typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
             totalBar.Invalidate();
@@ -698,7 +807,7 @@ namespace Janus.Windows.GridEX
         private void CheckSelection()
         {
             int row = Row;
-            object current = row < 0 ? null : cm.List[row];
+            object current = row < 0 || row >= cm.List.Count ? null : cm.List[row];
             if (!ReferenceEquals(current, lastCurrent))
             {
                 lastCurrent = current;
@@ -762,6 +871,29 @@ namespace Janus.Windows.GridEX
     /// <summary>Reads and compares the values of bound items (DataRowView or plain objects).</summary>
     internal static class BoundItem
     {
+        /// <summary>
+        /// Lets a control's bound value property take null data: the binding's Format turns null and
+        /// DBNull into nullShown (a value type property cannot take them).
+        /// </summary>
+        public static void ShowNullAs(Control control, string property, object nullShown)
+        {
+            control.DataBindings.CollectionChanged += (s, e) =>
+            {
+                Binding binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null
+                    && string.Equals(binding.PropertyName, property, StringComparison.OrdinalIgnoreCase))
+                {
+                    binding.Format += (s2, c) =>
+                    {
+                        if (c.Value == null || c.Value == DBNull.Value)
+                        {
+                            c.Value = nullShown;
+                        }
+                    };
+                }
+            };
+        }
+
         public static object Field(object item, string member)
         {
             if (item == null || string.IsNullOrEmpty(member))

@@ -113,6 +113,12 @@ namespace Janus.Windows.GridEX.EditControls
 
     public class IntegerUpDown : TextBox
     {
+        public IntegerUpDown()
+        {
+            Text = "0";
+            BoundItem.ShowNullAs(this, "Value", 0);
+        }
+
         public event EventHandler ValueChanged;
 
         public int Maximum { get; set; } = 100;
@@ -161,6 +167,7 @@ namespace Janus.Windows.GridEX.EditControls
         private readonly GridEX dropDown = new GridEX();
         private object dataSource;
         private string displayMember = "";
+        private object selectedValue;
         private bool filling;
 
         public MultiColumnCombo()
@@ -211,7 +218,7 @@ namespace Janus.Windows.GridEX.EditControls
         /// <summary>ValueMember of the selected row, null when none is selected.</summary>
         public object Value
         {
-            get { return SelectedIndex < 0 ? null : BoundItem.Field(Rows()[SelectedIndex], ValueMember); }
+            get { return selectedValue; }
             set { SelectedIndex = IndexOf(value); }
         }
 
@@ -230,10 +237,9 @@ namespace Janus.Windows.GridEX.EditControls
             {
                 return;
             }
-            if (SelectedIndex >= 0)
-            {
-                dropDown.Row = SelectedIndex;
-            }
+            IList rows = Rows();
+            selectedValue = SelectedIndex < 0 || SelectedIndex >= rows.Count ? null : BoundItem.Field(rows[SelectedIndex], ValueMember);
+            dropDown.Row = SelectedIndex;
             ValueChanged?.Invoke(this, e);
         }
 
@@ -266,6 +272,15 @@ namespace Janus.Windows.GridEX.EditControls
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                dropDown.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private IList Rows()
         {
             return dropDown.DataList ?? new object[0];
@@ -287,7 +302,7 @@ namespace Janus.Windows.GridEX.EditControls
         /// <summary>Refills the list from the rows, keeping the selected value when it is still there.</summary>
         private void Fill()
         {
-            object value = Value;
+            object value = selectedValue;
             filling = true;
             BeginUpdate();
             Items.Clear();
@@ -296,15 +311,11 @@ namespace Janus.Windows.GridEX.EditControls
                 Items.Add(Convert.ToString(BoundItem.Field(row, displayMember), CultureInfo.CurrentCulture));
             }
             EndUpdate();
-            SelectedIndex = IndexOf(value);
             filling = false;
-            if (SelectedIndex >= 0)
+            SelectedIndex = IndexOf(value);
+            if (SelectedIndex < 0 && value != null)
             {
-                dropDown.Row = SelectedIndex;
-            }
-            if (value != null && SelectedIndex < 0)
-            {
-                ValueChanged?.Invoke(this, EventArgs.Empty);
+                OnSelectedIndexChanged(EventArgs.Empty);
             }
         }
     }
@@ -320,7 +331,7 @@ namespace Janus.Windows.GridEX.EditControls
         private readonly Panel buttons;
         private readonly Button okButton;
         private readonly Button cancelButton;
-        private readonly ToolStripDropDown popup;
+        private readonly Form popup;
         private readonly List<object> checkedValues = new List<object>();
         private object dropDownDataSource;
         private bool accepted;
@@ -329,8 +340,14 @@ namespace Janus.Windows.GridEX.EditControls
         public CheckedComboBox()
         {
             box = new TextBox { ReadOnly = true, Dock = DockStyle.Fill, BackColor = SystemColors.Window };
-            Button arrow = new Button { Dock = DockStyle.Right, Width = 18, Text = "▼", TabStop = false };
+            Button arrow = new Button { Dock = DockStyle.Right, Width = 18, TabStop = false };
             arrow.Click += (s, e) => ShowDropDown();
+            arrow.Paint += (s, e) =>
+            {
+                int x = arrow.Width / 2;
+                int y = arrow.Height / 2 - 1;
+                e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 4, y), new Point(x + 4, y), new Point(x, y + 4) });
+            };
             box.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down))
@@ -348,18 +365,31 @@ namespace Janus.Windows.GridEX.EditControls
             okButton.Click += (s, e) =>
             {
                 accepted = true;
-                popup.Close();
+                popup.Hide();
             };
-            cancelButton.Click += (s, e) => popup.Close();
+            cancelButton.Click += (s, e) => popup.Hide();
             buttons = new Panel { Dock = DockStyle.Bottom, Height = 28, Padding = new Padding(2) };
             buttons.Controls.Add(okButton);
             buttons.Controls.Add(cancelButton);
-            Panel content = new Panel();
-            content.Controls.Add(list);
-            content.Controls.Add(buttons);
-            popup = new ToolStripDropDown { Padding = Padding.Empty };
-            popup.Items.Add(new ToolStripControlHost(content) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false });
-            popup.Closed += OnPopupClosed;
+            popup = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, KeyPreview = true };
+            popup.Controls.Add(list);
+            popup.Controls.Add(buttons);
+            popup.Deactivate += (s, e) => popup.Hide();
+            popup.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Enter)
+                {
+                    accepted = e.KeyCode == Keys.Enter;
+                    popup.Hide();
+                }
+            };
+            popup.VisibleChanged += (s, e) =>
+            {
+                if (!popup.Visible)
+                {
+                    OnPopupClosed();
+                }
+            };
         }
 
         protected override Size DefaultSize
@@ -464,6 +494,15 @@ namespace Janus.Windows.GridEX.EditControls
         {
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                popup.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private IList Rows()
         {
             return dropDownDataSource == null ? new object[0] : ListBindingHelper.GetList(dropDownDataSource) as IList ?? new object[0];
@@ -506,14 +545,13 @@ namespace Janus.Windows.GridEX.EditControls
                 list.Items.Add(DisplayOf(row), IsChecked(row));
             }
             accepted = false;
-            Control content = ((ToolStripControlHost)popup.Items[0]).Control;
+            list.Font = Font;
             int height = Math.Min(300, Math.Max(1, rows.Count) * list.ItemHeight + 6) + (dropDownButtonsVisible ? buttons.Height : 0);
-            content.Size = new Size(Math.Max(Width, 200), height);
-            popup.Items[0].Size = content.Size;
-            popup.Show(this, new Point(0, Height));
+            popup.Bounds = new Rectangle(PointToScreen(new Point(0, Height)), new Size(Math.Max(Width, 200), height));
+            popup.Show(FindForm());
         }
 
-        private void OnPopupClosed(object sender, ToolStripDropDownClosedEventArgs e)
+        private void OnPopupClosed()
         {
             if (accepted || !dropDownButtonsVisible)
             {

@@ -167,6 +167,15 @@ namespace Janus.Windows.UI.CommandBars
         {
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                strip?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         internal void Show(Control control, Point position)
         {
             if (strip == null)

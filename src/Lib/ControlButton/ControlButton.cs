@@ -236,6 +236,19 @@ namespace ControlButton
             Arrange();
         }
 
+        // The bar lays its buttons out itself: when the form scales it, ButtonSize scales with it.
+        protected override bool ScaleChildren
+        {
+            get { return false; }
+        }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            buttonSize = new Size((int)Math.Round(buttonSize.Width * factor.Width), (int)Math.Round(buttonSize.Height * factor.Height));
+            Arrange();
+        }
+
         private UIButton NewButton(string name, string text, EventHandler click)
         {
             UIButton button = new UIButton { Name = name, Text = text, Visible = false, UseVisualStyleBackColor = false };
@@ -254,7 +267,10 @@ namespace ControlButton
             List<UIButton> shown = EditState
                 ? new List<UIButton> { btnLuu, btnBoqua }
                 : order.Where(b => browse.Contains(b) && present[b]()).ToList();
-            int width = shown.Count * buttonSize.Width + Math.Max(0, shown.Count - 1) * buttonSpace;
+            int spaces = Math.Max(0, shown.Count - 1) * buttonSpace;
+            // Buttons narrow down when the bar is smaller than ButtonSize asks for.
+            int buttonWidth = shown.Count == 0 ? 0 : Math.Min(buttonSize.Width, Math.Max(20, (ClientSize.Width - spaces) / shown.Count));
+            int width = shown.Count * buttonWidth + spaces;
             int x = styleGroup == CtrlBtnStyleGroupEnum.Right ? Math.Max(0, ClientSize.Width - width) : 0;
             int y = Math.Max(0, (ClientSize.Height - buttonSize.Height) / 2);
             foreach (UIButton button in order)
@@ -263,8 +279,8 @@ namespace ControlButton
             }
             foreach (UIButton button in shown)
             {
-                button.Bounds = new Rectangle(x, y, buttonSize.Width, buttonSize.Height);
-                x += buttonSize.Width + buttonSpace;
+                button.Bounds = new Rectangle(x, y, buttonWidth, buttonSize.Height);
+                x += buttonWidth + buttonSpace;
             }
         }
 
