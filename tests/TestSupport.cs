@@ -142,7 +142,9 @@ namespace HosPrinter.BangKe.Tests
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Messages.Add(text?.GetValue(f) as string ?? f.Text);
-                    bool yesNo = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes);
+                    // Mono's box gives its Yes button no DialogResult: its buttons field tells a Yes/No box.
+                    object buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
+                    bool yesNo = (buttons?.ToString() ?? "").StartsWith("YesNo") || f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes);
                     f.DialogResult = yesNo ? Reply : DialogResult.OK;
                     f.Close();
                     return;
