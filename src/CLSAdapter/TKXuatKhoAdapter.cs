@@ -609,6 +609,8 @@ namespace HosPrinter.BangKe.CLSAdapter
                                      .Select(grp => new ketoatonghop()
                                      {
                                          khoql = grp.Key.khoql,
+                                         tenkhoql = grp.First().tenkhoql,
+                                         tienich = grp.First().tienich,
                                          diengiai = grp.Key.diengiai,
                                          mahh = grp.Key.mahh,
                                          tenhh = grp.Key.tenhh,

@@ -25,8 +25,10 @@ namespace OTH.Entity.HosPrinter.Reports
         public decimal? sltreem { get; set; }
         public string sohd { get; set; }
         public string tenhh { get; set; }
+        public string tenkhoql { get; set; }
         public string tennhom { get; set; }
         public decimal? thanhtienhd { get; set; }
+        public int? tienich { get; set; }
         public decimal? ttbhyt { get; set; }
         public decimal? ttmienphi { get; set; }
         public decimal? ttthuphi { get; set; }
