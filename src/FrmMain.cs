@@ -27,7 +27,8 @@ namespace HosPrinter.BangKe
             WindowState = FormWindowState.Maximized;
             Size = new Size(1280, 860);
             vsManager.ColorSchemes.Add(new Janus.Windows.Common.JanusColorScheme());
-            MainMenuStrip = mnuMedicine;
+            // MainMenuStrip is left unset: Mono puts a maximized child's system menu (Restore, Move, ...) into the
+            // main menu strip as a top item with a drop-down, and FrmPhanQuyen would list those items as rights.
             Controls.Add(new StatusStrip
             {
                 Items = { new ToolStripStatusLabel(login.hoten + " | " + login.tendv + " | " + login.tenkho + " | " + login.ngaylv.ToString("dd/MM/yyyy")) }

@@ -142,7 +142,9 @@ namespace HosPrinter.BangKe.Tests
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Messages.Add(text?.GetValue(f) as string ?? f.Text);
-                    bool yesNo = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes);
+                    // Mono's box sets its result in its buttons' click handlers, so the buttons' DialogResult tells nothing.
+                    object buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
+                    bool yesNo = buttons is MessageBoxButtons b && (b == MessageBoxButtons.YesNo || b == MessageBoxButtons.YesNoCancel);
                     f.DialogResult = yesNo ? Reply : DialogResult.OK;
                     f.Close();
                     return;
@@ -164,15 +166,16 @@ namespace HosPrinter.BangKe.Tests
 
         /// <summary>
         /// Logs in as the start does, shows the main window and opens the screen of the menu item with the given
-        /// name; returns the new MDI child.
+        /// name; returns the new MDI child. afterLogin may change the login context before the main window reads it.
         /// </summary>
-        public static Form OpenFromMenu(string itemName)
+        public static Form OpenFromMenu(string itemName, Action afterLogin = null)
         {
             Program.Login();
+            afterLogin?.Invoke();
             FrmMain main = new FrmMain();
             main.Show();
             Pump();
-            ToolStripMenuItem item = main.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
+            ToolStripMenuItem item = main.Controls.OfType<MenuStrip>().First().Items.Cast<ToolStripMenuItem>()
                 .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == itemName);
             item.PerformClick();
             Pump();

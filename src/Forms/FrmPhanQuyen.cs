@@ -322,7 +322,7 @@ namespace HosPrinter.BangKe.Forms
                     strSql = strSql ?? "";
                     strSql += " insert into current.configquyen(taikhoan, menutitle, xem, thaydoi, khocp, module, cap1, stt) ";
                     strSql += $" values ({dgData.GetValue("taikhoan").toPgVAR()}, {dr["menutitle"].toPgVAR()}, {xem}, {thaydoi}, " +
-                        $"{strMaKhoCP.toPgVAR()}, {Application.ProductName.toPgVAR()}, {dr["cap1"].toPgVAR()}, {dr["stt"].toDecimal()}) ";
+                        $"{strMaKhoCP.toPgVAR()}, {Application.ProductName.toPgVAR()}, {dr["cap1"].toPgVAR()}, {dr["stt"].toDecimal()}); ";
                 }
                 CmdPgSQL.ExecuteSQL(strSql, null);
             }
