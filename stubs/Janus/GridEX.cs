@@ -811,6 +811,12 @@ namespace Janus.Windows.GridEX
             if (!ReferenceEquals(current, lastCurrent))
             {
                 lastCurrent = current;
+                // The controls bound to the list show the new row first: Mono pushes them in a
+                // PositionChanged handler of their own, which may run after this one.
+                if (current != null)
+                {
+                    foreach (Binding b in cm.Bindings) b.ReadValue();
+                }
                 SelectionChanged?.Invoke(this, EventArgs.Empty);
             }
         }

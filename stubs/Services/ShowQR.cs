@@ -58,10 +58,11 @@ namespace OTH.PAY.ViettinBank.QRCode
             qrPay.IdKhambenh = qrPay.Makb;
         }
 
-        /// <summary>Shows the payment (invoice, customer, amount, QR data) in the customer-screen window.</summary>
+        /// <summary>Builds the QR of the payment and shows it (invoice, customer, amount, QR data) in the customer-screen window.</summary>
         public static void ShowOnSecondScreenByQRPay(QRPay qrPay, object arg1, object arg2, List<chungtu> chungtus, List<pshdxn> pshdxns,
             string taiKhoan, decimal soLan, string diemThu, string arg8, bool arg9)
         {
+            Map_qrData_to_QRPay(qrPay, arg1, arg2, chungtus, pshdxns, taiKhoan, soLan, diemThu, arg8, arg9);
             if (LastScreen == null || LastScreen.IsDisposed)
             {
                 LastScreen = new Form { Name = "FrmQRPay", Text = "Thanh toán QR", Size = new Size(420, 260), ShowInTaskbar = false };
