@@ -142,7 +142,8 @@ namespace HosPrinter.BangKe.Tests
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Messages.Add(text?.GetValue(f) as string ?? f.Text);
-                    bool yesNo = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes);
+                    object buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
+                    bool yesNo = buttons is MessageBoxButtons b && (b == MessageBoxButtons.YesNo || b == MessageBoxButtons.YesNoCancel);
                     f.DialogResult = yesNo ? Reply : DialogResult.OK;
                     f.Close();
                     return;
