@@ -288,6 +288,10 @@ namespace HosPrinter.BangKe.Tests
             Assert.Equal(new object[] { "TH01", "TH02" }, items);
             Assert.Equal(new[] { 4m, 0m, 20m, 10m }, new[] { Ton("L1"), Ton("L1", "xuat"), Ton("L2"), Ton("L3") });
             Assert.Equal(0, Count("current.chungtu"));
+            // Opening the screen again finds nothing left to roll back, so no stock comes back twice.
+            Ui.Run(() => Ui.OpenFromMenu("mnuXuatBanLe"));
+            Assert.Equal(new[] { 4m, 20m, 10m }, new[] { Ton("L1"), Ton("L2"), Ton("L3") });
+            Assert.Equal(0, Count("current.tkdatatemp"));
         }
 
         [Fact]

@@ -5,11 +5,12 @@ using OTH.Entity.HosPrinter;
 namespace OTH.Adapter.HosMed
 {
     /// <summary>
-    /// Recomputes the stock (current.pstonkho) of one store and accounting month (the login is
-    /// accepted for the callers' sake; the store, month and lot option decide everything).
+    /// Recomputes the stock (current.pstonkho) of one store and accounting month from the saved lines;
+    /// the login's machine names the temporary reservations that the recomputation makes void.
     /// </summary>
     public class ACheckTonKho
     {
+        private readonly ELogin login;
         private readonly string khoCP;
         private readonly string nam;
         private readonly string thang;
@@ -17,6 +18,7 @@ namespace OTH.Adapter.HosMed
 
         public ACheckTonKho(ELogin login, string khoCP, string nam, string thang, V_QuanlyKhoTheoLoHangHoa quanLyLo)
         {
+            this.login = login;
             this.khoCP = khoCP;
             this.nam = nam;
             this.thang = thang;
@@ -32,6 +34,8 @@ namespace OTH.Adapter.HosMed
         /// row on item, giavat, giaban = giaxuat, expiry date and, when lots are tracked (Co), lot.
         /// dsMahh is a list of quoted codes ('A','B', as DataTable.toSQLJoin gives); extra, when
         /// given, is one more condition on the stock rows (k.*). An empty list gives "".
+        /// The temporary rows (tkdatatemp) of this machine for the items go too: the stock no longer
+        /// counts them, so rolling them back later would give their quantity back a second time.
         /// </summary>
         public string createSQLRefeshTonKho(string dsMahh, string extra = "")
         {
@@ -65,6 +69,9 @@ namespace OTH.Adapter.HosMed
             sql += "     GROUP BY k.oid ";
             sql += "   ) x ";
             sql += "  WHERE t.oid = x.oid;";
+            if (login != null)
+                sql += " DELETE FROM current.tkdatatemp WHERE khocp = " + CmdSQL.Literal(khoCP)
+                    + " AND upper(tenmay) = upper(" + CmdSQL.Literal(login.tenmay) + ") AND mahh IN (" + dsMahh + ");";
             return sql;
         }
     }
