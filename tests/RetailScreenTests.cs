@@ -380,7 +380,8 @@ namespace HosPrinter.BangKe.Tests
         {
             Db.Setting("nhathuoc.V_QuanlyKhoTheoLoHangHoa", "Co");
             Lot("TH01", "L0", 0);
-            Lot("TH01", "L1", 10);
+            Lot("TH01", "L1", 3);
+            Lot("TH01", "L3", 10);
             Lot("TH02", "L2", 3);
             DataTable prescription = new DataTable();
             prescription.Columns.Add("mahh");
@@ -407,10 +408,10 @@ namespace HosPrinter.BangKe.Tests
                 Ui.Pump();
 
                 Assert.Equal(sohd, C<TextBox>(f, "txtSoHD").Text);
-                Assert.Equal(new object[] { "TH01" }, Column(f, "dgChiTiet", "mahh"));
-                Assert.Equal(new object[] { "L1" }, Column(f, "dgChiTiet", "solo"));
-                Assert.Equal(new object[] { 4m }, Column(f, "dgChiTiet", "soluong"));
-                Assert.Equal(new[] { 6m, 3m }, new[] { Ton("L1"), Ton("L2") });
+                Assert.Equal(new object[] { "TH01", "TH01" }, Column(f, "dgChiTiet", "mahh"));
+                Assert.Equal(new object[] { "L1", "L3" }, Column(f, "dgChiTiet", "solo"));
+                Assert.Equal(new object[] { 3m, 1m }, Column(f, "dgChiTiet", "soluong"));
+                Assert.Equal(new[] { 0m, 9m, 3m }, new[] { Ton("L1"), Ton("L3"), Ton("L2") });
                 Bar(f).btnLuu.PerformClick();
                 Assert.Empty(Ui.Messages);
             });
@@ -418,8 +419,8 @@ namespace HosPrinter.BangKe.Tests
             DataRow h = Db.Table("select * from current.chungtu").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { sohd, "Phạm Dũng", 0m, 7m, 2m, Day.AddMonths(-7), "Q3", "Ho", "BS Lan", 4m, 4800m },
                 new[] { "sohd", "tenkhbl", "gioitinhbl", "tuoibl", "dvttuoibl", "ngaysinhbl", "diachibl", "kqcdoan", "tenbsbl", "ngayuong", "thanhtien" }.Select(c => h[c]));
-            Assert.Equal(new object[] { "TH01", "L1", 4m }, Db.Table("select mahh, solo, soluong from current.pshdxn where xoa = 0").Rows.Cast<DataRow>().Single().ItemArray);
-            Assert.Equal(new[] { 0m, 6m, 3m }, new[] { Ton("L0"), Ton("L1"), Ton("L2") });
+            Assert.Equal(new[] { "TH01 L1 3", "TH01 L3 1" }, Db.Table("select mahh || ' ' || solo || ' ' || soluong from current.pshdxn where xoa = 0 order by stt").Rows.Cast<DataRow>().Select(r => (string)r[0]));
+            Assert.Equal(new[] { 0m, 0m, 9m, 3m }, new[] { Ton("L0"), Ton("L1"), Ton("L3"), Ton("L2") });
             Assert.Equal(0, Count("current.tkdatatemp"));
         }
 

@@ -165,13 +165,13 @@ namespace HosPrinter.BangKe.Forms
                                         dtLoHH.Clear();
                                         dtLoHH = objXKXuatBL.GetCacLoHangHoa(strMaHH).Copy();
 
-                                        // One detail row is made per lot with stock above zero.
-                                        // Lots with zero or negative closing stock are passed
-                                        // over.
+                                        // One detail row is made per lot with stock above zero,
+                                        // until the requested quantity is covered. Lots with zero
+                                        // or negative closing stock are passed over.
                                         foreach (DataRow rowlohang in dtLoHH.Rows)
                                         {
                                             double toncuoi = Convert.ToDouble(rowlohang["toncuoi"]);
-                                            if (toncuoi > 0)
+                                            if (toncuoi > 0 && soLuong > 0)
                                             {
                                                 //Dòng
                                                 DataRow newrow = dtChiTiet.NewRow();
@@ -185,9 +185,8 @@ namespace HosPrinter.BangKe.Forms
                                                 newrow["solo"] = rowlohang["solo"];
                                                 newrow["trangthai"] = 1;
                                                 newrow["change"] = 1;
-                                                // A lot holding at least the requested quantity gets
-                                                // the whole quantity. A smaller lot gets only what
-                                                // it holds.
+                                                // A lot holding at least the quantity still wanted gets
+                                                // all of it. A smaller lot gets only what it holds.
                                                 if (toncuoi >= soLuong)
                                                 {
                                                     newrow["soluong"] = soLuong;
@@ -205,15 +204,17 @@ namespace HosPrinter.BangKe.Forms
                                                 }
                                                 dtChiTiet.Rows.Add(newrow);
                                                 dtChiTiet.AcceptChanges();
+                                                double soLuongLo = Convert.ToDouble(newrow["soluong"]);
+                                                soLuong -= soLuongLo;
 
                                                 //Lưu tạm
                                                 text += objXKXuatBL.CNTonKho(rowlohang["mahh"]?.ToString()??"", rowlohang["giavat"],
-                                                    rowlohang["giaxuat"], rowlohang["handung"]?.ToString() ?? "", soLuong, strThang, strNam, strMaKhoCP
+                                                    rowlohang["giaxuat"], rowlohang["handung"]?.ToString() ?? "", soLuongLo, strThang, strNam, strMaKhoCP
                                                     , rowlohang["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa);
                                                 text += objXKXuatBL.AddTemp("T", txtSoHD.Text.Trim(), cboNgay.Value
                                                     , rowlohang["mahh"]?.ToString() ?? "", rowlohang["giavat"], rowlohang["giaxuat"],
                                                     rowlohang["handung"]?.ToString() ?? "", rowlohang["visa"]?.ToString() ?? "", rowlohang["solo"]?.ToString() ?? ""
-                                                    , soLuong, "1", "1", strMaKhoCP, "xbl"
+                                                    , soLuongLo, "1", "1", strMaKhoCP, "xbl"
                                                 , strTenMay, "");
 
                                             }
