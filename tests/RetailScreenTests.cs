@@ -260,24 +260,29 @@ namespace HosPrinter.BangKe.Tests
                 Key(code, Keys.Return);
                 qty.Value = 5;
                 Key(qty, Keys.Return);
+                // More of an item already on the invoice joins its line.
+                Type(code, "TH02");
+                Key(code, Keys.Return);
+                qty.Value = 3;
+                Key(qty, Keys.Return);
 
                 Assert.Equal(new object[] { "L1", "L2", "L3" }, Column(f, "dgChiTiet", "solo"));
-                Assert.Equal(new object[] { 4m, 3m, 5m }, Column(f, "dgChiTiet", "soluong"));
-                Assert.Equal(new[] { 0m, 17m, 5m }, new[] { Ton("L1"), Ton("L2"), Ton("L3") });
+                Assert.Equal(new object[] { 4m, 3m, 8m }, Column(f, "dgChiTiet", "soluong"));
+                Assert.Equal(new[] { 0m, 17m, 2m }, new[] { Ton("L1"), Ton("L2"), Ton("L3") });
 
                 ClickRow(lines, 1);
                 Assert.Equal(new object[] { "TH01", 7d }, new[] { code.Text, qty.Value });
                 C<Button>(f, "btnUpdDetail").PerformClick();
                 qty.Value = 2;
                 C<Button>(f, "btnLuuDetail").PerformClick();
-                // The item's lines are given back and it is taken again from the lots free before the give-back.
-                Assert.Equal(new object[] { "L3", "L2" }, Column(f, "dgChiTiet", "solo"));
-                Assert.Equal(new object[] { 5m, 2m }, Column(f, "dgChiTiet", "soluong"));
-                Assert.Equal(new[] { 4m, 18m }, new[] { Ton("L1"), Ton("L2") });
+                // The item's lines are given back and it is taken again from its lots in order.
+                Assert.Equal(new object[] { "L3", "L1" }, Column(f, "dgChiTiet", "solo"));
+                Assert.Equal(new object[] { 8m, 2m }, Column(f, "dgChiTiet", "soluong"));
+                Assert.Equal(new[] { 2m, 20m }, new[] { Ton("L1"), Ton("L2") });
 
                 ClickRow(lines, 0);
                 C<Button>(f, "btnDelDetail").PerformClick();
-                Assert.Equal(new object[] { "L2" }, Column(f, "dgChiTiet", "solo"));
+                Assert.Equal(new object[] { "L1" }, Column(f, "dgChiTiet", "solo"));
                 Assert.Equal(10m, Ton("L3"));
 
                 Bar(f).btnBoqua.PerformClick();

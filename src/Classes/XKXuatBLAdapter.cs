@@ -639,6 +639,9 @@ namespace HosPrinter.BangKe.Classes
                             }
                         }
                     }
+                    // The old lines' stock is given back first, so the lots are read with it.
+                    CmdPgSQL.ExecuteSQL(pSQL, null);
+                    pSQL = "";
                     DataTable dtLoHH = GetCacLoHangHoa(strThang, strNam, pMaHang, pMakhoCP);
                     foreach (DataRow r in dtLoHH.Rows)
                     {
@@ -719,6 +722,8 @@ namespace HosPrinter.BangKe.Classes
                             }
                         }
                     }
+                    CmdPgSQL.ExecuteSQL(pSQL, null);
+                    pSQL = "";
                     DataTable dtLoHH = GetCacLoHangHoa(strThang, strNam, pMaHang, pMakhoCP);
                     pSoLuong += dTongSLDoi;
                     foreach (DataRow r in dtLoHH.Rows)
