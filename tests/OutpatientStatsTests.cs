@@ -111,6 +111,7 @@ namespace HosPrinter.BangKe.Tests
                 Assert.Equal("Trần Thị Bình", Row(grid, "sohd", "HD2")["noidung"]);
 
                 C<MultiColumnCombo>(f, "mcboKhoa").Value = "KH2";
+                Assert.Equal("Khoa Nhi", C<TextBox>(f, "txtTenKhoa").Text);
                 Xem(f);
                 Assert.Equal(new[] { "HD2" }, Column(grid, "sohd"));
                 C<MultiColumnCombo>(f, "mcboKhoa").Value = "";

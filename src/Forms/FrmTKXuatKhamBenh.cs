@@ -926,6 +926,7 @@ namespace HosPrinter.BangKe.Forms
 
         private void mcboKhoa_ValueChanged(object sender, EventArgs e)
         {
+            txtTenKhoa.Text = mcboKhoa.Text;
         }
 
         private void rdoSPDaIn_CheckedChanged(object sender, EventArgs e)
