@@ -243,9 +243,12 @@ namespace HosPrinter.BangKe.Tests
                 GridEX list = Ui.Find<GridEX>(f, "dgDs");
                 ButtonEdit box = Ui.Find<ButtonEdit>(f, "qrStatus");
                 Button check = box.Controls.Find("pnlButtons", false)[0].Controls.OfType<Button>().Single();
-                list.Row = 1;
+                // Invoices of one day come in no set order.
+                int second = list.GetDataRows().Select(r => r.Cells["sohd"].Value).ToList().IndexOf(soHD2);
+                list.Row = 1 - second;
+                list.Row = second;
                 screen = ShowQR.LastScreen.Controls["lblQRPay"].Text;
-                list.Row = 0;
+                list.Row = 1 - second;
                 check.PerformClick();
                 status.Add((string)box.EditValue);
                 // Paid by QR after the lines were loaded: the database says so.
@@ -253,8 +256,8 @@ namespace HosPrinter.BangKe.Tests
                 check.PerformClick();
                 status.Add((string)box.EditValue);
                 // Lines loaded with their payment type count as paid without asking the database.
-                list.Row = 1;
-                list.Row = 0;
+                list.Row = second;
+                list.Row = 1 - second;
                 Db.Exec("update current.pshdxn set pay_type = null");
                 check.PerformClick();
                 status.Add((string)box.EditValue);

@@ -148,8 +148,9 @@ namespace HosPrinter.BangKe.Tests
                 EditBox value = C<EditBox>(f, "txtValue");
 
                 value.Text = "an";
-                Assert.Equal(new object[] { "Nguyễn An", "Lê An Khang" }, Column(f, "dgDs", "tenkhbl"));
-                Assert.Equal("MAY01.00001", C<TextBox>(f, "txtSoHD").Text);
+                // Invoices of one day come in no set order.
+                Assert.Equal(new object[] { "Lê An Khang", "Nguyễn An" }, Column(f, "dgDs", "tenkhbl").OrderBy(n => n));
+                Assert.Equal(C<GridEX>(f, "dgDs").GetValue("sohd"), C<TextBox>(f, "txtSoHD").Text);
 
                 C<MultiColumnCombo>(f, "mcboFind").Value = "sohd";
                 value.Text = "0002";
@@ -366,7 +367,7 @@ namespace HosPrinter.BangKe.Tests
                 Select(f, "HD1");
                 Ui.Reply = DialogResult.No;
                 Bar(f).btnXoa.PerformClick();
-                Assert.Equal(new object[] { "HD1", "HD2" }, Column(f, "dgDs", "sohd"));
+                Assert.Equal(new object[] { "HD1", "HD2" }, Column(f, "dgDs", "sohd").OrderBy(n => n));
                 Ui.Reply = DialogResult.Yes;
                 Bar(f).btnXoa.PerformClick();
 

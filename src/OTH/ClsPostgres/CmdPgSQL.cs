@@ -12,31 +12,12 @@ namespace OTH.ClsPostgres
     /// </summary>
     public static class CmdPgSQL
     {
-        private static string connectionString;
         private static NpgsqlConnection connection;
 
-        /// <summary>
-        /// Connection string of the shared connection; defaults to the "HosPrinter" entry of the
-        /// config file. Setting it closes the current connection, the next use opens a new one.
-        /// </summary>
+        /// <summary>Connection string of the shared connection: the "HosPrinter" entry of the config file.</summary>
         public static string ConnectionString
         {
-            get
-            {
-                if (connectionString != null)
-                    return connectionString;
-                ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings["HosPrinter"];
-                return setting == null ? null : setting.ConnectionString;
-            }
-            set
-            {
-                connectionString = value;
-                if (connection != null)
-                {
-                    connection.Dispose();
-                    connection = null;
-                }
-            }
+            get { return ConfigurationManager.ConnectionStrings["HosPrinter"]?.ConnectionString; }
         }
 
         /// <summary>The shared connection, open whenever it is read.</summary>
