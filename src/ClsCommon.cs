@@ -281,10 +281,8 @@ namespace HosPrinter.BangKe
             {
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 img.Save(ms, img.RawFormat);
-                // GetBuffer returns the whole internal buffer, which can be longer than the image
-                // data, so the array may carry trailing zero bytes. The result is null when img is
-                // null.
-                byteStream = ms.GetBuffer();
+                // ToArray returns the image data alone. The result is null when img is null.
+                byteStream = ms.ToArray();
                 ms.Close();
             }
 
@@ -579,7 +577,7 @@ namespace HosPrinter.BangKe
             {
               MsgBoxAdv.Error(ClsCommon.MESS_DISCONNECT);
             }
-            else if (ex.ToString().IndexOf("duplicate key violates unique constraint") != -1)
+            else if ((ex.ToString().IndexOf("duplicate key value violates unique constraint") != -1) || (ex.ToString().IndexOf("duplicate key violates unique constraint") != -1))
             {
                 MsgBoxAdv.Error("Dữ liệu cập nhật đã bị trùng.\nVui lòng kiểm tra lại.");
             }

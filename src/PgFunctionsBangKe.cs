@@ -29,7 +29,7 @@ namespace HosPrinter.BangKe
                 MemoryStream stream = new MemoryStream();
                 img.Save(stream, img.RawFormat);
 
-                byt = stream.GetBuffer();
+                byt = stream.ToArray();
                 stream.Close();
             }
             return byt;
@@ -43,7 +43,7 @@ namespace HosPrinter.BangKe
                 MemoryStream stream = new MemoryStream();
                 img.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
 
-                byt = stream.GetBuffer();
+                byt = stream.ToArray();
                 stream.Close();
             }
             return byt;
@@ -799,7 +799,7 @@ namespace HosPrinter.BangKe
             cmd.Parameters.AddWithValue(":giaxuat", pGiaban);
             cmd.Parameters.AddWithValue(":handung", pHandung);
             object obj = cmd.ExecuteScalar();
-            return Convert.ToDouble("0" + (obj?.ToString() ?? ""));
+            return Convert.ToDouble((obj == DBNull.Value) ? 0 : obj);
         }
 
         public double GetHangHoaTonCuoi(string strThang, string strNam, string pMaHH, string pKhoCP)
@@ -853,7 +853,7 @@ namespace HosPrinter.BangKe
             cmd.Parameters.AddWithValue(":giaxuat", pGiaban);
             cmd.Parameters.AddWithValue(":handung", pHandung);
             object obj = cmd.ExecuteScalar();
-            return Convert.ToDouble("0" + (obj?.ToString() ?? ""));
+            return Convert.ToDouble((obj == DBNull.Value) ? 0 : obj);
         }
         /// <summary>
         /// Lay thong tin hang hoa va ton kho
@@ -1113,7 +1113,7 @@ namespace HosPrinter.BangKe
         /// </summary>
         /// <param name="selectStatement">Cau truy van</param>
         /// <returns>Hashtable</returns>
-        public Hashtable GetOneRow(string selectStatement, string[] pColumnKq)
+        public Hashtable GetOneRow(string selectStatement, ref string[] pColumnKq)
         {
             Hashtable ht = new Hashtable();
             NpgsqlCommand cmd = new NpgsqlCommand(selectStatement, this.bsConn);

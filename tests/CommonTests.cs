@@ -129,10 +129,9 @@ namespace HosPrinter.BangKe.Tests
             Ui.Run(() => ClsCommon.CatchException(duplicate, "Mã thuốc"));
             Assert.Equal(new[] { "Mã thuốc đã bị trùng.\nVui lòng kiểm tra lại." }, Ui.Messages);
 
-            // The one-argument form (the one the screens call) knows only the old server wording.
+            // The one-argument form (the one the screens call) knows the server's wording too.
             Ui.Run(() => ClsCommon.CatchException(duplicate));
-            Assert.StartsWith(ClsCommon.MESS_OTHERS + Environment.NewLine, Ui.Messages.Single());
-            Assert.Contains("duplicate key value violates unique constraint", Ui.Messages.Single());
+            Assert.Equal(new[] { "Dữ liệu cập nhật đã bị trùng.\nVui lòng kiểm tra lại." }, Ui.Messages);
 
             Ui.Run(() => ClsCommon.CatchException(new InvalidOperationException("kaputt"), "Mã thuốc"));
             Assert.StartsWith(ClsCommon.MESS_OTHERS + Environment.NewLine, Ui.Messages.Single());

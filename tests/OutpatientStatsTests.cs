@@ -100,6 +100,9 @@ namespace HosPrinter.BangKe.Tests
         [Fact]
         public void InvoicesOfTheChosenDaysCategoriesDepartmentStaffAndPrintStateAreListedAndFound()
         {
+            // A surgical prescription (kyhieu TMO) of day 1: not an examination one, so never listed here.
+            Invoice("HD5", "BN2", "KB005", "TP", "KH2", 1, D1.AddHours(10), "nv2", ("TH01", 1, 1000, 0));
+            Db.Exec("update current.chungtu set kyhieu = 'TMO' where sohd = 'HD5'");
             Ui.Run(() =>
             {
                 Form f = Open(D1, D1);

@@ -133,6 +133,12 @@ namespace HosPrinter.BangKe.Tests
             Assert.Equal(0m, Ton("L1"));
             Assert.False(a.CheckStock("TH01", 1000m, 1200m, "12/26", 6m, "L1", mode));
             Assert.True(a.CheckStock("TH01", 1000m, 1200m, "12/26", 7m, "L1", mode));
+
+            // A lot whose temporary issues exceed its stock reads as short, not as an error.
+            Db.Exec("update current.pstonkho set tamxuat = 2");
+            Assert.Equal(-2, a.GetLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
+            Db.Exec("update current.pstonkho set toncuoi = -1");
+            Assert.Equal(-1, a.GetHangHoaTonCuoiTheoLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
         }
 
         [Fact]
@@ -182,6 +188,15 @@ namespace HosPrinter.BangKe.Tests
             Assert.Equal(new[] { 2m, 8m }, new[] { Ton("L1"), Ton("L1", "xuat") });
             Assert.Equal(0, Count("current.tkdatatemp"));
             Assert.Equal(1, Count("current.nhatky where thaotac = 'Chỉnh' and sohd = @p0", sohd));
+
+            // The other form of the call (its callers' detail tables carry sltanggiam): the line changed to another item.
+            Lot("TH02", "V1", "12/26", 10);
+            DataTable again = Lines(sohd);
+            again.Columns.Add("sltanggiam", typeof(decimal));
+            a.FillTempChinh(Day, again.DefaultView.ToTable());
+            a.AddHangHoaWhenUpdate(true, "S", Day, sohd, "", "TH01", "TH02", "Vitamin C", "viên", 2, a.GetCacLoHangHoa("TH02").Copy(), again);
+            Assert.Equal(new object[] { "TH02" }, Filter(again).DefaultView.ToTable().AsEnumerable().Select(r => r["mahh"]));
+            Assert.Equal(1, Count("current.tkdatatemp where mahh = 'TH02' and solo = 'V1' and soluong = 2"));
         }
 
         [Fact]

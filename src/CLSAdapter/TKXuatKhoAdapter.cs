@@ -846,13 +846,14 @@ namespace HosPrinter.BangKe.CLSAdapter
             if (pToaKB == true)
             {
 
-                // With pToaKB alone, the three alternatives are ORed. Any kyhieu other than TVT
-                // already satisfies the second one.
+                // With pToaKB alone, the first two conditions together keep the unpaid lines of
+                // neither special kind (TVT, TMO), as the summary does; the third adds the paid
+                // ones that are printed.
                 if (pToaMo == false && pToaMoKoTinhPhi == false)
                 {
                     strSQL += " and ( "+
                               "       (coalesce(a.kyhieu,'') not in ('TMO') and coalesce(a.thanhtoan,'') = '' ) "+
-                              "    OR "+
+                              "    AND "+
                               "       (coalesce(a.kyhieu,'') not in ('TVT')  ) "+
                               "    OR "+
                               "       (coalesce(a.kyhieu,'') not in ('TVT','TMO') and coalesce(a.thanhtoan,'') != '' and a.dain IN (2,3))"+

@@ -459,6 +459,7 @@ namespace HosPrinter.BangKe.Classes
                 cmd.Parameters.AddWithValue(":giaxuat", r["giaban"]);
                 cmd.Parameters.AddWithValue(":soluong", r["soluong"]);
                 object iCount = cmd.ExecuteScalar();
+                cmd.Dispose();
                 double dCount = 0;
                 if ((iCount?.ToString() ?? "") == "")
                 {
@@ -814,7 +815,7 @@ namespace HosPrinter.BangKe.Classes
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
-                            nDr["mahh"] = pMaHangUpdate;
+                            nDr["mahh"] = pMaHang;
                             nDr["tenhh"] = pTenhh;
                             nDr["dvt"] = pDvt;
                             nDr["giavat"] = r["giavat"];
@@ -1404,6 +1405,8 @@ namespace HosPrinter.BangKe.Classes
             string pSQL = "";
             foreach (DataRow r in pData.Rows)
             {
+                // Replaced lines (trangthai 2) are not saved by Insert, so they take no stock.
+                if ((r["trangthai"]?.ToString() ?? "") == "2") continue;
                 double dSoLuong = Convert.ToDouble((r["soluong"]) == DBNull.Value ? 0 : r["soluong"]);
                 pSQL += CNTonKho(r["mahh"]?.ToString() ?? "", r["giavat"], r["giaban"], r["handung"]?.ToString() ?? "", dSoLuong,
                     strThang, strNam, strMaKhoCP, r["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa);
