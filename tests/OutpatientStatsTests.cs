@@ -79,7 +79,7 @@ namespace HosPrinter.BangKe.Tests
         static void Tick(CheckedComboBox combo, params string[] texts)
         {
             combo.Controls.OfType<Button>().First().PerformClick();
-            Form popup = Application.OpenForms.Cast<Form>().Last(p => p.Controls.OfType<CheckedListBox>().Any());
+            Form popup = Application.OpenForms.Cast<Form>().Last(p => p.Visible && p.Controls.OfType<CheckedListBox>().Any());
             CheckedListBox list = popup.Controls.OfType<CheckedListBox>().First();
             for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, texts.Contains(list.Items[i].ToString()));
             Button ok = popup.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == combo.ButtonOKText);
@@ -186,6 +186,10 @@ namespace HosPrinter.BangKe.Tests
                 Tick(C<CheckedComboBox>(f, "cboKho"), "Kho thuốc nước");
                 Assert.Equal(new[] { "TH03" }, Column(grid, "mahh"));
                 Assert.Equal(45000m, Total(grid, "tttongcong"));
+                // No store type ticked: every store is offered and the ticked one alone filters.
+                Tick(C<CheckedComboBox>(f, "cboLoaiKho"));
+                Tick(C<CheckedComboBox>(f, "cboKho"), "Kho vật tư");
+                Assert.Equal(new[] { "TH02" }, Column(grid, "mahh"));
 
                 OTH.XForms.UserControl.v1._1.TienIchHangHoa goods = C<OTH.XForms.UserControl.v1._1.TienIchHangHoa>(f, "cktienIchHangHoa");
                 Assert.True(goods.Visible);
@@ -217,6 +221,8 @@ namespace HosPrinter.BangKe.Tests
                 Tab(f, "tabTheoSPChiTiet");
                 GridEX grid = C<GridEX>(f, "dgSPChiTiet");
                 Xem(f);
+                // The product tab's search and store boxes stay locked while its grid is empty.
+                Assert.False(C<Control>(f, "grpTimKiemSP").Enabled);
                 Assert.Equal(new[] { "HD1 TH02", "HD1 TH01", "HD2 TH01", "HD2 TH03" },
                     grid.GetDataRows().Select(r => r.Cells["sohd"].Value + " " + r.Cells["mahh"].Value).OrderBy(s => s.Substring(0, 3)));
                 Assert.Equal(new[] { 35000m, 35000m, 65000m, 65000m }, grid.GetDataRows().Select(r => Convert.ToDecimal(r.Cells["thanhtienhd"].Value)).OrderBy(v => v));

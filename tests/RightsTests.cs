@@ -108,6 +108,7 @@ namespace HosPrinter.BangKe.Tests
             Right("an", "K01", "01.Xuất bán lẻ", Items[1], 1, 0, 2);
             Right("an", "K01", "02.Báo cáo", Items[2], 1, 1, 3);
             Right("an", "K02", "02.Báo cáo", Items[3], 1, 1, 4);
+            Right("binh", "K01", Groups[0], Items[0], 1, 1, 1, "Other");
             Ui.Run(() =>
             {
                 Form f = Ui.OpenFromMenu("mnuPhanQuyen");
@@ -117,6 +118,7 @@ namespace HosPrinter.BangKe.Tests
                 Select(data, "an");
                 Assert.Equal(new[] { Blank()[0], Groups[1] + "|" + Items[1] + "|1|0|2", Groups[2] + "|" + Items[2] + "|1|1|3", Blank()[3] }, Shown(quyen));
             });
+            // binh's row of another module does not stand for this one.
             Assert.Equal(Blank(), Saved("binh"));
             Assert.Equal(4, Saved("an").Length);
             Assert.Equal(1L, Db.Scalar("select count(*) from current.configquyen where khocp = 'K02'"));
@@ -152,10 +154,11 @@ namespace HosPrinter.BangKe.Tests
                 Assert.Equal(new[] { 0, 0, 0, 0 }, quyen.GetDataRows().Select(r => (bool)r.Cells["xem"].Value ? 1 : 0));
                 Bar(f).btnBoqua.PerformClick();
                 Assert.True(data.Enabled);
-                Assert.Equal(Saved("an"), Shown(quyen));
+                Assert.Equal(Saved("an").Take(4), Shown(quyen));
             });
+            // The '01.Hệ thống' row, not listed on the screen, is kept.
             Assert.Equal(new[] { Groups[0] + "|" + Items[0] + "|1|0|1", Groups[1] + "|" + Items[1] + "|1|1|2",
-                Groups[2] + "|" + Items[2] + "|1|0|3", Groups[3] + "|" + Items[3] + "|1|1|4" }, Saved("an"));
+                Groups[2] + "|" + Items[2] + "|1|0|3", Groups[3] + "|" + Items[3] + "|1|1|4", "01.Hệ thống|Phân quyền|1|1|9" }, Saved("an"));
             Assert.Equal(2L, Db.Scalar("select count(*) from current.configquyen where xem = 1 and (taikhoan = 'binh' or khocp = 'K02')"));
         }
 

@@ -17,6 +17,7 @@ namespace HosPrinter.BangKe.Forms
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             Janus.Windows.GridEX.GridEXLayout mcboKhoCP_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmBKXuatBLe));
             Janus.Windows.GridEX.GridEXLayout mcboTheoNV_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
@@ -40,10 +41,10 @@ namespace HosPrinter.BangKe.Forms
             this.grpButton = new Janus.Windows.EditControls.UIGroupBox();
             this.ctrlbtn = new ControlButton.ControlButton();
             this.tabThongKe = new Janus.Windows.UI.Tab.UITab();
-            this.iml = new System.Windows.Forms.ImageList();
+            this.iml = new System.Windows.Forms.ImageList(this.components);
             this.tabTheoSP = new Janus.Windows.UI.Tab.UITabPage();
             this.dgSP = new Janus.Windows.GridEX.GridEX();
-            this.mnuconSP = new System.Windows.Forms.ContextMenuStrip();
+            this.mnuconSP = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuCollapseSP = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExpandSP = new System.Windows.Forms.ToolStripMenuItem();
             this.grpTimKiem = new Janus.Windows.EditControls.UIGroupBox();
@@ -56,7 +57,7 @@ namespace HosPrinter.BangKe.Forms
             this.mcboLoaiKho = new Janus.Windows.GridEX.EditControls.MultiColumnCombo();
             this.tabTheoHD = new Janus.Windows.UI.Tab.UITabPage();
             this.dgHD = new Janus.Windows.GridEX.GridEX();
-            this.mnuconHD = new System.Windows.Forms.ContextMenuStrip();
+            this.mnuconHD = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuCollapseHD = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExpandHD = new System.Windows.Forms.ToolStripMenuItem();
             this.cktienIchHangHoa = new OTH.XForms.UserControl.v1._1.TienIchHangHoa();

@@ -622,7 +622,8 @@ namespace HosPrinter.BangKe.Forms
         {
             strTenKhoBaoCao = this.mcboKhoCP.Text;
             // Wraps the single chosen code in quotes, making a one-element list for the IN clause.
-            strDsKhoCP = @"'" + this.mcboKhoCP.Value?.ToString() + "'";
+            // No code leaves the list empty, so the query falls back to the working store.
+            strDsKhoCP = (this.mcboKhoCP.Value?.ToString() ?? "") != "" ? @"'" + this.mcboKhoCP.Value?.ToString() + "'" : "";
             if ((this.mcboKhoCP.Value?.ToString() ?? "") != "" && this.mcboKhoCP.Value?.ToString() != "KHAC")
             {
 

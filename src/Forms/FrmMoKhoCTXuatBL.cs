@@ -183,14 +183,20 @@ namespace HosPrinter.BangKe.Forms
         private void FrmMoKhoCTNoiTru_Load(object sender, EventArgs e)
         {
             f = new ClsStatus();
-            // rdoTheoNgay starts checked, so the first load shows only the working day.
-            dgXuat.DataSource = GetChungTuXuatBL(rdoCaThang.Checked);
-            FillCombo();
-            this.CancelButton = this.ctrlbtn.btnThoat;
-            // RowCountChanged may not fire for the first binding. Calling it here sets the unlock
-            // button for the initial data.
-            dgXuat_RowCountChanged(dgXuat, e);
-            f.Close();
+            try
+            {
+                // rdoTheoNgay starts checked, so the first load shows only the working day.
+                dgXuat.DataSource = GetChungTuXuatBL(rdoCaThang.Checked);
+                FillCombo();
+                this.CancelButton = this.ctrlbtn.btnThoat;
+                // RowCountChanged may not fire for the first binding. Calling it here sets the
+                // unlock button for the initial data.
+                dgXuat_RowCountChanged(dgXuat, e);
+            }
+            finally
+            {
+                f.Close();
+            }
 
         }
         /// <summary>
@@ -334,7 +340,8 @@ namespace HosPrinter.BangKe.Forms
         {
             if (mcboFind.Text != "" && dgXuat.DataSource != null)
             {
-                ((DataTable)dgXuat.DataSource).DefaultView.RowFilter = " " + (mcboFind.Value)?.ToString() + " like '%" + txtValue.Text.Replace("'", "") + "%'";
+                // The pattern characters * % [ ] are bracketed so the filter expression stays valid.
+                ((DataTable)dgXuat.DataSource).DefaultView.RowFilter = " " + (mcboFind.Value)?.ToString() + " like '%" + System.Text.RegularExpressions.Regex.Replace(txtValue.Text.Replace("'", ""), @"[\*%\[\]]", "[$0]") + "%'";
             }
         }
 

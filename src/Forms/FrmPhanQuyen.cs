@@ -240,9 +240,9 @@ namespace HosPrinter.BangKe.Forms
         }
 
         /// <summary>
-        /// Existence is checked on taikhoan, cap1, menutitle and khocp. New rows start with xem and
-        /// thaydoi at 0. A database error is shown rather than rethrown, so the caller's loop goes
-        /// on.
+        /// Existence is checked on taikhoan, cap1, menutitle, khocp and module. New rows start with
+        /// xem and thaydoi at 0. A database error is shown rather than rethrown, so the caller's
+        /// loop goes on.
         /// </summary>
         void addQuyen(string cap1, string menutitle, int stt, string taikhoan)
         {
@@ -253,7 +253,8 @@ namespace HosPrinter.BangKe.Forms
                 strSql +=$"       WHERE \ttaikhoan = {taikhoan.toPgVAR()} AND ";
                 strSql +=$"                 cap1 = {cap1.toPgVAR()} AND ";
                 strSql +=$"                 menutitle = {menutitle.toPgVAR()} AND ";
-                strSql +=$"                 khocp = {strMaKhoCP.toPgVAR()} ";
+                strSql +=$"                 khocp = {strMaKhoCP.toPgVAR()} AND ";
+                strSql +=$"                 module = {Application.ProductName.toPgVAR()} ";
                 strSql += "   ) ";
             try
             {  
@@ -301,11 +302,13 @@ namespace HosPrinter.BangKe.Forms
             {
                 string strSql = "";
                 // The whole set for this account, store and module is replaced. The delete comes
-                // first, then one insert per grid row, all sent in one call.
+                // first, then one insert per grid row, all sent in one call. The menu strips' list
+                // leaves out the '01.Hệ thống' rows, so those are kept.
                 strSql += " DELETE FROM current.configquyen ";
                 strSql += $" WHERE taikhoan = {dgData.GetValue("taikhoan").toPgVAR()} ";
                 strSql += $"     AND khocp = {strMaKhoCP.toPgVAR()} ";
                 strSql += $"     AND module = {Application.ProductName.toPgVAR()} ";
+                if (Loai != 0) strSql += "     AND cap1 != '01.Hệ thống' ";
                 strSql += ";";
 
                 DataTable dt2 = (DataTable)dgQuyen.DataSource;
@@ -335,7 +338,7 @@ namespace HosPrinter.BangKe.Forms
             ctrlbtn.ButtonState = CtrlBtnStateEnum.None;
             dgData.Enabled = true;
             pnlTimKiem.Enabled = true;
-            chkALL.AutoCheck = true;
+            chkALL.AutoCheck = false;
             dgQuyen.RootTable.AllowEdit = InheritableBoolean.False;
         }
 
@@ -345,6 +348,7 @@ namespace HosPrinter.BangKe.Forms
             ctrlbtn.ButtonState = CtrlBtnStateEnum.Normal;
             dgData.Enabled = true;
             pnlTimKiem.Enabled = true;
+            chkALL.AutoCheck = false;
             if (Loai == 0)
                 dgQuyen.DataSource = GetMenuTitle((dgData.GetValue("taikhoan"))?.ToString() ?? "");
             else
@@ -360,10 +364,10 @@ namespace HosPrinter.BangKe.Forms
         private void txtFindTen_TextChanged(object sender, EventArgs e)
         {
             DataTable dtLan = (DataTable)dgData.DataSource;
-            // Prefix match on ten. Typing "Lan" gives " ten like 'Lan%'". Quotes are stripped so
-            // the filter expression stays valid.
+            // Prefix match on ten. Typing "Lan" gives " ten like 'Lan%'". Quotes are stripped and
+            // the pattern characters * % [ ] bracketed so the filter expression stays valid.
             dtLan.DefaultView.RowFilter = " ten like '"
-                                        + txtFindTen.Text.Trim().Replace("'", "")
+                                        + System.Text.RegularExpressions.Regex.Replace(txtFindTen.Text.Trim().Replace("'", ""), @"[\*%\[\]]", "[$0]")
                                         + "%'";
         }
 

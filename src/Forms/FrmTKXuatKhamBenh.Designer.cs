@@ -28,6 +28,7 @@ namespace HosPrinter.BangKe.Forms
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HosPrinter.BangKe.Forms.FrmTKXuatKhamBenh));
             Janus.Windows.GridEX.GridEXLayout dgHD_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             Janus.Windows.GridEX.GridEXLayout cboDsDoiTuong_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
@@ -44,10 +45,10 @@ namespace HosPrinter.BangKe.Forms
             this.label2 = new System.Windows.Forms.Label();
             this.panel3 = new System.Windows.Forms.Panel();
             this.tabThongKe = new Janus.Windows.UI.Tab.UITab();
-            this.iml = new System.Windows.Forms.ImageList();
+            this.iml = new System.Windows.Forms.ImageList(this.components);
             this.tabTheoHD = new Janus.Windows.UI.Tab.UITabPage();
             this.dgHD = new Janus.Windows.GridEX.GridEX();
-            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip();
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuCollapse = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExpand = new System.Windows.Forms.ToolStripMenuItem();
             this.grpTimKiemHD = new Janus.Windows.EditControls.UIGroupBox();
@@ -59,7 +60,7 @@ namespace HosPrinter.BangKe.Forms
             this.txtTimHoTen = new System.Windows.Forms.TextBox();
             this.tabTheoSP = new Janus.Windows.UI.Tab.UITabPage();
             this.dgSP = new Janus.Windows.GridEX.GridEX();
-            this.mnuContext2 = new System.Windows.Forms.ContextMenuStrip();
+            this.mnuContext2 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuCollapse2 = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExpand2 = new System.Windows.Forms.ToolStripMenuItem();
             this.grpTimKiemSP = new Janus.Windows.EditControls.UIGroupBox();

@@ -473,9 +473,11 @@ namespace HosPrinter.BangKe.Forms
 
                         this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                         // Clearing first means a failed query leaves these grids empty instead of
-                        // showing rows from the previous filter.
+                        // showing rows from the previous filter. The product search group, which
+                        // filters dgSP, is enabled again only when dgSP is filled.
                         dgHD.DataSource = null;
                         dgSP.DataSource = null;
+                        grpTimKiemSP.Enabled = false;
                         string filter = " sltongcong > 0 ";
                         if (!chkTatCa.Checked)
                         {
@@ -563,7 +565,7 @@ namespace HosPrinter.BangKe.Forms
                                 ((DataTable)dgSPChiTiet.DataSource).DefaultView.RowFilter = filter;
                             }
                             dgSPChiTiet.CollapseGroups();
-                            grpTimKiemSP.Enabled = true;
+                            grpTimKiemSP.Enabled = false;
                         }
 
                         if (tabThongKe.SelectedTab == this.tabTheoHD)
@@ -622,8 +624,9 @@ namespace HosPrinter.BangKe.Forms
                         {
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                             f = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_hd);
-                            // The invoice print form is reused while it is open and recreated once
-                            // it has been closed.
+                            // A print form still open is closed, so each print gets a new one with
+                            // its own report.
+                            objFrmPrintHD?.Close();
                             if (objFrmPrintHD == null || objFrmPrintHD.IsDisposed)
                             {
                                 objFrmPrintHD = new FrmPrintReport("bk.xkbhd", strTendvCP, strTenSoYTe, strTenBV);
@@ -694,7 +697,8 @@ namespace HosPrinter.BangKe.Forms
             }
             catch (System.Exception ex)
             {
-                // On failure the status reference is dropped without closing the window.
+                // On failure the status window is closed and the reference dropped.
+                f?.Close();
                 f = null;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 CatchException(ex);
@@ -705,8 +709,9 @@ namespace HosPrinter.BangKe.Forms
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             f = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_sp);
-            // The report name is fixed when the print form is created. While that form stays open,
-            // later calls reuse it whatever bTheoNhomThuoc is.
+            // The report name is fixed when the print form is created, so a print form still open
+            // is closed and each call gets a new one for its bTheoNhomThuoc.
+            objFrmPrint?.Close();
             if (objFrmPrint == null || objFrmPrint.IsDisposed)
             {
                 if (bTheoNhomThuoc)
@@ -810,10 +815,11 @@ namespace HosPrinter.BangKe.Forms
         {
             if (LoadFormFinish)
             {
-                // Each handler acts only while its own tab is selected, so calling both sets the
-                // print button for the newly selected tab.
+                // Each handler acts only while its own tab is selected, so calling all three sets
+                // the print button for the newly selected tab.
                 dgHD_RowCountChanged(dgHD, e);
                 dgSP_RowCountChanged(dgSP, e);
+                dgSPChiTiet_RowCountChanged(dgSPChiTiet, e);
             }
         }
 
@@ -1138,12 +1144,13 @@ namespace HosPrinter.BangKe.Forms
                 }
 
                 DataTable dtview = (DataTable)dgSP.DataSource;
-                // Warehouse and type conditions are combined. With no warehouse checked, the
-                // filter falls back to the type filter alone, or to none.
+                // Warehouse and type conditions are combined, the type only when one is chosen.
+                // With no warehouse checked, the filter falls back to the type filter alone, or to
+                // none.
                 if (vKHOQL != "")
                 {
                     dtview.DefaultView.RowFilter
-                        = " khoql IN (" + vKHOQL + ") AND kho IN (" + strLoaiKho + ")";
+                        = " khoql IN (" + vKHOQL + ")" + (strLoaiKho == "''" || strLoaiKho == "" ? "" : " AND kho IN (" + strLoaiKho + ")");
                 }
                 else
                 {
