@@ -92,9 +92,12 @@ namespace HosPrinter.BangKe.Tests
                 form.ShowPrintC21("Sở Y tế X", "Bệnh viện Y", "xkp", "HD001", "(12 Lê Lợi)", "Viêm họng", "Kho lẻ", "Ngày 05 tháng 03 năm 2024", "Nguyễn Văn A", "Phiếu xuất C21", Rows());
                 form.rptXuatKhoLe.PrintToPrinter(1, true, 0, 0);
 
+                // A total past the int range is read out whole.
+                DataTable large = Rows();
+                large.Rows.Add("TH03", "Insulin", 1m, 2500000000m);
                 Db.Exec("delete from current.configbc");
                 form = new FrmPrintReport("03", "2024", "xkp", "", "", "Khoa Dược");
-                form.ShowPrintC21("Sở Y tế X", "Bệnh viện Y", "xkp", "HD002", "", "", "Kho lẻ", "", "", "Phiếu xuất C21", Rows());
+                form.ShowPrintC21("Sở Y tế X", "Bệnh viện Y", "xkp", "HD002", "", "", "Kho lẻ", "", "", "Phiếu xuất C21", large);
                 fixedFooter = form.rptXuatKhoLe;
             });
 
@@ -110,6 +113,7 @@ namespace HosPrinter.BangKe.Tests
             Assert.Contains("Rows: 2", text);
             Assert.Contains("  tenhh: Amoxicillin", text);
             Assert.StartsWith("Người lập                     Người nhận", (string)fixedFooter.ParameterValue("tieudeduoi"));
+            Assert.Equal("Hai tỷ năm trăm triệu không trăm mười hai nghìn năm trăm đồng", fixedFooter.ParameterValue("tongtienchu"));
         }
 
         [Fact]

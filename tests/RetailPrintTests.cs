@@ -122,6 +122,7 @@ namespace HosPrinter.BangKe.Tests
             Db.Setting("mabvbh", mabvbh);
             Db.Setting("MabvIsKhoTienIch", khoTienIch);
             Db.Setting("sdmauphieuthu", "1");   // not used by these hospitals
+            Db.Exec("update current.chungtu set ptbanle = 10");   // the markup column; the words stay on the charged total
             object gridDain = null;
             Ui.Run(() =>
             {

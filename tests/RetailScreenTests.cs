@@ -189,6 +189,14 @@ namespace HosPrinter.BangKe.Tests
                 Type(age, "30");
                 Key(age, Keys.Return);
                 Assert.Equal(new DateTime(Day.Year - 30, 1, 1), birth.Value.Date);
+                // An age in months whose month lacks the box's day 31 gives that month's last day.
+                int months = Enumerable.Range(1, 12).First(m => DateTime.DaysInMonth(Day.AddMonths(-m).Year, Day.AddMonths(-m).Month) < 31);
+                Type(age, months.ToString());
+                birth.Value = new DateTime(2020, 1, 31);
+                C<MultiColumnCombo>(f, "mcboDVTuoi").Value = 2;
+                Type(C<TextBox>(f, "txtDiaChi"), "");
+                DateTime month = Day.AddMonths(-months);
+                Assert.Equal(new DateTime(month.Year, month.Month, DateTime.DaysInMonth(month.Year, month.Month)), birth.Value.Date);
                 birth.Focus();
                 birth.Value = Day.AddMonths(-14);
                 Type(C<TextBox>(f, "txtDiaChi"), "q1");

@@ -802,7 +802,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             // Convert.ToInt32 rounds the decimal total to the nearest whole
                             // number, with halves going to the even number.
-                            itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", ""));
+                            itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             ngayThang = cboNgay.Value.toLibraryAppTextNgay();
                             tienBangChu = itong.toDecimal().ToStringNumberVN();
 
@@ -925,8 +925,8 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("nguoimua", "Người mua");
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("SoPhieu", "MS: 17/D BV-01");
                             // The total comes from the merged lines, rounded to a whole number.
-                            // The Compute call returns DBNull when there are no lines.
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", ""));
+                            // The Compute call returns DBNull when there are no lines, read as 0.
+                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
                             string tienBangChu = ta.toDecimal().ToStringNumberVN();
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("TongTienChu", tienBangChu);
@@ -1019,7 +1019,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("title", "PHIẾU BÁN THUỐC");
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("nguoimua", "Người mua");
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("SoPhieu", "MS: 17/D BV-01");
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", ""));
+                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
                             string tienBangChu = ta.toDecimal().ToStringNumberVN();
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("TongTienChu", tienBangChu);
@@ -1104,7 +1104,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             XtraRPT.Xtra.SetDataSource(itable);
 
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", ""));
+                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
                             string tienBangChu = ta.toDecimal().ToStringNumberVN();
 
@@ -1184,7 +1184,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                 }
                             }
 
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", ""));
+                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
                             string tienBangChu = ta.toDecimal().ToStringNumberVN();
 
@@ -1252,7 +1252,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         else
                         {
                             DataTable dt = ((DataTable)dgChiTiet.DataSource).Copy();
-                            InBCChitietC21(dt, "PHIẾU XUẤT KHO BÁN LẺ HÀNG TIỆN ÍCH");
+                            InBCChitietC21(dt, "PHIẾU XUẤT KHO BÁN LẺ");
                         }
                         Cursor = Cursors.Default;
                         StatusWindow.Close();

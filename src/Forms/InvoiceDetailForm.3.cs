@@ -537,6 +537,7 @@ namespace HosPrinter.BangKe.Forms
             dsf.reBestFix(new string[] { "Mshh", "Đvt", "Kho", "Mã nhóm", "Tồn kho" });
             dsf.ShowDialog();
             DataRow r               = dsf.objSELECT;
+            dsf.Dispose();
 
             if (r != null)
             {

@@ -42,18 +42,19 @@ namespace HosPrinter.BangKe.Forms
                 if (this.ageUnitCombo.Text == "Ngày")
                 {
                     // Day ages count back from today. Month and year ages keep the day, and year
-                    // ages keep the month, of the date already in the box.
+                    // ages keep the month, of the date already in the box; a day past the end of
+                    // the month found becomes its last day.
                     this.cboNgaySinh.Value = DateTime.Today.AddDays((double)(this.ageBox.Value * -1));
                 }
                 else if (this.ageUnitCombo.Text == "Tháng")
                 {
                     DateTime dateTime = DateTime.Today.AddMonths(this.ageBox.Value * -1);
-                    this.cboNgaySinh.Value = new DateTime(dateTime.Year, dateTime.Month, this.cboNgaySinh.Value.Day);
+                    this.cboNgaySinh.Value = new DateTime(dateTime.Year, dateTime.Month, Math.Min(this.cboNgaySinh.Value.Day, DateTime.DaysInMonth(dateTime.Year, dateTime.Month)));
                 }
                 else
                 {
                     DateTime dateTime = DateTime.Today.AddYears(this.ageBox.Value * -1);
-                    this.cboNgaySinh.Value = new DateTime(dateTime.Year, this.cboNgaySinh.Value.Month, this.cboNgaySinh.Value.Day);
+                    this.cboNgaySinh.Value = new DateTime(dateTime.Year, this.cboNgaySinh.Value.Month, Math.Min(this.cboNgaySinh.Value.Day, DateTime.DaysInMonth(dateTime.Year, this.cboNgaySinh.Value.Month)));
                 }
             }
 

@@ -190,8 +190,10 @@ namespace HosPrinter.BangKe.Forms
 
                 XtraRPT.Xtra.SetPara("chandoan", "Chẩn đoán: " + diagnosisResultBox.Text);
 
+                // tongtienchu gives the charged total (thanhtien, the amount of the receipt's QR
+                // code); the total with the retail markup has its own parameter.
                 XtraRPT.Xtra.SetPara("tongtienchu", "Tiền ghi bằng chữ: " + tienchu);
-                XtraRPT.Xtra.SetPara("tongtienchu", "Tiền ghi bằng chữ: " + tienchubh);
+                XtraRPT.Xtra.SetPara("tongtienchubh", "Tiền ghi bằng chữ: " + tienchubh);
 
                 XtraRPT.Xtra.SetPara("ngaythang", strTuNgay);
                 XtraRPT.Xtra.SetPara("nguoilap", strFullName);
@@ -255,6 +257,7 @@ namespace HosPrinter.BangKe.Forms
                 // Sends one collated copy straight to the printer. Start and end page 0 mean all
                 // pages.
                 fPrintC21.rptXuatKhoLe.PrintToPrinter(1, true, 0, 0);
+                fPrintC21.Dispose();
             }
             #endregion
 

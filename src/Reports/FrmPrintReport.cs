@@ -116,10 +116,9 @@ namespace HosPrinter.BangKe.Reports
             this.rptXuatKhoLe.SetParameterValue("lydo", pLydo);
             this.rptXuatKhoLe.SetParameterValue("xuattaikho", pXuatTaiKho);
             object objtongtien = pData.Compute("SUM(thanhtien)", "");
-            // Compute returns DBNull when there are no rows, which becomes 0. Convert.ToInt32
-            // rounds half to even, so 1234.5 gives 1234 and 1235.5 gives 1236. A total above
-            // 2,147,483,647 throws OverflowException.
-            string strTongTienChu = Convert.ToInt32(objtongtien == DBNull.Value ? 0 : objtongtien).ToString() ?? "";
+            // Compute returns DBNull when there are no rows, which becomes 0. The total is kept
+            // whole as a decimal, so the words follow the real total at any size.
+            string strTongTienChu = Convert.ToDecimal(objtongtien == DBNull.Value ? 0 : objtongtien).ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "";
             this.rptXuatKhoLe.SetParameterValue("tongtienchu", ClsExtensionMethods.ToStringNumberVN(ClsExtensionMethods.toDecimal(strTongTienChu)));
             this.rptXuatKhoLe.SetParameterValue("ngaythang", pNgayThang);
             this.rptXuatKhoLe.SetParameterValue("nguoinhanhang", pNguoiNhanHang);
@@ -402,6 +401,16 @@ namespace HosPrinter.BangKe.Reports
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
+            }
+            // The report documents made by the field initialisers and initReportsThongKeXuatKho,
+            // or by ShowPrintC21, go with the form.
+            if (disposing)
+            {
+                foreach (ReportClass report in new ReportClass[] { this.rptBangKeXKPSP, this.objRptBKXuatKhamBenhHD, this.objRptPhieuThuNhaThuoc, this.objRptBKSPXuatBL,
+                    this.objRptBKXuatBanLe, this.rptXuatKhoLe, this.objRptXuatThuocNghienMau7, this.objRptPhieuBanThuoc, this.objRptPhieuBanThuoc2 })
+                {
+                    report?.Dispose();
+                }
             }
             base.Dispose(disposing);
         }
