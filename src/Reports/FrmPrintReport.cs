@@ -116,8 +116,8 @@ namespace HosPrinter.BangKe.Reports
             this.rptXuatKhoLe.SetParameterValue("lydo", pLydo);
             this.rptXuatKhoLe.SetParameterValue("xuattaikho", pXuatTaiKho);
             object objtongtien = pData.Compute("SUM(thanhtien)", "");
-            // Compute returns DBNull when there are no rows, which becomes 0. The total is kept
-            // whole as a decimal, so the words follow the real total at any size.
+            // Compute returns DBNull when there are no rows, which becomes 0. The total stays an
+            // exact decimal, so the words follow the real total at any size.
             string strTongTienChu = Convert.ToDecimal(objtongtien == DBNull.Value ? 0 : objtongtien).ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "";
             this.rptXuatKhoLe.SetParameterValue("tongtienchu", ClsExtensionMethods.ToStringNumberVN(ClsExtensionMethods.toDecimal(strTongTienChu)));
             this.rptXuatKhoLe.SetParameterValue("ngaythang", pNgayThang);
