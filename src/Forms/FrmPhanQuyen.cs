@@ -338,7 +338,7 @@ namespace HosPrinter.BangKe.Forms
             ctrlbtn.ButtonState = CtrlBtnStateEnum.None;
             dgData.Enabled = true;
             pnlTimKiem.Enabled = true;
-            chkALL.AutoCheck = false;
+            chkALL.AutoCheck = true;
             dgQuyen.RootTable.AllowEdit = InheritableBoolean.False;
         }
 
@@ -348,7 +348,6 @@ namespace HosPrinter.BangKe.Forms
             ctrlbtn.ButtonState = CtrlBtnStateEnum.Normal;
             dgData.Enabled = true;
             pnlTimKiem.Enabled = true;
-            chkALL.AutoCheck = false;
             if (Loai == 0)
                 dgQuyen.DataSource = GetMenuTitle((dgData.GetValue("taikhoan"))?.ToString() ?? "");
             else
