@@ -18,37 +18,37 @@ namespace HosPrinter.BangKe.Forms
         /// </summary>
         private void binding()
         {
-            this.BindingContext[detailGrid.DataSource].Position = iRow;
+            this.BindingContext[dgDs.DataSource].Position = iRow;
             this.txtSoHD.DataBindings.Clear();
             this.cboNgay.DataBindings.Clear();
             this.txtMaKH.DataBindings.Clear();
             this.txtHoTenBN.DataBindings.Clear();
             this.txtHoTenBS.DataBindings.Clear();
-            this.diagnosisResultBox.DataBindings.Clear();
-            this.genderCombo.DataBindings.Clear();
-            this.ageBox.DataBindings.Clear();
-            this.ageUnitCombo.DataBindings.Clear();
+            this.txtKQCDoan.DataBindings.Clear();
+            this.mcboGT.DataBindings.Clear();
+            this.numTuoi.DataBindings.Clear();
+            this.mcboDVTuoi.DataBindings.Clear();
             this.cboNgaySinh.DataBindings.Clear();
             this.txtDiaChi.DataBindings.Clear();
             this.ingayhd.DataBindings.Clear();
             this.txtLoaiToa.DataBindings.Clear();
             this.txtTenLoaiToa.DataBindings.Clear();
             this.numSoNgayUong.DataBindings.Clear();
-            this.txtSoHD.DataBindings.Add("Text", detailGrid.DataSource, "sohd");
-            this.cboNgay.DataBindings.Add("Value", detailGrid.DataSource, "ngayhd");
-            this.txtMaKH.DataBindings.Add("Text", detailGrid.DataSource, "makh");
-            this.txtHoTenBN.DataBindings.Add("Text", detailGrid.DataSource, "tenkhbl");
-            this.txtHoTenBS.DataBindings.Add("Text", detailGrid.DataSource, "tenbsbl");
-            this.diagnosisResultBox.DataBindings.Add("Text", detailGrid.DataSource, "kqcdoan");
-            this.genderCombo.DataBindings.Add("value", detailGrid.DataSource, "gioitinh");
-            this.genderCombo.DataBindings.Add("Text", detailGrid.DataSource, "tengioitinh");
-            this.ageBox.DataBindings.Add("value", detailGrid.DataSource, "tuoibl", true);
-            this.cboNgaySinh.DataBindings.Add("value", detailGrid.DataSource, "ngaysinhbl", true);
-            this.txtDiaChi.DataBindings.Add("Text", detailGrid.DataSource, "diachibl");
-            this.ingayhd.DataBindings.Add("value", detailGrid.DataSource, "ingayhd", true);
-            this.txtLoaiToa.DataBindings.Add("Text", detailGrid.DataSource, "kho");
-            this.txtTenLoaiToa.DataBindings.Add("Text", detailGrid.DataSource, "tenkho");
-            this.numSoNgayUong.DataBindings.Add("Value", detailGrid.DataSource, "ngayuong", true);
+            this.txtSoHD.DataBindings.Add("Text", dgDs.DataSource, "sohd");
+            this.cboNgay.DataBindings.Add("Value", dgDs.DataSource, "ngayhd");
+            this.txtMaKH.DataBindings.Add("Text", dgDs.DataSource, "makh");
+            this.txtHoTenBN.DataBindings.Add("Text", dgDs.DataSource, "tenkhbl");
+            this.txtHoTenBS.DataBindings.Add("Text", dgDs.DataSource, "tenbsbl");
+            this.txtKQCDoan.DataBindings.Add("Text", dgDs.DataSource, "kqcdoan");
+            this.mcboGT.DataBindings.Add("value", dgDs.DataSource, "gioitinh");
+            this.mcboGT.DataBindings.Add("Text", dgDs.DataSource, "tengioitinh");
+            this.numTuoi.DataBindings.Add("value", dgDs.DataSource, "tuoibl", true);
+            this.cboNgaySinh.DataBindings.Add("value", dgDs.DataSource, "ngaysinhbl", true);
+            this.txtDiaChi.DataBindings.Add("Text", dgDs.DataSource, "diachibl");
+            this.ingayhd.DataBindings.Add("value", dgDs.DataSource, "ingayhd", true);
+            this.txtLoaiToa.DataBindings.Add("Text", dgDs.DataSource, "kho");
+            this.txtTenLoaiToa.DataBindings.Add("Text", dgDs.DataSource, "tenkho");
+            this.numSoNgayUong.DataBindings.Add("Value", dgDs.DataSource, "ngayuong", true);
 
         }
 

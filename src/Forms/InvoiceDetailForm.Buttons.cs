@@ -72,7 +72,7 @@ namespace HosPrinter.BangKe.Forms
                         controlStatus(true);
                         // Binding to the invoice list is suspended so that moving in the list does
                         // not overwrite the fields of the new invoice being typed.
-                        BindingContext[detailGrid.DataSource].SuspendBinding();
+                        BindingContext[dgDs.DataSource].SuspendBinding();
                         controlNull();
                         fStatus = FormStatus.Them;
                         dtChiTiet.Clear();
@@ -86,15 +86,15 @@ namespace HosPrinter.BangKe.Forms
                         txtSoHD.Text = strTenMay + "." + strSTT.PadLeft(5, '0') + "/" + strThang + strNam.Substring(2, 2);
                         // The list position is kept in iRow, which the delete case also uses to
                         // restore the selection.
-                        iRow = BindingContext[detailGrid.DataSource].Position;
+                        iRow = BindingContext[dgDs.DataSource].Position;
 
-                        ageUnitCombo.Value = 1;
-                        ageUnitCombo.Text = "Tuổi";
+                        mcboDVTuoi.Value = 1;
+                        mcboDVTuoi.Text = "Tuổi";
                         // The default birth date is 1 January of the current year, paired with age
                         // unit 1 shown as "Tuổi".
                         cboNgaySinh.Value = new DateTime(DateTime.Today.Year, 1, 1);
-                        genderCombo.Value = 1;
-                        genderCombo.Text = "Nam";
+                        mcboGT.Value = 1;
+                        mcboGT.Text = "Nam";
 
                         // The customer code is "BL" plus the invoice number, so it changes
                         // whenever the number is regenerated.
@@ -137,12 +137,12 @@ namespace HosPrinter.BangKe.Forms
                         if (Search)
                         {
                             txtHoTenBN.Text = s_hoten;
-                            genderCombo.Value = s_gioitinh_value;
-                            ageBox.Value = s_tuoi;
-                            ageUnitCombo.Value = s_dvttuoi;
+                            mcboGT.Value = s_gioitinh_value;
+                            numTuoi.Value = s_tuoi;
+                            mcboDVTuoi.Value = s_dvttuoi;
                             cboNgaySinh.Value = s_ngaysinh;
                             txtDiaChi.Text = s_diachi;
-                            diagnosisResultBox.Text = s_chuandoan;
+                            txtKQCDoan.Text = s_chuandoan;
                             txtHoTenBS.Text = s_bschidinh;
                             numSoNgayUong.Value = s_ngayuong;
 
@@ -287,7 +287,7 @@ namespace HosPrinter.BangKe.Forms
                             }
                         }
 
-                        iRow = BindingContext[detailGrid.DataSource].Position;
+                        iRow = BindingContext[dgDs.DataSource].Position;
                         // dtChinh is a separate copy of the lines as they were before the edit.
                         // Save compares against it to work out quantity differences.
                         dtChinh = ((DataTable)dgChiTiet.DataSource).Copy();
@@ -301,7 +301,7 @@ namespace HosPrinter.BangKe.Forms
 
                         if (HOSSytem.GetThamSo("mabvbh") == "93102")
                         {
-                            numPTBanLe.Value = Convert.ToDecimal("0" + detailGrid.GetValue("ptbanle")?.ToString());
+                            numPTBanLe.Value = Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString());
                         }
                         else
                         {
@@ -331,7 +331,7 @@ namespace HosPrinter.BangKe.Forms
                             return;
                         }
                         // A grid row index of -2 leaves the delete without doing anything.
-                        if (detailGrid.Row == -2)
+                        if (dgDs.Row == -2)
                         {
                             return;
                         }
@@ -344,11 +344,11 @@ namespace HosPrinter.BangKe.Forms
                                 MsgBoxAdv.Warning("Không thể xóa chứng từ đã thu tiền. Vui lòng kiểm tra lại.");
                                 return;
                             }
-                            iRow = BindingContext[detailGrid.DataSource].Position;
+                            iRow = BindingContext[dgDs.DataSource].Position;
                             DataTable dtChiTietXoa = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
                             objXKXuatBL.Delete(txtSoHD.Text, cboNgay.Value, dtChiTietXoa, v_QuanlyKhoTheoLoHangHoa);
                             LoadData();
-                            if (detailGrid.RowCount == 0)
+                            if (dgDs.RowCount == 0)
                             {
                                 controlNull();
                                 SetNullInput();
@@ -359,9 +359,9 @@ namespace HosPrinter.BangKe.Forms
                             binding();
                             // When the deleted invoice was the last one in the list, the selection
                             // moves to the new last row so the position stays in range.
-                            if (iRow == detailGrid.RowCount)
+                            if (iRow == dgDs.RowCount)
                             {
-                                BindingContext[detailGrid.DataSource].Position = detailGrid.RowCount - 1;
+                                BindingContext[dgDs.DataSource].Position = dgDs.RowCount - 1;
                             }
                             controlEnableDisable();
                         }
@@ -409,10 +409,10 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         }
 
                         // An age of 0 is rejected whatever the age unit is.
-                        if (ageBox.Value == 0)
+                        if (numTuoi.Value == 0)
                         {
                             MsgBoxAdv.Warning("Tuổi bệnh nhân không thể bằng 0.");
-                            ageBox.Focus();
+                            numTuoi.Focus();
                             return;
                         }
 
@@ -465,9 +465,9 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         // The invoice total is read from the grid's total row, not summed again
                         // from the table.
                         object thanhTien = dgChiTiet.GetTotalRow().Cells["thanhtien"].Value;
-                        object Sex = genderCombo.Value;
-                        object Tuoi = ageBox.Value;
-                        object DonviTuoi = ageUnitCombo.Value;
+                        object Sex = mcboGT.Value;
+                        object Tuoi = numTuoi.Value;
+                        object DonviTuoi = mcboDVTuoi.Value;
                         DataTable dtChiTietLocTrung = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
                         // A DBNull days-of-use value is saved as 0.
                         double songaysudung = Convert.ToDouble(numSoNgayUong.Value == DBNull.Value ? 0 : numSoNgayUong.Value);
@@ -489,7 +489,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             objXKXuatBL.ExcuteInsert(strSTT, intLoaiToa, txtHoTenBS.Text
                                             , txtSoHD.Text, NgayLV, cboNgay.Value
-                                            , txtMaKH.Text, diagnosisResultBox.Text, txtHoTenBN.Text
+                                            , txtMaKH.Text, txtKQCDoan.Text, txtHoTenBN.Text
                                             , Sex, Tuoi, DonviTuoi, cboNgaySinh.Value
                                             , txtDiaChi.Text, thanhTien, txtLoaiToa.Text.Trim(), songaysudung, dtChiTietLocTrung);
                             flg = true;
@@ -626,7 +626,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             // Update receives both the original lines and the edited lines, so it
                             // can apply the stock differences.
                             objXKXuatBL.Update(intLoaiToa, txtHoTenBS.Text
-                                            , txtSoHD.Text.Trim(), cboNgay.Value, txtMaKH.Text, diagnosisResultBox.Text
+                                            , txtSoHD.Text.Trim(), cboNgay.Value, txtMaKH.Text, txtKQCDoan.Text
                                             , txtHoTenBN.Text, Sex, Tuoi, DonviTuoi, cboNgaySinh.Value, txtDiaChi.Text
                                             , thanhTien, txtLoaiToa.Text.Trim(), songaysudung, dtChinh, dtChiTietLocTrung, v_QuanlyKhoTheoLoHangHoa);
                             flg = true;
@@ -643,7 +643,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             controlStatus(false);
                             ButtonStatusDetail(FormStatus.XemForm);
-                            DataTable listdg = (DataTable)detailGrid.DataSource;
+                            DataTable listdg = (DataTable)dgDs.DataSource;
                             int i = 0;
                             // When the saved number is not found, the selection falls back to the
                             // first row.
@@ -655,7 +655,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                     break;
                                 }
                             }
-                            BindingContext[detailGrid.DataSource].Position = i;
+                            BindingContext[dgDs.DataSource].Position = i;
                             ClsCommon.setAttrControl(txtLoaiToa, false);
                             txtSoHD_TextChanged(txtSoHD, e);
                             ShowOnSecondScreenByQRPay();
@@ -669,7 +669,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         {
                             // The current number is read before the reload, so the same invoice
                             // can be selected again afterwards.
-                            string strSoHDRoot = detailGrid.GetValue("sohd")?.ToString() ?? "";
+                            string strSoHDRoot = dgDs.GetValue("sohd")?.ToString() ?? "";
                             if (this.fStatus.Equals(FormStatus.Them) || this.fStatus.Equals(FormStatus.Sua))
                             {
 
@@ -682,7 +682,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                     ClsPostgres.CmdPgSQL.ExecuteSQL(callForm.checkTonKho.createSQLRefeshTonKho(dt.toSQLJoin("mahh")));
                                 }
                             }
-                            if (detailGrid.RowCount == 0)
+                            if (dgDs.RowCount == 0)
                             {
                                 controlNull();
                             }
@@ -692,7 +692,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             LoadData();
                             binding();
 
-                            DataTable listdg = (DataTable)detailGrid.DataSource;
+                            DataTable listdg = (DataTable)dgDs.DataSource;
                             int i = 0;
                             for (int j = 0; j < listdg.Rows.Count; j++)
                             {
@@ -705,7 +705,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             txtSoHD_TextChanged(txtSoHD, e);
                             ButtonStatusDetail(FormStatus.XemForm);
-                            BindingContext[detailGrid.DataSource].Position = i;
+                            BindingContext[dgDs.DataSource].Position = i;
                             // When the form was opened from a search, cancelling closes it.
                             if (this.Search)
                             {
@@ -821,14 +821,14 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             string tuoi = "";
                             // Age unit 1 prints the number alone. Other units append their text
                             // after it.
-                            if (ageUnitCombo.Value.toStringDef() != "1")
-                                tuoi = " " + ageUnitCombo.Text;
+                            if (mcboDVTuoi.Value.toStringDef() != "1")
+                                tuoi = " " + mcboDVTuoi.Text;
 
-                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("Tuoi", ageBox.Value.ToString() + tuoi);
-                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("GioiTinh", genderCombo.Text);
+                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("Tuoi", numTuoi.Value.ToString() + tuoi);
+                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("GioiTinh", mcboGT.Text);
                             objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("DiaChi", txtDiaChi.Text);
                             objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("BacSi", txtHoTenBS.Text);
-                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("ChanDoan", diagnosisResultBox.Text);
+                            objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("ChanDoan", txtKQCDoan.Text);
                             objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("SoCT", txtSoHD.Text);
                             objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("makb", txtMaKH.Text);
                             objReport2.objRptPhieuThuNhaThuoc.SetParameterValue("mabn", "");
@@ -857,13 +857,13 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             // Writes the printed flag to the database only when the row is not
                             // already flagged. The grid cell is set either way.
-                            if ((detailGrid.GetValue("dain")?.ToString() ?? "") != "1")
+                            if ((dgDs.GetValue("dain")?.ToString() ?? "") != "1")
                             {
                                 UpdateDain(txtSoHD.Text, 1);
                             }
 
-                            detailGrid.GetRow().Cells["dain"].Value = 1;
-                            detailGrid.UpdateData();
+                            dgDs.GetRow().Cells["dain"].Value = 1;
+                            dgDs.UpdateData();
                             ctrlbtn.btnThem.Select();
                         }
                         else if (HOSSytem.GetThamSo("sdmauphieuthu") == "1")
@@ -933,11 +933,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("TongTienSo", ta);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("NgayThang", ngayThang);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("HoTenBN", txtHoTenBN.Text.Trim());
-                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("Tuoi", ageBox.Value.ToString() + " " + ageUnitCombo.Text);
-                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("GioiTinh", genderCombo.Text);
+                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("Tuoi", numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
+                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("GioiTinh", mcboGT.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("DiaChi", txtDiaChi.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("BacSi", txtHoTenBS.Text);
-                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("ChanDoan", diagnosisResultBox.Text.Trim());
+                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("ChanDoan", txtKQCDoan.Text.Trim());
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("SoCT", txtSoHD.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("makb", txtMaKH.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("mabn", txtMaKH.Text);
@@ -953,13 +953,13 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc.Close();
                             objReportPhieuThu.objRptPhieuBanThuoc.Dispose();
 
-                            if ((detailGrid.GetValue("dain")?.ToString() ?? "") != "1")
+                            if ((dgDs.GetValue("dain")?.ToString() ?? "") != "1")
                             {
                                 UpdateDain(txtSoHD.Text, 1);
                             }
 
-                            detailGrid.GetRow().Cells["dain"].Value = 1;
-                            detailGrid.UpdateData();
+                            dgDs.GetRow().Cells["dain"].Value = 1;
+                            dgDs.UpdateData();
                             ctrlbtn.btnThem.Select();
 
                         }
@@ -1026,11 +1026,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("TongTienSo", ta);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("NgayThang", ngayThang);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("HoTenBN", txtHoTenBN.Text.Trim());
-                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("Tuoi", ageBox.Value.ToString() + " " + ageUnitCombo.Text);
-                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("GioiTinh", genderCombo.Text);
+                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("Tuoi", numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
+                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("GioiTinh", mcboGT.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("DiaChi", txtDiaChi.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("BacSi", txtHoTenBS.Text);
-                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("ChanDoan", diagnosisResultBox.Text.Trim());
+                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("ChanDoan", txtKQCDoan.Text.Trim());
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("SoCT", txtSoHD.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("makb", txtMaKH.Text);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("mabn", txtMaKH.Text);
@@ -1043,13 +1043,13 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc2.Close();
                             objReportPhieuThu.objRptPhieuBanThuoc2.Dispose();
 
-                            if ((detailGrid.GetValue("dain")?.ToString() ?? "") != "1")
+                            if ((dgDs.GetValue("dain")?.ToString() ?? "") != "1")
                             {
                                 UpdateDain(txtSoHD.Text, 1);
                             }
 
-                            detailGrid.GetRow().Cells["dain"].Value = 1;
-                            detailGrid.UpdateData();
+                            dgDs.GetRow().Cells["dain"].Value = 1;
+                            dgDs.UpdateData();
                             ctrlbtn.btnThem.Select();
 
                         }
@@ -1118,8 +1118,8 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             XtraRPT.Xtra.SetPara("mabn", "Mã BN: " + txtMaKH.Text);
                             XtraRPT.Xtra.SetPara("soct", "Số HĐ: " + txtSoHD.Text);
                             XtraRPT.Xtra.SetPara("hotenbn", txtHoTenBN.Text.Trim() ?? "");
-                            XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + ageBox.Value.ToString() + " " + ageUnitCombo.Text);
-                            XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + genderCombo.Text);
+                            XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
+                            XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + mcboGT.Text);
                             XtraRPT.Xtra.SetPara("diachi", txtDiaChi.Text ?? "");
                             XtraRPT.Xtra.SetPara("bacsi", "Bán theo toa bác sĩ: " + txtHoTenBS.Text);
                             XtraRPT.Xtra.SetPara("chandoan", "");
@@ -1200,8 +1200,8 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             XtraRPT.Xtra.SetPara("mabn", "Mã BN: " + txtMaKH.Text);
                             XtraRPT.Xtra.SetPara("soct", "Số HĐ: " + txtSoHD.Text);
                             XtraRPT.Xtra.SetPara("hotenbn", "Họ tên bệnh nhân: " + txtHoTenBN.Text.Trim());
-                            XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + ageBox.Value.ToString() + " " + ageUnitCombo.Text);
-                            XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + genderCombo.Text);
+                            XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
+                            XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + mcboGT.Text);
                             XtraRPT.Xtra.SetPara("diachi", "Địa chỉ: " + txtDiaChi.Text);
                             XtraRPT.Xtra.SetPara("bacsi", "Bán theo toa bác sĩ: " + txtHoTenBS.Text);
                             XtraRPT.Xtra.SetPara("chandoan", "");
@@ -1220,7 +1220,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         // This runs after every template branch, so the invoice is marked printed
                         // in the database and the grid whichever template was used.
                         UpdateDain(txtSoHD.Text, 1);
-                        detailGrid.SetValue("dain", 1);
+                        dgDs.SetValue("dain", 1);
                         Cursor = Cursors.Default;
                         if (Search)
                         {
@@ -1258,7 +1258,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         StatusWindow.Close();
 
                         UpdateDain(txtSoHD.Text, 1);
-                        detailGrid.SetValue("dain", 1);
+                        dgDs.SetValue("dain", 1);
                         ctrlbtn.btnThem.Select();
                         break;
                     case "btnThoat":

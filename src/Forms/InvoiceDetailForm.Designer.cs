@@ -3,7 +3,7 @@ namespace HosPrinter.BangKe.Forms {
                 #region Windows Form Designer generated code
 
                 private void InitializeComponent() {
-            Janus.Windows.GridEX.GridEXLayout detailGrid_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout dgDs_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InvoiceDetailForm));
             Janus.Windows.GridEX.GridEXLayout mcboFind_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             Janus.Windows.GridEX.GridEXLayout dgChiTiet_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
@@ -12,10 +12,10 @@ namespace HosPrinter.BangKe.Forms {
             DevExpress.Utils.SerializableAppearanceObject qrStatus_Buttons_AddRange_Item1_DesignTimePressedAppearance = new DevExpress.Utils.SerializableAppearanceObject();
             DevExpress.Utils.SerializableAppearanceObject qrStatus_Buttons_AddRange_Item1_DesignTimeAppearance = new DevExpress.Utils.SerializableAppearanceObject();
             DevExpress.Utils.SerializableAppearanceObject qrStatus_Buttons_AddRange_Item1_DesignTimeHoverAppearance = new DevExpress.Utils.SerializableAppearanceObject();
-            Janus.Windows.GridEX.GridEXLayout ageUnitCombo_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
-            Janus.Windows.GridEX.GridEXLayout genderCombo_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout mcboDVTuoi_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout mcboGT_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.detailGrid = new Janus.Windows.GridEX.GridEX();
+            this.dgDs = new Janus.Windows.GridEX.GridEX();
             this.grpTatca = new Janus.Windows.EditControls.UIGroupBox();
             this.rdoCaThang = new System.Windows.Forms.RadioButton();
             this.rdoTheoNgay = new System.Windows.Forms.RadioButton();
@@ -53,8 +53,8 @@ namespace HosPrinter.BangKe.Forms {
             this.grpInf = new Janus.Windows.EditControls.UIGroupBox();
             this.qrStatus = new DevExpress.XtraEditors.ButtonEdit();
             this.numPTBanLe = new Janus.Windows.GridEX.EditControls.NumericEditBox();
-            this.ageUnitCombo = new Janus.Windows.GridEX.EditControls.MultiColumnCombo();
-            this.genderCombo = new Janus.Windows.GridEX.EditControls.MultiColumnCombo();
+            this.mcboDVTuoi = new Janus.Windows.GridEX.EditControls.MultiColumnCombo();
+            this.mcboGT = new Janus.Windows.GridEX.EditControls.MultiColumnCombo();
             this.numSoNgayUong = new Janus.Windows.GridEX.EditControls.NumericEditBox();
             this.lblSoNgayUong = new System.Windows.Forms.Label();
             this.txtHoTenBS = new Janus.Windows.GridEX.EditControls.EditBox();
@@ -63,11 +63,11 @@ namespace HosPrinter.BangKe.Forms {
             this.label7 = new System.Windows.Forms.Label();
             this.txtHoTenBN = new Janus.Windows.GridEX.EditControls.EditBox();
             this.txtMaKH = new Janus.Windows.GridEX.EditControls.EditBox();
-            this.diagnosisResultBox = new Janus.Windows.GridEX.EditControls.EditBox();
+            this.txtKQCDoan = new Janus.Windows.GridEX.EditControls.EditBox();
             this.label14 = new System.Windows.Forms.Label();
             this.label41 = new System.Windows.Forms.Label();
             this.cboNgaySinh = new Janus.Windows.CalendarCombo.CalendarCombo();
-            this.ageBox = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
+            this.numTuoi = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
             this.txtDiaChi = new Janus.Windows.GridEX.EditControls.EditBox();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
@@ -83,7 +83,7 @@ namespace HosPrinter.BangKe.Forms {
             this.ctrlbtn = new ControlButton.ControlButton();
             this.ckTienIchHangHoa = new OTH.XForms.UserControl.v1._1.TienIchHangHoa();
             this.panel2.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.detailGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgDs)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grpTatca)).BeginInit();
             this.grpTatca.SuspendLayout();
             this.panel7.SuspendLayout();
@@ -102,15 +102,15 @@ namespace HosPrinter.BangKe.Forms {
             ((System.ComponentModel.ISupportInitialize)(this.grpInf)).BeginInit();
             this.grpInf.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.qrStatus.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ageUnitCombo)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.genderCombo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mcboDVTuoi)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mcboGT)).BeginInit();
             this.panel1.SuspendLayout();
             this.panel5.SuspendLayout();
             this.SuspendLayout();
             // 
             // panel2
             // 
-            this.panel2.Controls.Add(this.detailGrid);
+            this.panel2.Controls.Add(this.dgDs);
             this.panel2.Controls.Add(this.grpTatca);
             this.panel2.Controls.Add(this.panel7);
             this.panel2.Controls.Add(this.grpTonCuoi);
@@ -122,29 +122,29 @@ namespace HosPrinter.BangKe.Forms {
             this.panel2.Size = new System.Drawing.Size(238, 621);
             this.panel2.TabIndex = 3;
             // 
-            // detailGrid
+            // dgDs
             // 
-            this.detailGrid.AcceptsEscape = false;
-            this.detailGrid.BuiltInTextsData = "<LocalizableData ID=\"LocalizableStrings\" Collection=\"true\"><RecordNavigator>Dòng" +
+            this.dgDs.AcceptsEscape = false;
+            this.dgDs.BuiltInTextsData = "<LocalizableData ID=\"LocalizableStrings\" Collection=\"true\"><RecordNavigator>Dòng" +
     ":|/</RecordNavigator></LocalizableData>";
-            detailGrid_DesignTimeLayout.LayoutString = resources.GetString("dgDs_DesignTimeLayout.LayoutString");
-            this.detailGrid.DesignTimeLayout = detailGrid_DesignTimeLayout;
-            this.detailGrid.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.detailGrid.EnterKeyBehavior = Janus.Windows.GridEX.EnterKeyBehavior.TabToNextColumn;
-            this.detailGrid.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.detailGrid.GroupByBoxVisible = false;
-            this.detailGrid.HeaderFormatStyle.BackColorAlphaMode = Janus.Windows.GridEX.AlphaMode.Translucent;
-            this.detailGrid.HeaderFormatStyle.BackColorGradient = System.Drawing.SystemColors.InactiveBorder;
-            this.detailGrid.HeaderFormatStyle.BackgroundGradientMode = Janus.Windows.GridEX.BackgroundGradientMode.Vertical;
-            this.detailGrid.HideSelection = Janus.Windows.GridEX.HideSelection.Highlight;
-            this.detailGrid.Location = new System.Drawing.Point(0, 6);
-            this.detailGrid.Name = "dgDs";
-            this.detailGrid.RecordNavigator = true;
-            this.detailGrid.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.True;
-            this.detailGrid.Size = new System.Drawing.Size(236, 454);
-            this.detailGrid.TabIndex = 3;
-            this.detailGrid.VisualStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
-            this.detailGrid.RowCountChanged += new System.EventHandler(this.dgDs_RowCountChanged);
+            dgDs_DesignTimeLayout.LayoutString = resources.GetString("dgDs_DesignTimeLayout.LayoutString");
+            this.dgDs.DesignTimeLayout = dgDs_DesignTimeLayout;
+            this.dgDs.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgDs.EnterKeyBehavior = Janus.Windows.GridEX.EnterKeyBehavior.TabToNextColumn;
+            this.dgDs.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.dgDs.GroupByBoxVisible = false;
+            this.dgDs.HeaderFormatStyle.BackColorAlphaMode = Janus.Windows.GridEX.AlphaMode.Translucent;
+            this.dgDs.HeaderFormatStyle.BackColorGradient = System.Drawing.SystemColors.InactiveBorder;
+            this.dgDs.HeaderFormatStyle.BackgroundGradientMode = Janus.Windows.GridEX.BackgroundGradientMode.Vertical;
+            this.dgDs.HideSelection = Janus.Windows.GridEX.HideSelection.Highlight;
+            this.dgDs.Location = new System.Drawing.Point(0, 6);
+            this.dgDs.Name = "dgDs";
+            this.dgDs.RecordNavigator = true;
+            this.dgDs.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.True;
+            this.dgDs.Size = new System.Drawing.Size(236, 454);
+            this.dgDs.TabIndex = 3;
+            this.dgDs.VisualStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
+            this.dgDs.RowCountChanged += new System.EventHandler(this.dgDs_RowCountChanged);
             // 
             // grpTatca
             // 
@@ -609,8 +609,8 @@ namespace HosPrinter.BangKe.Forms {
             this.grpInf.Controls.Add(this.ckTienIchHangHoa);
             this.grpInf.Controls.Add(this.qrStatus);
             this.grpInf.Controls.Add(this.numPTBanLe);
-            this.grpInf.Controls.Add(this.ageUnitCombo);
-            this.grpInf.Controls.Add(this.genderCombo);
+            this.grpInf.Controls.Add(this.mcboDVTuoi);
+            this.grpInf.Controls.Add(this.mcboGT);
             this.grpInf.Controls.Add(this.numSoNgayUong);
             this.grpInf.Controls.Add(this.lblSoNgayUong);
             this.grpInf.Controls.Add(this.txtHoTenBS);
@@ -619,11 +619,11 @@ namespace HosPrinter.BangKe.Forms {
             this.grpInf.Controls.Add(this.label7);
             this.grpInf.Controls.Add(this.txtHoTenBN);
             this.grpInf.Controls.Add(this.txtMaKH);
-            this.grpInf.Controls.Add(this.diagnosisResultBox);
+            this.grpInf.Controls.Add(this.txtKQCDoan);
             this.grpInf.Controls.Add(this.label14);
             this.grpInf.Controls.Add(this.label41);
             this.grpInf.Controls.Add(this.cboNgaySinh);
-            this.grpInf.Controls.Add(this.ageBox);
+            this.grpInf.Controls.Add(this.numTuoi);
             this.grpInf.Controls.Add(this.txtDiaChi);
             this.grpInf.Controls.Add(this.label5);
             this.grpInf.Controls.Add(this.label6);
@@ -687,38 +687,38 @@ namespace HosPrinter.BangKe.Forms {
             131072});
             this.numPTBanLe.Visible = false;
             // 
-            // ageUnitCombo
+            // mcboDVTuoi
             // 
-            this.ageUnitCombo.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.ageUnitCombo.ComboStyle = Janus.Windows.GridEX.ComboStyle.DropDownList;
-            ageUnitCombo_DesignTimeLayout.LayoutString = resources.GetString("mcboDVTuoi_DesignTimeLayout.LayoutString");
-            this.ageUnitCombo.DesignTimeLayout = ageUnitCombo_DesignTimeLayout;
-            this.ageUnitCombo.DisplayMember = "dvtuoi";
-            this.ageUnitCombo.Location = new System.Drawing.Point(347, 63);
-            this.ageUnitCombo.Name = "mcboDVTuoi";
-            this.ageUnitCombo.SelectedIndex = -1;
-            this.ageUnitCombo.SelectedItem = null;
-            this.ageUnitCombo.Size = new System.Drawing.Size(60, 21);
-            this.ageUnitCombo.TabIndex = 352;
-            this.ageUnitCombo.ValueMember = "id";
-            this.ageUnitCombo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.mcboDVTuoi_KeyDown);
-            this.ageUnitCombo.Leave += new System.EventHandler(this.tinhTuoi_Leave);
+            this.mcboDVTuoi.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.mcboDVTuoi.ComboStyle = Janus.Windows.GridEX.ComboStyle.DropDownList;
+            mcboDVTuoi_DesignTimeLayout.LayoutString = resources.GetString("mcboDVTuoi_DesignTimeLayout.LayoutString");
+            this.mcboDVTuoi.DesignTimeLayout = mcboDVTuoi_DesignTimeLayout;
+            this.mcboDVTuoi.DisplayMember = "dvtuoi";
+            this.mcboDVTuoi.Location = new System.Drawing.Point(347, 63);
+            this.mcboDVTuoi.Name = "mcboDVTuoi";
+            this.mcboDVTuoi.SelectedIndex = -1;
+            this.mcboDVTuoi.SelectedItem = null;
+            this.mcboDVTuoi.Size = new System.Drawing.Size(60, 21);
+            this.mcboDVTuoi.TabIndex = 352;
+            this.mcboDVTuoi.ValueMember = "id";
+            this.mcboDVTuoi.KeyDown += new System.Windows.Forms.KeyEventHandler(this.mcboDVTuoi_KeyDown);
+            this.mcboDVTuoi.Leave += new System.EventHandler(this.tinhTuoi_Leave);
             // 
-            // genderCombo
+            // mcboGT
             // 
-            this.genderCombo.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.genderCombo.ComboStyle = Janus.Windows.GridEX.ComboStyle.DropDownList;
-            genderCombo_DesignTimeLayout.LayoutString = resources.GetString("mcboGT_DesignTimeLayout.LayoutString");
-            this.genderCombo.DesignTimeLayout = genderCombo_DesignTimeLayout;
-            this.genderCombo.DisplayMember = "tengioitinh";
-            this.genderCombo.Location = new System.Drawing.Point(185, 63);
-            this.genderCombo.Name = "mcboGT";
-            this.genderCombo.SelectedIndex = -1;
-            this.genderCombo.SelectedItem = null;
-            this.genderCombo.Size = new System.Drawing.Size(60, 21);
-            this.genderCombo.TabIndex = 351;
-            this.genderCombo.ValueMember = "gioitinh";
-            this.genderCombo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.mcboGioiTinh_KeyDown);
+            this.mcboGT.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.mcboGT.ComboStyle = Janus.Windows.GridEX.ComboStyle.DropDownList;
+            mcboGT_DesignTimeLayout.LayoutString = resources.GetString("mcboGT_DesignTimeLayout.LayoutString");
+            this.mcboGT.DesignTimeLayout = mcboGT_DesignTimeLayout;
+            this.mcboGT.DisplayMember = "tengioitinh";
+            this.mcboGT.Location = new System.Drawing.Point(185, 63);
+            this.mcboGT.Name = "mcboGT";
+            this.mcboGT.SelectedIndex = -1;
+            this.mcboGT.SelectedItem = null;
+            this.mcboGT.Size = new System.Drawing.Size(60, 21);
+            this.mcboGT.TabIndex = 351;
+            this.mcboGT.ValueMember = "gioitinh";
+            this.mcboGT.KeyDown += new System.Windows.Forms.KeyEventHandler(this.mcboGioiTinh_KeyDown);
             // 
             // numSoNgayUong
             // 
@@ -830,17 +830,17 @@ namespace HosPrinter.BangKe.Forms {
             this.txtMaKH.TabIndex = 2;
             this.txtMaKH.TabStop = false;
             // 
-            // diagnosisResultBox
+            // txtKQCDoan
             // 
-            this.diagnosisResultBox.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.diagnosisResultBox.Location = new System.Drawing.Point(186, 109);
-            this.diagnosisResultBox.Name = "txtKQCDoan";
-            this.diagnosisResultBox.ReadOnly = true;
-            this.diagnosisResultBox.Size = new System.Drawing.Size(230, 21);
-            this.diagnosisResultBox.TabIndex = 9;
-            this.diagnosisResultBox.Enter += new System.EventHandler(this.txtKQCDoan_Enter);
-            this.diagnosisResultBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtKQCDoan_KeyDown);
-            this.diagnosisResultBox.Leave += new System.EventHandler(this.txtKQCDoan_Leave);
+            this.txtKQCDoan.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.txtKQCDoan.Location = new System.Drawing.Point(186, 109);
+            this.txtKQCDoan.Name = "txtKQCDoan";
+            this.txtKQCDoan.ReadOnly = true;
+            this.txtKQCDoan.Size = new System.Drawing.Size(230, 21);
+            this.txtKQCDoan.TabIndex = 9;
+            this.txtKQCDoan.Enter += new System.EventHandler(this.txtKQCDoan_Enter);
+            this.txtKQCDoan.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtKQCDoan_KeyDown);
+            this.txtKQCDoan.Leave += new System.EventHandler(this.txtKQCDoan_Leave);
             // 
             // label14
             // 
@@ -880,17 +880,17 @@ namespace HosPrinter.BangKe.Forms {
             this.cboNgaySinh.KeyUp += new System.Windows.Forms.KeyEventHandler(this.cboNgaySinh_KeyUp);
             this.cboNgaySinh.Leave += new System.EventHandler(this.tinhTuoi_Leave);
             // 
-            // ageBox
+            // numTuoi
             // 
-            this.ageBox.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.ageBox.Location = new System.Drawing.Point(285, 63);
-            this.ageBox.Maximum = 9999;
-            this.ageBox.Name = "numTuoi";
-            this.ageBox.Size = new System.Drawing.Size(60, 21);
-            this.ageBox.TabIndex = 5;
-            this.ageBox.TextAlignment = Janus.Windows.GridEX.TextAlignment.Far;
-            this.ageBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.numTuoi_KeyDown);
-            this.ageBox.Leave += new System.EventHandler(this.tinhTuoi_Leave);
+            this.numTuoi.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.numTuoi.Location = new System.Drawing.Point(285, 63);
+            this.numTuoi.Maximum = 9999;
+            this.numTuoi.Name = "numTuoi";
+            this.numTuoi.Size = new System.Drawing.Size(60, 21);
+            this.numTuoi.TabIndex = 5;
+            this.numTuoi.TextAlignment = Janus.Windows.GridEX.TextAlignment.Far;
+            this.numTuoi.KeyDown += new System.Windows.Forms.KeyEventHandler(this.numTuoi_KeyDown);
+            this.numTuoi.Leave += new System.EventHandler(this.tinhTuoi_Leave);
             // 
             // txtDiaChi
             // 
@@ -1127,7 +1127,7 @@ namespace HosPrinter.BangKe.Forms {
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmXKKhoLe_FormClosing);
             this.Load += new System.EventHandler(this.FrmXKKhoLe_Load);
             this.panel2.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.detailGrid)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgDs)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grpTatca)).EndInit();
             this.grpTatca.ResumeLayout(false);
             this.grpTatca.PerformLayout();
@@ -1152,8 +1152,8 @@ namespace HosPrinter.BangKe.Forms {
             this.grpInf.ResumeLayout(false);
             this.grpInf.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.qrStatus.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ageUnitCombo)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.genderCombo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mcboDVTuoi)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mcboGT)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel5.ResumeLayout(false);
             this.ResumeLayout(false);

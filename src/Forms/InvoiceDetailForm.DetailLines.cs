@@ -387,10 +387,10 @@ namespace HosPrinter.BangKe.Forms
         {
             if (fStatus.Equals(FormStatus.Xem))
             {
-                if (detailGrid.RootTable != null)
+                if (dgDs.RootTable != null)
                 {
                     load_DVTuoi();
-                    ageUnitCombo.Value = Convert.ToInt32((detailGrid.GetValue("id")).toDecimal());
+                    mcboDVTuoi.Value = Convert.ToInt32((dgDs.GetValue("id")).toDecimal());
                 }
 
                 // Detail rows are reloaded for the voucher number whenever it changes in view
@@ -402,8 +402,8 @@ namespace HosPrinter.BangKe.Forms
                     // Expression columns fix the markup percent at the moment they are created.
                     // Example: thanhtien 200000 with ptbanle 5 gives thanhtientang 200000 + 200000
                     // * 0.01 * 5 = 210000.
-                    dt.Columns.Add("ptbanle", typeof(decimal), Convert.ToDecimal("0" + detailGrid.GetValue("ptbanle")?.ToString()).ToString() ?? "");
-                    dt.Columns.Add("thanhtientang", typeof(decimal), "[thanhtien] + ([thanhtien] * 0.01 * " + Convert.ToDecimal("0" + detailGrid.GetValue("ptbanle")?.ToString()).ToString() + ")");
+                    dt.Columns.Add("ptbanle", typeof(decimal), Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString()).ToString() ?? "");
+                    dt.Columns.Add("thanhtientang", typeof(decimal), "[thanhtien] + ([thanhtien] * 0.01 * " + Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString()).ToString() + ")");
                 }
                 // Only the schema is copied, so dtChiTiet starts empty, with the same columns as
                 // the loaded detail.

@@ -39,21 +39,21 @@ namespace HosPrinter.BangKe.Forms
 
             if (nameControl == "mcboDVTuoi" || nameControl == "numTuoi")
             {
-                if (this.ageUnitCombo.Text == "Ngày")
+                if (this.mcboDVTuoi.Text == "Ngày")
                 {
                     // Day ages count back from today. Month and year ages keep the day, and year
                     // ages keep the month, of the date already in the box; a day past the end of
                     // the month found becomes its last day.
-                    this.cboNgaySinh.Value = DateTime.Today.AddDays((double)(this.ageBox.Value * -1));
+                    this.cboNgaySinh.Value = DateTime.Today.AddDays((double)(this.numTuoi.Value * -1));
                 }
-                else if (this.ageUnitCombo.Text == "Tháng")
+                else if (this.mcboDVTuoi.Text == "Tháng")
                 {
-                    DateTime dateTime = DateTime.Today.AddMonths(this.ageBox.Value * -1);
+                    DateTime dateTime = DateTime.Today.AddMonths(this.numTuoi.Value * -1);
                     this.cboNgaySinh.Value = new DateTime(dateTime.Year, dateTime.Month, Math.Min(this.cboNgaySinh.Value.Day, DateTime.DaysInMonth(dateTime.Year, dateTime.Month)));
                 }
                 else
                 {
-                    DateTime dateTime = DateTime.Today.AddYears(this.ageBox.Value * -1);
+                    DateTime dateTime = DateTime.Today.AddYears(this.numTuoi.Value * -1);
                     this.cboNgaySinh.Value = new DateTime(dateTime.Year, this.cboNgaySinh.Value.Month, Math.Min(this.cboNgaySinh.Value.Day, DateTime.DaysInMonth(dateTime.Year, this.cboNgaySinh.Value.Month)));
                 }
             }
@@ -91,20 +91,20 @@ namespace HosPrinter.BangKe.Forms
                     {
                         // Born this month, so the age is the day difference. A birth on today's
                         // date gives 0, which is shown as 1 day.
-                        this.ageBox.Value = DateTime.Today.Day - this.cboNgaySinh.Value.Day == 0 ? 1 : DateTime.Today.Day - this.cboNgaySinh.Value.Day;
-                        this.ageUnitCombo.Value = dtDVTuoi.Rows[2]["id"];
+                        this.numTuoi.Value = DateTime.Today.Day - this.cboNgaySinh.Value.Day == 0 ? 1 : DateTime.Today.Day - this.cboNgaySinh.Value.Day;
+                        this.mcboDVTuoi.Value = dtDVTuoi.Rows[2]["id"];
                     }
                     else
                     {
-                        this.ageBox.Value = months;
-                        this.ageUnitCombo.Value = dtDVTuoi.Rows[1]["id"];
+                        this.numTuoi.Value = months;
+                        this.mcboDVTuoi.Value = dtDVTuoi.Rows[1]["id"];
                     }
                 }
                 else
                 {
                     // The year difference ignores month and day. A result of 0 is shown as 1 year.
-                    this.ageBox.Value = DateTime.Today.Year - cboNgaySinh.Value.Year == 0 ? 1 : DateTime.Today.Year - cboNgaySinh.Value.Year;
-                    this.ageUnitCombo.Value = dtDVTuoi.Rows[0]["id"];
+                    this.numTuoi.Value = DateTime.Today.Year - cboNgaySinh.Value.Year == 0 ? 1 : DateTime.Today.Year - cboNgaySinh.Value.Year;
+                    this.mcboDVTuoi.Value = dtDVTuoi.Rows[0]["id"];
                 }
             }
         }
@@ -116,15 +116,15 @@ namespace HosPrinter.BangKe.Forms
         {
             try
             {
-                DataTable dtHH = (DataTable)this.detailGrid.DataSource;
+                DataTable dtHH = (DataTable)this.dgDs.DataSource;
                 // Single quotes are doubled so the text stays a valid RowFilter literal. The
                 // column to filter comes from mcboFind.
                 string vBientimkiem = this.txtValue.Text.Trim().Replace("'", "''");
                 dtHH.DefaultView.RowFilter = this.mcboFind.Value?.ToString() + " like '%" + vBientimkiem + "%'";
-                this.detailGrid.DataSource = dtHH;
+                this.dgDs.DataSource = dtHH;
                 // The first matching row is selected after each filter change.
-                if (this.detailGrid.RowCount > 0)
-                    this.detailGrid.Row = 0;
+                if (this.dgDs.RowCount > 0)
+                    this.dgDs.Row = 0;
             }
             catch { }
         }
@@ -190,7 +190,7 @@ namespace HosPrinter.BangKe.Forms
             }
             if (e.KeyCode == Keys.Up)
             {
-                this.diagnosisResultBox.Focus();
+                this.txtKQCDoan.Focus();
             }
         }
         private void txtHoTenBN_KeyDown(object sender, KeyEventArgs e)
@@ -203,7 +203,7 @@ namespace HosPrinter.BangKe.Forms
                     txtHoTenBN.Focus();
                 }
                 else
-                    this.genderCombo.Focus();
+                    this.mcboGT.Focus();
             }
         }
 
@@ -223,22 +223,22 @@ namespace HosPrinter.BangKe.Forms
         {
             if (e.KeyCode == Keys.Space)
             {
-                genderCombo.DroppedDown = true;
+                mcboGT.DroppedDown = true;
             }
             if (e.KeyCode == Keys.Return)
             {
-                ageBox.Focus();
+                numTuoi.Focus();
             }
         }
         private void mcboDVTuoi_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Space)
             {
-                ageUnitCombo.DroppedDown = true;
+                mcboDVTuoi.DroppedDown = true;
             }
             if (e.KeyCode == Keys.Return)
             {
-                this.numTuoi_KeyDown(this.ageUnitCombo, e);
+                this.numTuoi_KeyDown(this.mcboDVTuoi, e);
                 cboNgaySinh.Focus();
             }
         }
@@ -246,38 +246,38 @@ namespace HosPrinter.BangKe.Forms
         {
             // Prefixing "0" turns a null unit into "0", so it converts to 0 instead of throwing. A
             // unit id of 1 means years.
-            if (Convert.ToInt32("0" + this.ageUnitCombo.Value?.ToString()) == 1)
+            if (Convert.ToInt32("0" + this.mcboDVTuoi.Value?.ToString()) == 1)
             {
-                if (this.ageBox.Value < 0)
+                if (this.numTuoi.Value < 0)
                 {
                     MsgBoxAdv.Information("Tuổi không hợp lệ.");
-                    this.ageBox.Value = 1;
-                    this.ageBox.Focus();
+                    this.numTuoi.Value = 1;
+                    this.numTuoi.Focus();
                 }
                 else
-                if (this.ageBox.Value > this.dNgayLV.Year)
+                if (this.numTuoi.Value > this.dNgayLV.Year)
                 {
                     MsgBoxAdv.Information("Năm sinh không hợp lệ.");
-                    this.ageBox.Value = 0;
-                    this.ageBox.Focus();
+                    this.numTuoi.Value = 0;
+                    this.numTuoi.Focus();
                 }
                 else
-                if (ageBox.Value > 1000)
+                if (numTuoi.Value > 1000)
                 {
-                    this.cboNgaySinh.Value = new DateTime(this.ageBox.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
+                    this.cboNgaySinh.Value = new DateTime(this.numTuoi.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
                     tinhTuoi();
                 }
                 else
-                if (ageBox.Value < 150)
+                if (numTuoi.Value < 150)
                 {
                     // Under 6 years the age is switched to months, in line with the 72-month limit
                     // in tinhTuoi. An entry of 3 becomes 36 with unit 2.
-                    if (ageBox.Value < 6)
+                    if (numTuoi.Value < 6)
                     {
-                        int ageMonths = ageBox.Value * 12;
+                        int ageMonths = numTuoi.Value * 12;
                         cboNgaySinh.Value.AddMonths(-ageMonths);
-                        ageBox.Value = ageMonths;
-                        this.ageUnitCombo.Value = 2;
+                        numTuoi.Value = ageMonths;
+                        this.mcboDVTuoi.Value = 2;
                     }
                     else
                     {
@@ -285,31 +285,31 @@ namespace HosPrinter.BangKe.Forms
                         // its month and day are read below.
                         cboNgaySinh.IsNullDate = true;
                         cboNgaySinh.IsNullDate = false;
-                        cboNgaySinh.Value = new DateTime(dNgayLV.Year - this.ageBox.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
+                        cboNgaySinh.Value = new DateTime(dNgayLV.Year - this.numTuoi.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
                     }
                 }
                 else
                 {
                     MsgBoxAdv.Information("Tuổi không hợp lệ.");
-                    this.ageBox.Value = 0;
-                    this.ageBox.Focus();
+                    this.numTuoi.Value = 0;
+                    this.numTuoi.Focus();
                 }
             }
-            else if (Convert.ToInt32(ageUnitCombo.Value) == 2)
+            else if (Convert.ToInt32(mcboDVTuoi.Value) == 2)
             {
-                if (this.ageBox.Value < 0)
+                if (this.numTuoi.Value < 0)
                 {
                     MsgBoxAdv.Information("Tuổi không hợp lệ.");
-                    this.ageBox.Value = 1;
-                    this.ageBox.Focus();
+                    this.numTuoi.Value = 1;
+                    this.numTuoi.Focus();
                 }
                 else
-                if (this.ageBox.Value > 72 || this.ageBox.Value == 72)
+                if (this.numTuoi.Value > 72 || this.numTuoi.Value == 72)
                 {
                     MsgBoxAdv.Information("Tháng tuổi không hợp lệ.");
-                    this.ageUnitCombo.Value = 1;
-                    this.ageBox.Value = 1;
-                    this.ageBox.Focus();
+                    this.mcboDVTuoi.Value = 1;
+                    this.numTuoi.Value = 1;
+                    this.numTuoi.Focus();
                 }
                 else
                 {
@@ -317,8 +317,8 @@ namespace HosPrinter.BangKe.Forms
                     this.cboNgaySinh.IsNullDate = false;
                     // The age in months is split into whole years and leftover months and counted
                     // back from the working date dNgayLV.
-                    int years = this.ageBox.Value / 12;
-                    int months = this.ageBox.Value % 12;
+                    int years = this.numTuoi.Value / 12;
+                    int months = this.numTuoi.Value % 12;
                     if (months != 0)
                     {
                         // Example: 14 months with working month May gives 1 year and 2 months, so
@@ -342,43 +342,43 @@ namespace HosPrinter.BangKe.Forms
             }
             else
             {
-                if (this.ageBox.Value < 0)
+                if (this.numTuoi.Value < 0)
                 {
                     MsgBoxAdv.Information("Tuổi không hợp lệ.");
-                    this.ageBox.Value = 1;
-                    this.ageBox.Focus();
+                    this.numTuoi.Value = 1;
+                    this.numTuoi.Focus();
                 }
                 else
-                if (this.ageBox.Value > 30)
+                if (this.numTuoi.Value > 30)
                 {
                     MsgBoxAdv.Information("Ngày tuổi không hợp lệ.");
-                    this.ageUnitCombo.Value = 3;
-                    this.ageBox.Value = 1;
-                    this.ageBox.Focus();
+                    this.mcboDVTuoi.Value = 3;
+                    this.numTuoi.Value = 1;
+                    this.numTuoi.Focus();
                 }
                 else
                 {
                     this.cboNgaySinh.IsNullDate = true;
                     this.cboNgaySinh.IsNullDate = false;
-                    this.cboNgaySinh.Value = this.dNgayLV.AddDays((double)-this.ageBox.Value);
+                    this.cboNgaySinh.Value = this.dNgayLV.AddDays((double)-this.numTuoi.Value);
                 }
             }
             // iTuoi records the value as it stands after validation, including any value reset
             // above.
-            this.iTuoi = this.ageBox.Value;
+            this.iTuoi = this.numTuoi.Value;
         }
         private void numTuoi_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Left)
             {
-                this.genderCombo.Focus();
+                this.mcboGT.Focus();
                 e.Handled = true;
             }
             else
             {
                 if (e.KeyCode != Keys.Return)
                     return;
-                this.ageUnitCombo.Focus();
+                this.mcboDVTuoi.Focus();
                 this.tinhNgaySinh();
             }
         }
@@ -392,7 +392,7 @@ namespace HosPrinter.BangKe.Forms
         {
             if (e.KeyCode == Keys.Return)
             {
-                this.diagnosisResultBox.Focus();
+                this.txtKQCDoan.Focus();
             }
             if (e.KeyCode == Keys.Up)
             {
@@ -415,14 +415,14 @@ namespace HosPrinter.BangKe.Forms
         {
             if (e.KeyCode == Keys.Left)
             {
-                ageUnitCombo.Focus();
+                mcboDVTuoi.Focus();
             }
         }
         private void mcboDVTuoi_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Left)
             {
-                ageBox.Focus();
+                numTuoi.Focus();
             }
         }
         private void mcboGioiTinh_KeyUp(object sender, KeyEventArgs e)
@@ -521,11 +521,11 @@ namespace HosPrinter.BangKe.Forms
         }
         private void txtKQCDoan_Enter(object sender, EventArgs e)
         {
-            ClsCommon.setBackControl(diagnosisResultBox, true);
+            ClsCommon.setBackControl(txtKQCDoan, true);
         }
         private void txtKQCDoan_Leave(object sender, EventArgs e)
         {
-            ClsCommon.setBackControl(diagnosisResultBox, false);
+            ClsCommon.setBackControl(txtKQCDoan, false);
         }
         private void txtHoTen_Enter(object sender, EventArgs e)
         {
@@ -615,7 +615,7 @@ namespace HosPrinter.BangKe.Forms
         }
         private void dgDs_RowCountChanged(object sender, EventArgs e)
         {
-            if (detailGrid.RowCount > 0)
+            if (dgDs.RowCount > 0)
             {
                 // Edit, delete and print buttons are enabled only while the list has rows.
                 ctrlbtn.btnSua.Enabled = ctrlbtn.btnXoa.Enabled = ctrlbtn.btnInan.Enabled = ctrlbtn.btnInChiTiet.Enabled = true;
@@ -634,7 +634,7 @@ namespace HosPrinter.BangKe.Forms
             // These handlers are attached only when QR payment is enabled, so the grid selection
             // drives the customer display.
             qrStatus.Properties.ButtonClick += (sender, e) => { this.checkQRStatus(); };
-            detailGrid.SelectionChanged += (sender, e) => this.ShowOnSecondScreenByQRPay();
+            dgDs.SelectionChanged += (sender, e) => this.ShowOnSecondScreenByQRPay();
         }
         private bool IsUseQRCode
         {
@@ -686,7 +686,7 @@ namespace HosPrinter.BangKe.Forms
                 Dienthoai = "",
                 Doituong = "",
                 Donvi = "",
-                Gioitinh = this.genderCombo.Text,
+                Gioitinh = this.mcboGT.Text,
                 Hoten = this.txtHoTenBN.Text,
                 Maba = this.txtMaKH.Text,
                 Mabn = this.txtMaKH.Text,
@@ -695,7 +695,7 @@ namespace HosPrinter.BangKe.Forms
                 qrData = "",
                 settlementAmount = 0,
                 settlementAmountBangChu = "",
-                Tuoi = this.ageBox.Value.ToString() + " " + this.ageUnitCombo.Text,
+                Tuoi = this.numTuoi.Value.ToString() + " " + this.mcboDVTuoi.Text,
                 txnId = "",
             };
             // The amount sent is the grid total of ThanhTien, and a null total becomes 0.

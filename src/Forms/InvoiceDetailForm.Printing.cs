@@ -48,12 +48,12 @@ namespace HosPrinter.BangKe.Forms
 
                 // The database is written only when the row is not already marked printed. The
                 // grid cell is set either way so the list shows it at once.
-                if (detailGrid.GetValue("dain")?.ToString() != "1")
+                if (dgDs.GetValue("dain")?.ToString() != "1")
                 {
                     UpdateDain(txtSoHD.Text, 1);
                 }
-                detailGrid.GetRow().Cells["dain"].Value = 1;
-                detailGrid.UpdateData();
+                dgDs.GetRow().Cells["dain"].Value = 1;
+                dgDs.UpdateData();
 
                 ctrlbtn.btnThem.Select();
             }
@@ -66,13 +66,13 @@ namespace HosPrinter.BangKe.Forms
 
                 InPhieuThu(dtInPhieuThu, "Printer_XuatBanLe_PhieuThu", "Xuất bán lẻ");
 
-                if (detailGrid.GetValue("dain")?.ToString() != "1")
+                if (dgDs.GetValue("dain")?.ToString() != "1")
                 {
                     UpdateDain(txtSoHD.Text, 1);
                 }
 
-                detailGrid.GetRow().Cells["dain"].Value = 1;
-                detailGrid.UpdateData();
+                dgDs.GetRow().Cells["dain"].Value = 1;
+                dgDs.UpdateData();
 
                 ctrlbtn.btnThem.Select();
             }
@@ -182,13 +182,13 @@ namespace HosPrinter.BangKe.Forms
                 XtraRPT.Xtra.SetPara("soct", "Số HĐ: " + txtSoHD.Text);
 
                 XtraRPT.Xtra.SetPara("hotenbn", "Họ tên bệnh nhân: " + txtHoTenBN.Text.Trim().ToUpper());
-                XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + ageBox.Value.ToString() + (ageUnitCombo.Value?.ToString() != "1" ? ageUnitCombo.Text : ""));
-                XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + genderCombo.Text);
+                XtraRPT.Xtra.SetPara("tuoi", "Tuổi: " + numTuoi.Value.ToString() + (mcboDVTuoi.Value?.ToString() != "1" ? mcboDVTuoi.Text : ""));
+                XtraRPT.Xtra.SetPara("gioitinh", "Giới tính: " + mcboGT.Text);
 
                 XtraRPT.Xtra.SetPara("diachi", "Địa chỉ: " + txtDiaChi.Text);
                 XtraRPT.Xtra.SetPara("bacsi", "Bán theo toa bác sĩ: " + txtHoTenBS.Text);
 
-                XtraRPT.Xtra.SetPara("chandoan", "Chẩn đoán: " + diagnosisResultBox.Text);
+                XtraRPT.Xtra.SetPara("chandoan", "Chẩn đoán: " + txtKQCDoan.Text);
 
                 // tongtienchu gives the charged total (thanhtien, the amount of the receipt's QR
                 // code); the total with the retail markup has its own parameter.
@@ -251,7 +251,7 @@ namespace HosPrinter.BangKe.Forms
             if (dtDL.DefaultView.ToTable().Rows.Count > 0)
             {
                 fPrintC21 = new Reports.FrmPrintReport(strThang, strNam, "xkp", "", "", strTendvCP);
-                fPrintC21.ShowPrintC21(strTenSoYTe, strTenBV, "xkp", txtSoHD.Text, tendiachi, diagnosisResultBox.Text.Trim(), strTenKhoCP, ClsCommon.TextNgay(cboNgay.Value), txtHoTenBN.Text, reportTitle, dtDL.DefaultView.ToTable());
+                fPrintC21.ShowPrintC21(strTenSoYTe, strTenBV, "xkp", txtSoHD.Text, tendiachi, txtKQCDoan.Text.Trim(), strTenKhoCP, ClsCommon.TextNgay(cboNgay.Value), txtHoTenBN.Text, reportTitle, dtDL.DefaultView.ToTable());
                 fPrintC21.MdiParent = MdiParent;
                 fPrintC21.strSoHD = txtSoHD.Text;
                 // Sends one collated copy straight to the printer. Start and end page 0 mean all

@@ -44,7 +44,7 @@ namespace HosPrinter.BangKe.Forms
         private FrmPrintReport fPrintMauSo7HuongTT;
         private FrmPrintReport objReportPhieuThu;
         private Panel panel2;
-        private GridEX detailGrid;
+        private GridEX dgDs;
         private Panel panel3;
         private UIGroupBox grpInf;
         private CalendarCombo cboNgay;
@@ -64,14 +64,14 @@ namespace HosPrinter.BangKe.Forms
         private EditBox txtDVT;
         private Label label2;
         private EditBox txtHoTenBS;
-        private IntegerUpDown ageBox;
+        private IntegerUpDown numTuoi;
         private EditBox txtDiaChi;
         private Label label5;
         private Label label6;
         private Label label21;
         private CalendarCombo cboNgaySinh;
         private Label label41;
-        private EditBox diagnosisResultBox;
+        private EditBox txtKQCDoan;
         private Label label14;
         private EditBox txtHoTenBN;
         private EditBox txtMaKH;
@@ -98,8 +98,8 @@ namespace HosPrinter.BangKe.Forms
         private NumericEdit txtTonCuoi;
         private UIButton btnBoquaDetail;
         private UIButton btnLuuDetail;
-        private MultiColumnCombo genderCombo;
-        private MultiColumnCombo ageUnitCombo;
+        private MultiColumnCombo mcboGT;
+        private MultiColumnCombo mcboDVTuoi;
         private UIButton btnInCustom;
         private NumericEditBox numPTBanLe;
         private Label label8;
@@ -222,9 +222,9 @@ namespace HosPrinter.BangKe.Forms
                 ClsInToaThuoc.Mabn = txtMaKH.Text;
                 ClsInToaThuoc.Makb = ClsInToaThuoc.Mabn;
                 ClsInToaThuoc.Hotenbn = txtHoTenBN.Text;
-                ClsInToaThuoc.Tuoi = ageBox.Text;
-                ClsInToaThuoc.Dvttuoi = ageUnitCombo.Text;
-                ClsInToaThuoc.Gioitinh = genderCombo.Text;
+                ClsInToaThuoc.Tuoi = numTuoi.Text;
+                ClsInToaThuoc.Dvttuoi = mcboDVTuoi.Text;
+                ClsInToaThuoc.Gioitinh = mcboGT.Text;
                 // CopyToDataTable throws InvalidOperationException when no row matches, which can
                 // happen if the focused row's keys are not in the copied table.
                 if (sohd != "" && mahh == "") dtInTem = dtInTem.AsEnumerable().Where(r => r["sohd"].toVString() == sohd).CopyToDataTable();
@@ -393,10 +393,10 @@ namespace HosPrinter.BangKe.Forms
             dayRow["dvtuoi"] = "Ngày";
             dtDVTuoi.Rows.Add(dayRow);
             dtDVTuoi.AcceptChanges();
-            ageUnitCombo.DataSource = dtDVTuoi;
-            ageUnitCombo.ValueMember = "id";
-            ageUnitCombo.DisplayMember = "dvtuoi";
-            ageUnitCombo.Value = 1;
+            mcboDVTuoi.DataSource = dtDVTuoi;
+            mcboDVTuoi.ValueMember = "id";
+            mcboDVTuoi.DisplayMember = "dvtuoi";
+            mcboDVTuoi.Value = 1;
         }
 
         /// <summary>
@@ -417,9 +417,9 @@ namespace HosPrinter.BangKe.Forms
             femaleRow["tengioitinh"] = "Nữ";
             dtGioiTinh.Rows.Add(femaleRow);
             dtGioiTinh.AcceptChanges();
-            genderCombo.DataSource = dtGioiTinh;
-            genderCombo.ValueMember = "gioitinh";
-            genderCombo.DisplayMember = "tengioitinh";
+            mcboGT.DataSource = dtGioiTinh;
+            mcboGT.ValueMember = "gioitinh";
+            mcboGT.DisplayMember = "tengioitinh";
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace HosPrinter.BangKe.Forms
             // NumberNgaylv must already be set (done in Load); the radio button picks the whole
             // month or a single working day.
             dtDsChungTu = objXKXuatBL.GetDsChungTu(NumberNgaylv, rdoCaThang.Checked);
-            detailGrid.DataSource = dtDsChungTu;
+            dgDs.DataSource = dtDsChungTu;
         }
 
         private void FrmXKKhoLe_Load(object sender, EventArgs e)
@@ -486,13 +486,13 @@ namespace HosPrinter.BangKe.Forms
                 }
                 ClsCommon.setAttrControl(txtMaKH, false);
                 CancelButton = ctrlbtn.btnThoat;
-                if (detailGrid.RowCount == 0)
+                if (dgDs.RowCount == 0)
                 {
                     // With no documents listed, the text-changed handler is run by hand so the
                     // detail part refreshes for an empty form.
                     txtSoHD_TextChanged(txtSoHD, e);
                 }
-                dgDs_RowCountChanged(detailGrid, e);
+                dgDs_RowCountChanged(dgDs, e);
                 strTimkiemhh = HOSSytem.GetThamSo("timkiemhh");
                 if (Search)
                 {
@@ -531,9 +531,9 @@ namespace HosPrinter.BangKe.Forms
             cboNgay.Value = NgayLV;
             txtMaKH.Text = "";
             txtHoTenBN.Text = "";
-            diagnosisResultBox.Text = "";
+            txtKQCDoan.Text = "";
             txtHoTenBS.Text = "";
-            ageBox.Value = 0;
+            numTuoi.Value = 0;
             numSoNgayUong.Value = 0;
             dgChiTiet.DataSource = null;
             cboNgay.Focus();
@@ -561,11 +561,11 @@ namespace HosPrinter.BangKe.Forms
         {
             ClsCommon.setAttrControl(txtHoTenBN, pStatus);
             ClsCommon.setAttrControl(txtHoTenBS, pStatus);
-            ClsCommon.setAttrControl(genderCombo, pStatus);
-            ClsCommon.setAttrControl(ageUnitCombo, pStatus);
+            ClsCommon.setAttrControl(mcboGT, pStatus);
+            ClsCommon.setAttrControl(mcboDVTuoi, pStatus);
             ClsCommon.setAttrControl(cboNgaySinh, pStatus);
             ClsCommon.setAttrControl(txtDiaChi, pStatus);
-            ClsCommon.setAttrControl(diagnosisResultBox, pStatus);
+            ClsCommon.setAttrControl(txtKQCDoan, pStatus);
             ClsCommon.setAttrControl(txtMaHang, pStatus);
             ClsCommon.setAttrControl(cachuongEditBox, pStatus);
             ClsCommon.setAttrControl(txtSoLuong, pStatus);
@@ -573,8 +573,8 @@ namespace HosPrinter.BangKe.Forms
             grpFind.Enabled = !pStatus;
             rdoTheoNgay.Enabled = !pStatus;
             rdoCaThang.Enabled = !pStatus;
-            detailGrid.Enabled = !pStatus;
-            ClsCommon.setAttrControl(ageBox, pStatus);
+            dgDs.Enabled = !pStatus;
+            ClsCommon.setAttrControl(numTuoi, pStatus);
             txtMaHang.ReadOnly = !pStatus;
             cachuongEditBox.ReadOnly = !pStatus;
             txtSoLuong.ReadOnly = !pStatus;
@@ -594,8 +594,8 @@ namespace HosPrinter.BangKe.Forms
             else
             {
                 // Binding on the document list is resumed when leaving edit mode; this needs a
-                // DataSource on detailGrid, which LoadData sets.
-                this.BindingContext[detailGrid.DataSource].ResumeBinding();
+                // DataSource on dgDs, which LoadData sets.
+                this.BindingContext[dgDs.DataSource].ResumeBinding();
                 fStatus = FormStatus.Xem;
                 ctrlbtn.ButtonState = ControlButton.CtrlBtnStateEnum.View;
                 controlEnableDisable();
@@ -613,7 +613,7 @@ namespace HosPrinter.BangKe.Forms
         /// </summary>
         private void controlEnableDisable()
         {
-            if (detailGrid.RowCount == 0)
+            if (dgDs.RowCount == 0)
             {
                 ctrlbtn.btnXoa.Enabled = false;
                 ctrlbtn.btnSua.Enabled = false;
