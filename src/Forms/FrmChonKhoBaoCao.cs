@@ -24,7 +24,7 @@ namespace HosPrinter.BangKe.Forms
 
         }
 
-        private DataTable GetDsLoaiKho()
+        private DataTable GetDsKhoCP()
         {
             // Every row starts unticked through the constant false "chon" column.
             var strSql =
@@ -34,9 +34,9 @@ namespace HosPrinter.BangKe.Forms
             return CmdPgSQL.GetDataTable(strSql);
         }
 
-        private void FrmChonToaThuoc_Load(object sender, EventArgs e)
+        private void FrmChonKhoBaoCao_Load(object sender, EventArgs e)
         {
-            dgKho.DataSource = GetDsLoaiKho();
+            dgKho.DataSource = GetDsKhoCP();
             // Esc closes through btnThoat, leaving mokhoa false.
             CancelButton = ctrl.btnThoat;
             mokhoa = false;
@@ -253,7 +253,7 @@ namespace HosPrinter.BangKe.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Chọn nhiều kho để báo cáo";
-            this.Load += new System.EventHandler(this.FrmChonToaThuoc_Load);
+            this.Load += new System.EventHandler(this.FrmChonKhoBaoCao_Load);
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dgKho)).EndInit();
             this.panel2.ResumeLayout(false);

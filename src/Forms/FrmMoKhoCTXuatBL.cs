@@ -180,7 +180,7 @@ namespace HosPrinter.BangKe.Forms
             // The search starts on customer name.
             mcboFind.Value = "tenkhbl";
         }
-        private void FrmMoKhoCTNoiTru_Load(object sender, EventArgs e)
+        private void FrmMoKhoCTXuatBL_Load(object sender, EventArgs e)
         {
             f = new ClsStatus();
             try
@@ -632,7 +632,7 @@ namespace HosPrinter.BangKe.Forms
             this.Padding = new System.Windows.Forms.Padding(2);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Mở khóa chứng từ xuất bán lẻ";
-            this.Load += new System.EventHandler(this.FrmMoKhoCTNoiTru_Load);
+            this.Load += new System.EventHandler(this.FrmMoKhoCTXuatBL_Load);
             this.pnlFind.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

@@ -667,7 +667,7 @@ namespace HosPrinter.BangKe.Forms
             this.rdoToaTinhPhi.TabIndex = 24;
             this.rdoToaTinhPhi.Text = "Toa VT Tính phí";
             this.rdoToaTinhPhi.UseVisualStyleBackColor = true;
-            this.rdoToaTinhPhi.CheckedChanged += new System.EventHandler(this.rdoToaMo_CheckedChanged);
+            this.rdoToaTinhPhi.CheckedChanged += new System.EventHandler(this.rdoToaTinhPhi_CheckedChanged);
             // 
             // rdoToaKCB
             // 

@@ -1028,7 +1028,7 @@ namespace HosPrinter.BangKe.Forms
             ButtonClick(ctrlbtn.btnXem, e);
         }
 
-        private void rdoToaMo_CheckedChanged(object sender, EventArgs e)
+        private void rdoToaTinhPhi_CheckedChanged(object sender, EventArgs e)
         {
             ButtonClick(ctrlbtn.btnXem, e);
         }

@@ -724,7 +724,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         if (HOSSytem.GetThamSo("mabvbh") == "92017" || HOSSytem.GetThamSo("mabvbh") == "60152" || HOSSytem.GetThamSo("mabvbh") == "92118"
                             || HOSSytem.GetThamSo("mabvbh") == "93102")
                         {
-                            btnPhucHoi_Click(btnInCustom, e);
+                            btnInCustom_Click(btnInCustom, e);
                             break;
                         }
                         Cursor = Cursors.WaitCursor;

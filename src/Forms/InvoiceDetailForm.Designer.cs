@@ -210,7 +210,7 @@ namespace HosPrinter.BangKe.Forms {
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(110, 21);
             this.txtValue.TabIndex = 192;
-            this.txtValue.TextChanged += new System.EventHandler(this.txtTimSo_TextChanged);
+            this.txtValue.TextChanged += new System.EventHandler(this.txtValue_TextChanged);
             // 
             // btnFindCancel
             // 
@@ -299,7 +299,7 @@ namespace HosPrinter.BangKe.Forms {
             this.btnInCustom.Size = new System.Drawing.Size(100, 30);
             this.btnInCustom.TabIndex = 32;
             this.btnInCustom.Text = "In test";
-            this.btnInCustom.Click += new System.EventHandler(this.btnPhucHoi_Click);
+            this.btnInCustom.Click += new System.EventHandler(this.btnInCustom_Click);
             // 
             // panel3
             // 
@@ -759,9 +759,9 @@ namespace HosPrinter.BangKe.Forms {
             this.txtHoTenBS.ReadOnly = true;
             this.txtHoTenBS.Size = new System.Drawing.Size(165, 21);
             this.txtHoTenBS.TabIndex = 10;
-            this.txtHoTenBS.Enter += new System.EventHandler(this.txtHoTen_Enter);
-            this.txtHoTenBS.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtHoTen_KeyDown);
-            this.txtHoTenBS.Leave += new System.EventHandler(this.txtHoTen_Leave);
+            this.txtHoTenBS.Enter += new System.EventHandler(this.txtHoTenBS_Enter);
+            this.txtHoTenBS.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtHoTenBS_KeyDown);
+            this.txtHoTenBS.Leave += new System.EventHandler(this.txtHoTenBS_Leave);
             // 
             // txtTenLoaiToa
             // 

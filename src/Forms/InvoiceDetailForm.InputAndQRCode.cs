@@ -112,7 +112,7 @@ namespace HosPrinter.BangKe.Forms
         {
             tinhTuoi();
         }
-        private void txtTimSo_TextChanged(object sender, EventArgs e)
+        private void txtValue_TextChanged(object sender, EventArgs e)
         {
             try
             {
@@ -139,7 +139,7 @@ namespace HosPrinter.BangKe.Forms
             txtDiaChi.Text = objXKXuatBL.ToProper(txtDiaChi.Text);
             ClsCommon.setBackControl(txtDiaChi, false);
         }
-        private void txtHoTen_Leave(object sender, EventArgs e)
+        private void txtHoTenBS_Leave(object sender, EventArgs e)
         {
             txtHoTenBS.Text = objXKXuatBL.ToProper(txtHoTenBS.Text);
             ClsCommon.setBackControl(txtHoTenBS, false);
@@ -163,7 +163,7 @@ namespace HosPrinter.BangKe.Forms
                 numSoNgayUong.Select();
             }
         }
-        private void txtHoTen_KeyDown(object sender, KeyEventArgs e)
+        private void txtHoTenBS_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F2)
             {
@@ -527,7 +527,7 @@ namespace HosPrinter.BangKe.Forms
         {
             ClsCommon.setBackControl(txtKQCDoan, false);
         }
-        private void txtHoTen_Enter(object sender, EventArgs e)
+        private void txtHoTenBS_Enter(object sender, EventArgs e)
         {
             ClsCommon.setBackControl(txtHoTenBS, true);
         }

@@ -18,7 +18,7 @@ namespace HosPrinter.BangKe.Forms
 {
     public partial class InvoiceDetailForm : Form
     {
-        private void btnPhucHoi_Click(object sender, EventArgs e)
+        private void btnInCustom_Click(object sender, EventArgs e)
         {
             if (HisPrivateCode.MabvIsKhoTienIch)
             {
