@@ -149,7 +149,7 @@ namespace HosPrinter.BangKe
             strSQL += "   and thangkt = " + QuoteText(pThang);
             strSQL += "   and namkt   = " + QuoteText(pNam);
             strSQL += "   and khocp   = " + QuoteText(pMakhoCP);
-            if (v_QuanlyKhoTheoLoHangHoa == OTH.Entity.HosPrinter.V_QuanlyKhoTheoLoHangHoa.co)
+            if (v_QuanlyKhoTheoLoHangHoa == OTH.Entity.HosPrinter.V_QuanlyKhoTheoLoHangHoa.Co)
                 strSQL += " AND COALESCE(solo,'') = " + QuoteText(pSolo.toVString()) + " ";
 
             strSQL += ";";

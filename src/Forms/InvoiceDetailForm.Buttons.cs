@@ -43,7 +43,7 @@ namespace HosPrinter.BangKe.Forms
                             // In pharmacy mode, a working date that differs from the system date
                             // either only warns (DacBietCanhBao) or blocks the add. In other run
                             // modes it only warns and the add goes on.
-                            if (callForm.PrinterRunAs == V_PrinterRunAs.NhaThuoc)
+                            if (callForm.PrinterRunAs == V_PrinterRunAs.Nhathuoc)
                             {
                                 if (NgayLV.toStringVNDate() != Sys.toStringVNDate())
                                 {
@@ -426,7 +426,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                         // The empty-address rule applies only in pharmacy mode. BatBuoc blocks the
                         // save, CanhBaoChapNhanLuu warns and saves anyway, and any other setting
                         // says nothing.
-                        if (txtDiaChi.Text.IsEmpty() && v_PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.NhaThuoc)
+                        if (txtDiaChi.Text.IsEmpty() && v_PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.Nhathuoc)
                         {
                             if (OTH.Adapter.Common.HisObj.OptionPrinter.Nhathuoc.V_BanLe_Nhapdiachi == OTH.Entity.HosPrinter.V_BanLe_Nhapdiachi.BatBuoc)
                             {

@@ -1055,7 +1055,7 @@ namespace HosPrinter.BangKe.Forms {
             this.ctrlbtn.CtrlBtnFlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.ctrlbtn.CtrlBtnForeColor = System.Drawing.SystemColors.ControlText;
             this.ctrlbtn.CtrlBtnGroupBoxVisible = false;
-            this.ctrlbtn.CtrlBtnStyle = ControlButton.CtrlBtnStyleEnum.Nomal;
+            this.ctrlbtn.CtrlBtnStyle = ControlButton.CtrlBtnStyleEnum.Normal;
             this.ctrlbtn.CtrlBtnStyleGroup = ControlButton.CtrlBtnStyleGroupEnum.Button_Chinh_1_Row;
             this.ctrlbtn.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ctrlbtn.ImgChinh = ((System.Drawing.Image)(resources.GetObject("ctrlbtn.ImgChinh")));

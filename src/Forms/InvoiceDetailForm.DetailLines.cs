@@ -316,9 +316,9 @@ namespace HosPrinter.BangKe.Forms
                     foreach (DataRow r2 in dtChinh.Rows)
                     {
                         bool bcheck = true;
-                        // With lot tracking mode _0 the lot number must match too. Otherwise a lot
+                        // With lot tracking the lot number must match too. Otherwise a lot
                         // matches on item, VAT price, sale price and expiry.
-                        if (v_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa._0)
+                        if (v_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa.Co)
                             bcheck = r1["solo"].ToString() == r2["solo"].ToString();
 
                         if (r1["mahh"].ToString() == r2["mahh"].ToString()
@@ -712,9 +712,9 @@ namespace HosPrinter.BangKe.Forms
                 {
                     foreach (DataRow r2 in dtChinh.Rows)
                     {
-                        // Lot mode _1 matches lots without comparing the lot number. Every other
-                        // mode also requires the same solo.
-                        if (v_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa._1)
+                        // Without lot tracking lots match without comparing the lot number. With
+                        // lot tracking the solo must be the same too.
+                        if (v_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa.Khong)
                         {
                             if ((r1["mahh"]?.ToString() ?? "") == (r2["mahh"]?.ToString() ?? "")
                                 && r1["giavat"].ToString() == r2["giavat"].ToString()

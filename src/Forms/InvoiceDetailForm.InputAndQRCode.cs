@@ -648,9 +648,9 @@ namespace HosPrinter.BangKe.Forms
                     _IsUseQRCode = OTH.Adapter.Common.HisPrivateCode.MabvIsUseQRCode;
                     if (_IsUseQRCode == true)
                     {
-                        if (OTH.XForms.HosPrinter.callForm.PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.Hidden)
+                        if (OTH.XForms.HosPrinter.callForm.PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.Khoaduoc)
                             _IsUseQRCode = OTH.Adapter.Common.HisObj.OptionPrinter.Khoaduoc.IsUseQRCodeBanLe;
-                        if (OTH.XForms.HosPrinter.callForm.PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.Maining)
+                        if (OTH.XForms.HosPrinter.callForm.PrinterRunAs == OTH.XForms.HosPrinter.V_PrinterRunAs.Nhathuoc)
                             _IsUseQRCode = OTH.Adapter.Common.HisObj.OptionPrinter.Nhathuoc.IsUseQRCodeBanLe;
                     }
                 }

@@ -25,8 +25,7 @@ namespace ControlButton
     {
         Normal,
         Icon,
-        Image,
-        Nomal = Normal
+        Image
     }
 
     /// <summary>Preset set of buttons a screen has (see ControlButton.BrowseButtons).</summary>

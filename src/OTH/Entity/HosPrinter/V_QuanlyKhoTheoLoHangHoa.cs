@@ -13,10 +13,7 @@ namespace OTH.Entity.HosPrinter
         Co = 1,
         KhongQuanly = Khong,
         TheoLoHangHoa = Khong,
-        _1 = Khong,
-        co = Co,
         QuanlyDongBo = Co,
-        _0 = Co,
         /// <summary>Default parameter value of XKXuatBLAdapter.Delete / UpdateTKWhenUpdate.</summary>
         HuyChinh = Khong
     }

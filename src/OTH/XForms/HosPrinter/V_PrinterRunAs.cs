@@ -4,9 +4,6 @@ namespace OTH.XForms.HosPrinter
     public enum V_PrinterRunAs
     {
         Khoaduoc = 0,
-        Nhathuoc = 1,
-        NhaThuoc = Nhathuoc,
-        Hidden = Khoaduoc,
-        Maining = Nhathuoc
+        Nhathuoc = 1
     }
 }
