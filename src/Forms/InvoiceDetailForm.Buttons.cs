@@ -146,7 +146,7 @@ namespace HosPrinter.BangKe.Forms
                             txtHoTenBS.Text = s_bschidinh;
                             numSoNgayUong.Value = s_ngayuong;
 
-                            string text = "";
+                            string strSQL = "";
                             try
                             {
                                 foreach (DataRow row in s_dtChiTiet.Rows)
@@ -208,10 +208,10 @@ namespace HosPrinter.BangKe.Forms
                                                 soLuong -= soLuongLo;
 
                                                 //Lưu tạm
-                                                text += objXKXuatBL.CNTonKho(rowlohang["mahh"]?.ToString()??"", rowlohang["giavat"],
+                                                strSQL += objXKXuatBL.CNTonKho(rowlohang["mahh"]?.ToString()??"", rowlohang["giavat"],
                                                     rowlohang["giaxuat"], rowlohang["handung"]?.ToString() ?? "", soLuongLo, strThang, strNam, strMaKhoCP
                                                     , rowlohang["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa);
-                                                text += objXKXuatBL.AddTemp("T", txtSoHD.Text.Trim(), cboNgay.Value
+                                                strSQL += objXKXuatBL.AddTemp("T", txtSoHD.Text.Trim(), cboNgay.Value
                                                     , rowlohang["mahh"]?.ToString() ?? "", rowlohang["giavat"], rowlohang["giaxuat"],
                                                     rowlohang["handung"]?.ToString() ?? "", rowlohang["visa"]?.ToString() ?? "", rowlohang["solo"]?.ToString() ?? ""
                                                     , soLuongLo, "1", "1", strMaKhoCP, "xbl"
@@ -222,9 +222,9 @@ namespace HosPrinter.BangKe.Forms
                                     }
                                 }
                                 // Executes every statement collected for all prefilled items in
-                                // one call. When text is still empty because no item had enough
+                                // one call. When strSQL is still empty because no item had enough
                                 // stock, an empty string is sent.
-                                ClsPostgres.CmdPgSQL.ExecuteSQL(text);
+                                ClsPostgres.CmdPgSQL.ExecuteSQL(strSQL);
                             }
                             catch (Exception ex)
                             {
@@ -459,8 +459,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                         #region  Lưu
 
-                        bool flg;
-                        flg = false;
+                        bool bDaLuu = false;
 
                         // The invoice total is read from the grid's total row, not summed again
                         // from the table.
@@ -492,15 +491,15 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             , txtMaKH.Text, txtKQCDoan.Text, txtHoTenBN.Text
                                             , Sex, Tuoi, DonviTuoi, cboNgaySinh.Value
                                             , txtDiaChi.Text, thanhTien, txtLoaiToa.Text.Trim(), songaysudung, dtChiTietLocTrung);
-                            flg = true;
+                            bDaLuu = true;
                         }
 
                         // In edit mode, stock is checked against the change in quantity for each
                         // line, not against its full quantity.
                         if (fStatus.Equals(FormStatus.Sua))
                         {
-                            DataTable dtine = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
-                            foreach (DataRow row in dtine.Rows)
+                            DataTable dtChiTietSua = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
+                            foreach (DataRow row in dtChiTietSua.Rows)
                             {
                                 if (row["mahh"]?.ToString() != "")
                                 {
@@ -553,7 +552,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                 }
                             }
 
-                            dtine.AcceptChanges();
+                            dtChiTietSua.AcceptChanges();
 
                             // This second pass finds original lines that were removed during the
                             // edit.
@@ -561,7 +560,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             {
                                 bool flgTon = false;
 
-                                foreach (DataRow row in dtine.Rows)
+                                foreach (DataRow row in dtChiTietSua.Rows)
                                 {
 
                                     if (v_QuanlyKhoTheoLoHangHoa == OTH.Entity.HosPrinter.V_QuanlyKhoTheoLoHangHoa.TheoLoHangHoa)
@@ -595,11 +594,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                     // Removed lines are added by value through ItemArray, because
                                     // a DataRow cannot be added to a second table. mark 1 flags
                                     // them.
-                                    dtine.Rows.Add(rowChinh.ItemArray);
+                                    dtChiTietSua.Rows.Add(rowChinh.ItemArray);
                                 }
                             }
 
-                            foreach (DataRow row in dtine.Rows)
+                            foreach (DataRow row in dtChiTietSua.Rows)
                             {
                                 if (row["mark"]?.ToString() == "1")
                                 {
@@ -608,11 +607,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                     row["chenhlech"] = -Convert.ToDouble(row["soluong"] == DBNull.Value ? 0 : row["soluong"]);
                                 }
                             }
-                            dtine.AcceptChanges();
+                            dtChiTietSua.AcceptChanges();
 
                             // Each line's change goes to CheckStock. Negative changes return
                             // stock, so only increases can fail this check.
-                            foreach (DataRow row in dtine.Rows)
+                            foreach (DataRow row in dtChiTietSua.Rows)
                             {
                                 if (objXKXuatBL.CheckStock(row["mahh"]?.ToString() ?? "", row["giavat"],
                                     row["giaban"], row["handung"]?.ToString() ?? "", row["chenhlech"], row["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa))
@@ -629,14 +628,14 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             , txtSoHD.Text.Trim(), cboNgay.Value, txtMaKH.Text, txtKQCDoan.Text
                                             , txtHoTenBN.Text, Sex, Tuoi, DonviTuoi, cboNgaySinh.Value, txtDiaChi.Text
                                             , thanhTien, txtLoaiToa.Text.Trim(), songaysudung, dtChinh, dtChiTietLocTrung, v_QuanlyKhoTheoLoHangHoa);
-                            flg = true;
+                            bDaLuu = true;
                         }
 
-                        if (flg)
+                        if (bDaLuu)
                         {
                             // The number is kept before LoadData reloads the list, so the saved
                             // invoice can be selected again.
-                            string curRow = txtSoHD.Text;
+                            string strSoHDLuu = txtSoHD.Text;
                             LoadData();
                             dtChiTiet.Clear();
                             binding();
@@ -649,7 +648,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             // first row.
                             for (int t = 0; t < listdg.Rows.Count; t++)
                             {
-                                if (curRow == (listdg.Rows[t]["sohd"]?.ToString() ?? ""))
+                                if (strSoHDLuu == (listdg.Rows[t]["sohd"]?.ToString() ?? ""))
                                 {
                                     i = t;
                                     break;
@@ -752,7 +751,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             // of 5 and 50000.
                             foreach (DataRow row in inan.Rows)
                             {
-                                int z = 0;
+                                int daGop = 0;
                                 if (itable.Rows.Count == 0)
                                 {
                                     itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
@@ -766,7 +765,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             == row["mahh"].ToString().ToUpper().Trim()
                                             && rowi["giaban"].Equals(row["giaban"]))
                                         {
-                                            z = 1;
+                                            daGop = 1;
                                             rowi["soluong"] = Convert.ToDouble(rowi["soluong"])
                                                 + Convert.ToDouble(row["soluong"]);
                                             rowi["thanhtien"] = Convert.ToDouble(rowi["thanhtien"])
@@ -774,7 +773,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             itable.AcceptChanges();
                                         }
                                     }
-                                    if (z == 0)
+                                    if (daGop == 0)
                                     {
                                         itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
                                         itable.AcceptChanges();
@@ -841,15 +840,15 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             if (strKhoaDuoc == "1") { mprint = HOSSytem.GetThamSo("kd.phieuthu"); }
                             else { mprint = HOSSytem.GetThamSo("ntbanle.sobanin"); }
                             // An empty copy-count parameter becomes 0.
-                            int inThuoc = Convert.ToInt32((mprint?.ToString() ?? "") == "" ? 0 : mprint);
+                            int soBanIn = Convert.ToInt32((mprint?.ToString() ?? "") == "" ? 0 : mprint);
 
                             // With 0 copies nothing prints, but the invoice is still marked
                             // printed below.
-                            if (inThuoc > 0)
+                            if (soBanIn > 0)
                             {
                                 // Prints pages 1 to 3, collated, for the configured number of
                                 // copies.
-                                objReport2.objRptPhieuThuNhaThuoc.PrintToPrinter(inThuoc, true, 1, 3);//$Số lần in
+                                objReport2.objRptPhieuThuNhaThuoc.PrintToPrinter(soBanIn, true, 1, 3);//$Số lần in
                             }
                             System.GC.Collect();
                             objReport2.objRptPhieuThuNhaThuoc.Close();
@@ -879,15 +878,15 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             itable.Columns.Add("thanhtien", Type.GetType("System.Decimal"));
                             itable.AcceptChanges();
 
-                            // kk is reset for every source line. It records whether that line
+                            // daGop is reset for every source line. It records whether that line
                             // merged into an existing one.
-                            int kk = 0;
+                            int daGop = 0;
 
                             // Template 1 merges the grid's table directly, without the DefaultView
                             // ToTable copy used by template 0.
                             foreach (DataRow row in ((DataTable)dgChiTiet.DataSource).Rows)
                             {
-                                kk = 0;
+                                daGop = 0;
                                 if (itable.Rows.Count == 0)
                                 {
                                     itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
@@ -900,7 +899,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                         if (dr["mahh"].ToString().ToUpper().Trim() == row["mahh"].ToString().ToUpper().Trim()
                                             && dr["giaban"].Equals(row["giaban"]))
                                         {
-                                            kk = 1;
+                                            daGop = 1;
                                             dr["soluong"] = Convert.ToDouble(dr["soluong"])
                                                 + Convert.ToDouble(row["soluong"]);
                                             dr["thanhtien"] = Convert.ToDouble(dr["thanhtien"])
@@ -908,7 +907,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             itable.AcceptChanges();
                                         }
                                     }
-                                    if (kk == 0)
+                                    if (daGop == 0)
                                     {
                                         itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
                                         itable.AcceptChanges();
@@ -926,11 +925,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("SoPhieu", "MS: 17/D BV-01");
                             // The total comes from the merged lines, rounded to a whole number.
                             // The Compute call returns DBNull when there are no lines, read as 0.
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
+                            int itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
-                            string tienBangChu = ta.toDecimal().ToStringNumberVN();
+                            string tienBangChu = itong.toDecimal().ToStringNumberVN();
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("TongTienChu", tienBangChu);
-                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("TongTienSo", ta);
+                            objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("TongTienSo", itong);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("NgayThang", ngayThang);
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("HoTenBN", txtHoTenBN.Text.Trim());
                             objReportPhieuThu.objRptPhieuBanThuoc.SetParameterValue("Tuoi", numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
@@ -976,11 +975,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             itable.Columns.Add("thanhtien", Type.GetType("System.Decimal"));
                             itable.AcceptChanges();
 
-                            int kk = 0;
+                            int daGop = 0;
 
                             foreach (DataRow row in ((DataTable)dgChiTiet.DataSource).Rows)
                             {
-                                kk = 0;
+                                daGop = 0;
                                 if (itable.Rows.Count == 0)
                                 {
                                     itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
@@ -993,7 +992,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                         if (dr["mahh"].ToString().ToUpper().Trim() == row["mahh"].ToString().ToUpper().Trim()
                                             && dr["giaban"].Equals(row["giaban"]))
                                         {
-                                            kk = 1;
+                                            daGop = 1;
                                             dr["soluong"] = Convert.ToDouble(dr["soluong"])
                                                 + Convert.ToDouble(row["soluong"]);
                                             dr["thanhtien"] = Convert.ToDouble(dr["thanhtien"])
@@ -1001,7 +1000,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             itable.AcceptChanges();
                                         }
                                     }
-                                    if (kk == 0)
+                                    if (daGop == 0)
                                     {
                                         itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"], row["soluong"], row["thanhtien"]);
                                         itable.AcceptChanges();
@@ -1019,11 +1018,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("title", "PHIẾU BÁN THUỐC");
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("nguoimua", "Người mua");
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("SoPhieu", "MS: 17/D BV-01");
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
+                            int itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
-                            string tienBangChu = ta.toDecimal().ToStringNumberVN();
+                            string tienBangChu = itong.toDecimal().ToStringNumberVN();
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("TongTienChu", tienBangChu);
-                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("TongTienSo", ta);
+                            objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("TongTienSo", itong);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("NgayThang", ngayThang);
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("HoTenBN", txtHoTenBN.Text.Trim());
                             objReportPhieuThu.objRptPhieuBanThuoc2.SetParameterValue("Tuoi", numTuoi.Value.ToString() + " " + mcboDVTuoi.Text);
@@ -1067,11 +1066,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             itable.Columns.Add("thanhtien", Type.GetType("System.Decimal"));
                             itable.AcceptChanges();
 
-                            int kk = 0;
+                            int daGop = 0;
 
                             foreach (DataRow row in ((DataTable)dgChiTiet.DataSource).Rows)
                             {
-                                kk = 0;
+                                daGop = 0;
                                 if (itable.Rows.Count == 0)
                                 {
                                     itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"],
@@ -1085,7 +1084,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                         if (dr["mahh"].ToString().ToUpper().Trim() == row["mahh"].ToString().ToUpper().Trim()
                                             && dr["giaban"].Equals(row["giaban"]))
                                         {
-                                            kk = 1;
+                                            daGop = 1;
                                             dr["soluong"] = Convert.ToDouble(dr["soluong"])
                                                 + Convert.ToDouble(row["soluong"]);
                                             dr["thanhtien"] = Convert.ToDouble(dr["thanhtien"])
@@ -1093,7 +1092,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             itable.AcceptChanges();
                                         }
                                     }
-                                    if (kk == 0)
+                                    if (daGop == 0)
                                     {
                                         itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"],
                                             row["soluong"], row["thanhtien"]);
@@ -1104,9 +1103,9 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
 
                             XtraRPT.Xtra.SetDataSource(itable);
 
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
+                            int itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
-                            string tienBangChu = ta.toDecimal().ToStringNumberVN();
+                            string tienBangChu = itong.toDecimal().ToStringNumberVN();
 
                             XtraRPT.Xtra.SetPara("soyte", strTenSoYTe.ToUpper());
                             XtraRPT.Xtra.SetPara("tenbv", strTenBV.ToUpper());
@@ -1149,11 +1148,11 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                             itable.Columns.Add("thanhtien", Type.GetType("System.Decimal"));
                             itable.AcceptChanges();
 
-                            int kk = 0;
+                            int daGop = 0;
 
                             foreach (DataRow row in ((DataTable)dgChiTiet.DataSource).Rows)
                             {
-                                kk = 0;
+                                daGop = 0;
                                 if (itable.Rows.Count == 0)
                                 {
                                     itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"],
@@ -1167,7 +1166,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                         if (dr["mahh"].ToString().ToUpper().Trim() == row["mahh"].ToString().ToUpper().Trim()
                                             && dr["giaban"].Equals(row["giaban"]))
                                         {
-                                            kk = 1;
+                                            daGop = 1;
                                             dr["soluong"] = Convert.ToDouble(dr["soluong"])
                                                 + Convert.ToDouble(row["soluong"]);
                                             dr["thanhtien"] = Convert.ToDouble(dr["thanhtien"])
@@ -1175,7 +1174,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                             itable.AcceptChanges();
                                         }
                                     }
-                                    if (kk == 0)
+                                    if (daGop == 0)
                                     {
                                         itable.Rows.Add(row["mahh"], row["tenhh"], row["dvt"], row["giaban"],
                                             row["soluong"], row["thanhtien"]);
@@ -1184,9 +1183,9 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                 }
                             }
 
-                            int ta = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
+                            int itong = Convert.ToInt32(itable.Compute("sum(thanhtien)", "").toDecimal());
                             string ngayThang = cboNgay.Value.toLibraryAppTextNgay();
-                            string tienBangChu = ta.toDecimal().ToStringNumberVN();
+                            string tienBangChu = itong.toDecimal().ToStringNumberVN();
 
                             XtraRPT.Xtra.SetDataSource(itable);
 

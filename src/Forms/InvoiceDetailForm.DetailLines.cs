@@ -121,7 +121,7 @@ namespace HosPrinter.BangKe.Forms
             {
                 string mahh      = txtMaHang.Text.Trim();
                 double giavat    = Convert.ToDouble("0" + dgChiTiet.GetValue("giavat")?.ToString());
-                double giban     = Convert.ToDouble("0" + dgChiTiet.GetValue("giaban")?.ToString());
+                double giaban     = Convert.ToDouble("0" + dgChiTiet.GetValue("giaban")?.ToString());
                 string handung   = dgChiTiet.GetValue("handung")?.ToString() ?? "";
                 string visa      = dgChiTiet.GetValue("visa")?.ToString() ?? "";
                 string solo      = dgChiTiet.GetValue("solo")?.ToString() ?? "";
@@ -172,7 +172,7 @@ namespace HosPrinter.BangKe.Forms
                         string mahh_     = r["mahh"]?.ToString() ?? "";
 
                         double giavat_   = Convert.ToDouble("0" + r["giavat"]?.ToString());
-                        double giban_    = Convert.ToDouble("0" + r["giaban"]?.ToString());
+                        double giaban_    = Convert.ToDouble("0" + r["giaban"]?.ToString());
                         string handung_  = r["handung"]?.ToString() ?? "";
                         string visa_     = r["visa"]?.ToString() ?? "";
                         string solo_     = r["solo"]?.ToString() ?? "";
@@ -203,18 +203,18 @@ namespace HosPrinter.BangKe.Forms
         {
             try
             {
-                bool flag = false;
+                bool bDaLuu = false;
 
                 if (fStatus == FormStatus.Them)
                 {
-                    if (AddHangHoa()) flag = true;
+                    if (AddHangHoa()) bDaLuu = true;
                 }
                 else if (fStatus == FormStatus.Sua)
                 {
-                    if (AddHangHoaWhenUpdate()) flag = true;
+                    if (AddHangHoaWhenUpdate()) bDaLuu = true;
                 }
 
-                if (flag)
+                if (bDaLuu)
                 {
                     // After a successful save the form moves straight to adding a new line.
                     btnAddDetail_Click(btnAddDetail, e);
@@ -295,7 +295,7 @@ namespace HosPrinter.BangKe.Forms
         private bool CheckHangHoaKhiSaveUpdate()
         {
             DataTable dt = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
-            bool flag = true;
+            bool bDuTon = true;
             foreach (DataRow r in dt.Rows)
             {
                 double slxuat = Convert.ToDouble(ClsCommon.CheckNullObject(r["soluong"]));
@@ -342,12 +342,12 @@ namespace HosPrinter.BangKe.Forms
                 if (sltt < slxuat)
                 {
                     MsgBoxAdv.Error("Số lượng hàng [" + r["mahh"]?.ToString() + "] tồn kho < số lượng xuất.");
-                    flag = false;
+                    bDuTon = false;
                     break;
                 }
             }
 
-            return flag;
+            return bDuTon;
         }
 
         public void UpdateDain(string pSoHD, int pDaIn)

@@ -116,12 +116,12 @@ namespace HosPrinter.BangKe.Forms
         {
             try
             {
-                DataTable dtHH = (DataTable)this.dgDs.DataSource;
+                DataTable dtDs = (DataTable)this.dgDs.DataSource;
                 // Single quotes are doubled so the text stays a valid RowFilter literal. The
                 // column to filter comes from mcboFind.
                 string vBientimkiem = this.txtValue.Text.Trim().Replace("'", "''");
-                dtHH.DefaultView.RowFilter = this.mcboFind.Value?.ToString() + " like '%" + vBientimkiem + "%'";
-                this.dgDs.DataSource = dtHH;
+                dtDs.DefaultView.RowFilter = this.mcboFind.Value?.ToString() + " like '%" + vBientimkiem + "%'";
+                this.dgDs.DataSource = dtDs;
                 // The first matching row is selected after each filter change.
                 if (this.dgDs.RowCount > 0)
                     this.dgDs.Row = 0;
@@ -255,7 +255,7 @@ namespace HosPrinter.BangKe.Forms
                     this.numTuoi.Focus();
                 }
                 else
-                if (this.numTuoi.Value > this.dNgayLV.Year)
+                if (this.numTuoi.Value > this.dNgayHeThong.Year)
                 {
                     MsgBoxAdv.Information("Năm sinh không hợp lệ.");
                     this.numTuoi.Value = 0;
@@ -285,7 +285,7 @@ namespace HosPrinter.BangKe.Forms
                         // its month and day are read below.
                         cboNgaySinh.IsNullDate = true;
                         cboNgaySinh.IsNullDate = false;
-                        cboNgaySinh.Value = new DateTime(dNgayLV.Year - this.numTuoi.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
+                        cboNgaySinh.Value = new DateTime(dNgayHeThong.Year - this.numTuoi.Value, this.cboNgaySinh.Value.Month != 1 ? this.cboNgaySinh.Value.Month : 1, this.cboNgaySinh.Value.Day != 1 ? this.cboNgaySinh.Value.Day : 1);
                     }
                 }
                 else
@@ -316,7 +316,7 @@ namespace HosPrinter.BangKe.Forms
                     this.cboNgaySinh.IsNullDate = true;
                     this.cboNgaySinh.IsNullDate = false;
                     // The age in months is split into whole years and leftover months and counted
-                    // back from the working date dNgayLV.
+                    // back from the system date dNgayHeThong.
                     int years = this.numTuoi.Value / 12;
                     int months = this.numTuoi.Value % 12;
                     if (months != 0)
@@ -325,19 +325,19 @@ namespace HosPrinter.BangKe.Forms
                         // the birth month is March one year back. 20 months in May gives 8
                         // leftover months, and 8 is not below 5, so the month is 5 - 8 + 12 = 9
                         // and the year goes back 2.
-                        if (months < this.dNgayLV.Month)
-                            months = this.dNgayLV.Month - months;
+                        if (months < this.dNgayHeThong.Month)
+                            months = this.dNgayHeThong.Month - months;
                         else
                         {
-                            months = this.dNgayLV.Month - months + 12;
+                            months = this.dNgayHeThong.Month - months + 12;
                             ++years;
                         }
                         // The current day is kept unless it is 1 or would reach the end of the
                         // target month. In that case day 1 is used so the date always exists.
-                        this.cboNgaySinh.Value = new DateTime(this.dNgayLV.Year - years, months, !(this.cboNgaySinh.Value.Day == 1 || this.cboNgaySinh.Value.Day >= DateTime.DaysInMonth(this.dNgayLV.Year - years, months)) ? this.cboNgaySinh.Value.Day : 1);
+                        this.cboNgaySinh.Value = new DateTime(this.dNgayHeThong.Year - years, months, !(this.cboNgaySinh.Value.Day == 1 || this.cboNgaySinh.Value.Day >= DateTime.DaysInMonth(this.dNgayHeThong.Year - years, months)) ? this.cboNgaySinh.Value.Day : 1);
                     }
                     else
-                        this.cboNgaySinh.Value = new DateTime(this.dNgayLV.Year - years, this.dNgayLV.Month, !(this.cboNgaySinh.Value.Day == 1 || this.cboNgaySinh.Value.Day >= DateTime.DaysInMonth(this.dNgayLV.Year - years, this.dNgayLV.Month)) ? this.cboNgaySinh.Value.Day : 1);
+                        this.cboNgaySinh.Value = new DateTime(this.dNgayHeThong.Year - years, this.dNgayHeThong.Month, !(this.cboNgaySinh.Value.Day == 1 || this.cboNgaySinh.Value.Day >= DateTime.DaysInMonth(this.dNgayHeThong.Year - years, this.dNgayHeThong.Month)) ? this.cboNgaySinh.Value.Day : 1);
                 }
             }
             else
@@ -360,7 +360,7 @@ namespace HosPrinter.BangKe.Forms
                 {
                     this.cboNgaySinh.IsNullDate = true;
                     this.cboNgaySinh.IsNullDate = false;
-                    this.cboNgaySinh.Value = this.dNgayLV.AddDays((double)-this.numTuoi.Value);
+                    this.cboNgaySinh.Value = this.dNgayHeThong.AddDays((double)-this.numTuoi.Value);
                 }
             }
             // iTuoi records the value as it stands after validation, including any value reset

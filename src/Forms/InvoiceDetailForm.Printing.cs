@@ -261,17 +261,17 @@ namespace HosPrinter.BangKe.Forms
             }
             #endregion
 
-            #region Maus 7
+            #region Mau so 7
             // This filter stays on dtDL's default view after the method returns. The next filter
             // replaces it, so dtDL is left filtered to 'HT'.
             dtDL.DefaultView.RowFilter = " MALOAI = 'N' ";
-            DataTable dtSource = dtDL.DefaultView.ToTable();
+            DataTable dtNghien = dtDL.DefaultView.ToTable();
 
             //Mau 7 phieu thuoc nghien
-            if (dtSource.Rows.Count > 0)
+            if (dtNghien.Rows.Count > 0)
             {
                 fPrintMauSo7Nghien = new Reports.FrmPrintReport(strThang, strNam, "mauso7", "", "", "");
-                fPrintMauSo7Nghien.objRptXuatThuocNghienMau7.SetDataSource(dtSource);
+                fPrintMauSo7Nghien.objRptXuatThuocNghienMau7.SetDataSource(dtNghien);
                 fPrintMauSo7Nghien.objRptXuatThuocNghienMau7.SetParameterValue("tenbaocao", "PHIẾU XUẤT KHO THUỐC GÂY NGHIỆN");
                 fPrintMauSo7Nghien.objRptXuatThuocNghienMau7.SetParameterValue("soyte", HOSSytem.GetThamSo("tensyt"));
                 fPrintMauSo7Nghien.objRptXuatThuocNghienMau7.SetParameterValue("tenbv", HOSSytem.GetThamSo("tenbv"));
@@ -291,12 +291,12 @@ namespace HosPrinter.BangKe.Forms
             }
             //Mau 7 phieu thuoc HT
             dtDL.DefaultView.RowFilter = " MALOAI = 'HT' ";
-            DataTable dtSource0 = dtDL.DefaultView.ToTable();
+            DataTable dtHuongTT = dtDL.DefaultView.ToTable();
 
-            if (dtSource0.Rows.Count > 0)
+            if (dtHuongTT.Rows.Count > 0)
             {
                 fPrintMauSo7HuongTT = new Reports.FrmPrintReport(strThang, strNam, "mauso7", "", "", "");
-                fPrintMauSo7HuongTT.objRptXuatThuocNghienMau7.SetDataSource(dtSource0);
+                fPrintMauSo7HuongTT.objRptXuatThuocNghienMau7.SetDataSource(dtHuongTT);
                 fPrintMauSo7HuongTT.objRptXuatThuocNghienMau7.SetParameterValue("tenbaocao", "PHIẾU XUẤT KHO THUỐC HƯỚNG TÂM THẦN (TIỀN CHẤT)");
                 fPrintMauSo7HuongTT.objRptXuatThuocNghienMau7.SetParameterValue("soyte", HOSSytem.GetThamSo("tensyt"));
                 fPrintMauSo7HuongTT.objRptXuatThuocNghienMau7.SetParameterValue("tenbv", HOSSytem.GetThamSo("tenbv"));

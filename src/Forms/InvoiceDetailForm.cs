@@ -303,7 +303,7 @@ namespace HosPrinter.BangKe.Forms
         private double editQuantity = 0d;
         private FormStatus fDetail = FormStatus.XemCT;
         private double tonkhott = 0d;
-        private DateTime dNgayLV = CmdPgSQL.DATESYS;
+        private DateTime dNgayHeThong = CmdPgSQL.DATESYS;
         private int iTuoi = 0;
         private bool cboGTPress = false;
         private bool? _IsUseQRCode = null;
