@@ -31,7 +31,7 @@ namespace HosPrinter.BangKe.CLSAdapter
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 // Only the giatri column is kept; a null value becomes an empty title.
-                result[i] = dt.Rows[i][1]?.ToString() ?? "";
+                result[i] = dt.Rows[i]["giatri"]?.ToString() ?? "";
             }
 
             return result;

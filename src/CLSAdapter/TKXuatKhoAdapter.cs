@@ -22,7 +22,7 @@ namespace HosPrinter.BangKe.CLSAdapter
         private string strTenMay = "";
         #endregion
 
-        #region Contructors
+        #region Constructors
         public TKXuatKhoAdapter(string pThang, string pNam, string pMadvCP, string pMaKhoCPCha, string pMaKhoCP, string pTaiKhoan, string pTenMay)
         {
             // Values that are spliced into SQL literals have single quotes doubled here.
@@ -184,11 +184,11 @@ namespace HosPrinter.BangKe.CLSAdapter
             int iTuNgay = pTuNgay.toLibraryAppNgay2Number();
             int iDenNgay = pDenNgay.toLibraryAppNgay2Number();
 
-            // Each fragment ends in "ELSE 0", and the templates supply "then {0} end". Every sum
+            // Each fragment ends in "ELSE CAST(0 AS DECIMAL)", and the templates supply "then {0} end". Every sum
             // therefore reads CASE ... THEN value ELSE 0 END, and a non-matching line adds 0
             // instead of null.
-            string strStr1 = " CAST(COALESCE(a.soluong,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
-            string strStr2 = " CAST(COALESCE(a.thanhtien,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
+            string strCaseSoLuong = " CAST(COALESCE(a.soluong,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
+            string strCaseThanhTien = " CAST(COALESCE(a.thanhtien,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
 
             strSQL = "";
             strSQL += " select  b.khoql, k.diengiai as tenkhoql, a.mahh,b.tenhh,b.dvt,b.kho,'[' || b.kho||'] ' || c.diengiai as diengiai,";
@@ -198,39 +198,39 @@ namespace HosPrinter.BangKe.CLSAdapter
             // a.bhyt 0, goes to thuphi. A line with a.bhyt 1 and a category outside 0 to 3 lands
             // in none of these columns.
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=1 and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr1.toVFormat("                then {0} end) as slbhyt,");
+            strSQL += strCaseSoLuong.toVFormat("                then {0} end) as slbhyt,");
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=1 and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr2.toVFormat("                then {0} end) as ttbhyt, ");
+            strSQL += strCaseThanhTien.toVFormat("                then {0} end) as ttbhyt, ");
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=2 and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr1.toVFormat("                then {0}  end)   as sltreem,");
+            strSQL += strCaseSoLuong.toVFormat("                then {0}  end)   as sltreem,");
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=2 and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr2.toVFormat("                then {0}  end) as tttreem,");
+            strSQL += strCaseThanhTien.toVFormat("                then {0}  end) as tttreem,");
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=3 ";
             strSQL += "                and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr1.toVFormat("                then {0}  end)   as slmienphi,");
+            strSQL += strCaseSoLuong.toVFormat("                then {0}  end)   as slmienphi,");
             strSQL += "         sum(case when COALESCE(d.bhyt,0)=3 ";
             strSQL += "                and COALESCE(a.bhyt,0) = 1 ";
-            strSQL += strStr2.toVFormat("                then {0}  end) as ttmienphi, ");
+            strSQL += strCaseThanhTien.toVFormat("                then {0}  end) as ttmienphi, ");
             strSQL += "         sum(case when COALESCE(d.bhyt,0) = 0 ";
             strSQL += "                or (COALESCE(d.bhyt,0) != 0 and COALESCE(a.bhyt,0) = 0) ";
-            strSQL += strStr1.toVFormat("                then {0}  end)   as slthuphi,");
+            strSQL += strCaseSoLuong.toVFormat("                then {0}  end)   as slthuphi,");
             strSQL += "         sum(case when COALESCE(d.bhyt,0) = 0 ";
             strSQL += "                  or (COALESCE(d.bhyt,0) != 0 and COALESCE(a.bhyt,0) = 0) ";
-            strSQL += strStr2.toVFormat("                then {0}  end) as ttthuphi, ");
+            strSQL += strCaseThanhTien.toVFormat("                then {0}  end) as ttthuphi, ");
             // The grand totals repeat the four category conditions exactly, so sltongcong equals
             // slbhyt + sltreem + slmienphi + slthuphi. Coalesce keeps one empty category from
             // turning the whole addition null. Change a condition above and the same condition
             // here must change with it.
-            strSQL += strStr1.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 1 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
-            strSQL += strStr1.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 2 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
-            strSQL += strStr1.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 3 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseSoLuong.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 1 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseSoLuong.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 2 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseSoLuong.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 3 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
             strSQL += "         coalesce(sum(case when COALESCE(d.bhyt,0) = 0 or (COALESCE(d.bhyt,0) != 0 and COALESCE(a.bhyt,0) = 0) ";
-            strSQL += strStr1.toVFormat("                then {0}  end),0)  as sltongcong,");
-            strSQL += strStr2.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 1 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
-            strSQL += strStr2.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 2 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
-            strSQL += strStr2.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 3 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseSoLuong.toVFormat("                then {0}  end),0)  as sltongcong,");
+            strSQL += strCaseThanhTien.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 1 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseThanhTien.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 2 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
+            strSQL += strCaseThanhTien.toVFormat("         coalesce(sum(case when COALESCE(d.bhyt,0) = 3 and COALESCE(a.bhyt,0) = 1 then {0} end),0) + ");
             strSQL += "         coalesce(sum(case when COALESCE(d.bhyt,0) = 0 or (COALESCE(d.bhyt,0) != 0 and COALESCE(a.bhyt,0) = 0) ";
-            strSQL += strStr2.toVFormat("                then {0}  end),0)  as tttongcong,");
+            strSQL += strCaseThanhTien.toVFormat("                then {0}  end),0)  as tttongcong,");
             strSQL += "         case when a.loaixn in ('xbb') then 'Xuất khám bệnh' ";
             strSQL += "              when a.loaixn in ('xbl') then 'Xuất bán lẻ' ";
             strSQL += "         end as loaixn ";
@@ -398,8 +398,8 @@ namespace HosPrinter.BangKe.CLSAdapter
                 {
                     if (pBANT == 1)
                     {
-                        // The parentheses here differ from the matching line in the first branch.
-                        // The AND binds differently, so edit both together with care.
+                        // The parentheses are placed differently from the matching line in the first
+                        // branch, but AND binds before OR, so both read A or (B and C).
                         strSQL += " and ( coalesce(a.noitru,0) = " + pNoiTru.ToString() + " or (coalesce(a.vat,0) = 1 ) AND COALESCE(a.bant,0)=0) ";
                     }
                     else
@@ -653,7 +653,7 @@ namespace HosPrinter.BangKe.CLSAdapter
         /// </summary>
         public DataTable HD_XuatKhamBenh(bool pTatCa, string pMadt, DateTime pTuNgay, DateTime pDenNgay,
                                          int pNoiTru, int pNgoaiTru, int pBANT, int pDaIn, string pMadv,
-                                         bool pToaKB, bool pToaMo, bool pToaMoKoTinhPhi, string pUserIn, bool bTheoGio)
+                                         bool pToaKB, bool pToaMoTinhPhi, bool pToaMoKoTinhPhi, string pUserIn, bool bTheoGio)
         {
             string strSQL = "";
             pMadv = EscapeSql(pMadv);
@@ -661,7 +661,6 @@ namespace HosPrinter.BangKe.CLSAdapter
             // pMadt arrives as a comma list and becomes a quoted IN list. Empty or null is passed
             // through and the filter is skipped.
             pMadt = QuoteSqlList(pMadt);
-            DataTable dtbResult = new DataTable();
             strSQL += " select a.sohd, a.ngayhd, a.mabn, a.makh, ";
             strSQL += "        b.holot || ' ' || b.ten as noidung,";
             strSQL += "        case when COALESCE(a.noitru,0) = 0 then '' ";
@@ -743,15 +742,15 @@ namespace HosPrinter.BangKe.CLSAdapter
                 {
                     strSQL += " and a.madt IN (" + pMadt + ")";
                 }
-                if (pToaKB == true && pToaMo == false)
+                if (pToaKB == true && pToaMoTinhPhi == false)
                 {
                     strSQL += " and coalesce(a.kyhieu,'') not in ('TVT','TMO') ";
                 }
-                if (pToaKB == false & pToaMo == true)
+                if (pToaKB == false & pToaMoTinhPhi == true)
                 {
                     strSQL += " and coalesce(a.kyhieu,'') in ('TVT','TMO') ";
                 }
-                if (pToaKB == false & pToaMo == false)
+                if (pToaKB == false & pToaMoTinhPhi == false)
                 {
                     strSQL += " and 1 = 0 ";
                 }
@@ -849,7 +848,7 @@ namespace HosPrinter.BangKe.CLSAdapter
                 // With pToaKB alone, the first two conditions together keep the unpaid lines of
                 // neither special kind (TVT, TMO), as the summary does; the third adds the paid
                 // ones that are printed.
-                if (pToaMo == false && pToaMoKoTinhPhi == false)
+                if (pToaMoTinhPhi == false && pToaMoKoTinhPhi == false)
                 {
                     strSQL += " and ( "+
                               "       (coalesce(a.kyhieu,'') not in ('TMO') and coalesce(a.thanhtoan,'') = '' ) "+
@@ -859,7 +858,7 @@ namespace HosPrinter.BangKe.CLSAdapter
                               "       (coalesce(a.kyhieu,'') not in ('TVT','TMO') and coalesce(a.thanhtoan,'') != '' and a.dain IN (2,3))"+
                               "      ) ";
                 }
-                if (pToaMo == true && pToaMoKoTinhPhi == false)
+                if (pToaMoTinhPhi == true && pToaMoKoTinhPhi == false)
                 {
                     strSQL += " and ("+
                               "       (a.noitru = 0 and coalesce(a.kyhieu,'') in ('TVT') and a.loaitoa   = 0)"+
@@ -867,7 +866,7 @@ namespace HosPrinter.BangKe.CLSAdapter
                               "    OR (coalesce(a.kyhieu,'') in ('') and coalesce(a.thanhtoan,'') = '' )"+
                               "   ) ";
                 }
-                if (pToaMo == false & pToaMoKoTinhPhi == true)
+                if (pToaMoTinhPhi == false & pToaMoKoTinhPhi == true)
                 {
                     strSQL += " and ("+
                               "       (a.noitru = 0 and coalesce(a.kyhieu,'') in ('TVT') and a.loaitoa = 1     )"+
@@ -875,32 +874,32 @@ namespace HosPrinter.BangKe.CLSAdapter
                               "    OR (coalesce(a.kyhieu,'') in ('') and coalesce(a.thanhtoan,'') = '' )"+
                               "   ) ";
                 }
-                if (pToaMo == true & pToaMoKoTinhPhi == true)
+                if (pToaMoTinhPhi == true & pToaMoKoTinhPhi == true)
                 {
 
                 }
             }
             else
             {
-                if (pToaMo == false && pToaMoKoTinhPhi == false)
+                if (pToaMoTinhPhi == false && pToaMoKoTinhPhi == false)
                 {
                     strSQL += " and 0 = 1 ";
                 }
-                if (pToaMo == true && pToaMoKoTinhPhi == false)
+                if (pToaMoTinhPhi == true && pToaMoKoTinhPhi == false)
                 {
                     strSQL += " and ("+
                               "       (a.noitru = 0 and coalesce(a.kyhieu,'') in ('TVT') and a.loaitoa   = 0)"+
                               "    OR (a.noitru = 1 and a.thanhtoan = '1')"+
                               "   ) ";
                 }
-                if (pToaMo == false & pToaMoKoTinhPhi == true)
+                if (pToaMoTinhPhi == false & pToaMoKoTinhPhi == true)
                 {
                     strSQL += " and ("+
                               "       (a.noitru = 0 and coalesce(a.kyhieu,'') in ('TVT') and a.loaitoa = 1     )"+
                               "    OR (a.noitru = 1 and coalesce(a.kyhieu,'') in ('TMO')  )"+
                               "   ) ";
                 }
-                if (pToaMo == true & pToaMoKoTinhPhi == true)
+                if (pToaMoTinhPhi == true & pToaMoKoTinhPhi == true)
                 {
                     strSQL += " and ("+
                               "       (a.noitru = 0 and coalesce(a.kyhieu,'') in ('TVT')     )"+
@@ -993,15 +992,15 @@ namespace HosPrinter.BangKe.CLSAdapter
             {
                 strSQL += " and 1 = 0 ";
             }
-            if (pToaKB == true && pToaMo == false)
+            if (pToaKB == true && pToaMoTinhPhi == false)
             {
                 strSQL += " and coalesce(a.kyhieu,'') not in ('TVT','TMO') ";
             }
-            if (pToaKB == false & pToaMo == true)
+            if (pToaKB == false & pToaMoTinhPhi == true)
             {
                 strSQL += " and coalesce(a.kyhieu,'') in ('TVT','TMO') ";
             }
-            if (pToaKB == false & pToaMo == false)
+            if (pToaKB == false & pToaMoTinhPhi == false)
             {
                 strSQL += " and 1 = 0 ";
             }

@@ -73,8 +73,8 @@ namespace HosPrinter.BangKe.Classes
         {
             string strSQL = "";
             
-            int iFromDate = pTuNgay.toLibraryAppNgay2Number();
-            int iToDate = pDenNgay.toLibraryAppNgay2Number();
+            int iTuNgay = pTuNgay.toLibraryAppNgay2Number();
+            int iDenNgay = pDenNgay.toLibraryAppNgay2Number();
 
             strSQL = " select  b.khoql, k.diengiai as tenkhoql, a.mahh,b.tenhh,b.dvt,b.kho,'[' || b.kho||'] ' || c.diengiai as diengiai, " +
                 "        a.giaban as dongia, s.tennhom, " +
@@ -213,8 +213,8 @@ namespace HosPrinter.BangKe.Classes
 
             if (!pTatCa)
             {
-                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iFromDate.ToString();
-                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iToDate.ToString();
+                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iTuNgay.ToString();
+                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iDenNgay.ToString();
             }
             strSQL += " ) OR ";
             if (Application.ProductName != "MIRORIA.Hospital Printer")
@@ -279,8 +279,8 @@ namespace HosPrinter.BangKe.Classes
 
                 if (!pTatCa)
                 {
-                    strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iFromDate.ToString();
-                    strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iToDate.ToString();
+                    strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iTuNgay.ToString();
+                    strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iDenNgay.ToString();
                 }
                 strSQL += " ) OR ";
             }
@@ -368,8 +368,8 @@ namespace HosPrinter.BangKe.Classes
 
             if (!pTatCa)
             {
-                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iFromDate.ToString();
-                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iToDate.ToString();
+                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) >= " + iTuNgay.ToString();
+                strSQL = strSQL + "    and cast(to_char(a.ngayhd,'yyyyMMdd') as numeric) <= " + iDenNgay.ToString();
             }
             if (pNgoaiTru + pNoiTru == 2)//hai bên
             {
@@ -458,18 +458,18 @@ namespace HosPrinter.BangKe.Classes
                 cmd.Parameters.AddWithValue(":giavat", r["giavat"]);
                 cmd.Parameters.AddWithValue(":giaxuat", r["giaban"]);
                 cmd.Parameters.AddWithValue(":soluong", r["soluong"]);
-                object iCount = cmd.ExecuteScalar();
+                object objTonCuoi = cmd.ExecuteScalar();
                 cmd.Dispose();
-                double dCount = 0;
-                if ((iCount?.ToString() ?? "") == "")
+                double dTonCuoi = 0;
+                if ((objTonCuoi?.ToString() ?? "") == "")
                 {
-                    dCount = 0;
+                    dTonCuoi = 0;
                 }
                 else
                 {
-                    dCount = Convert.ToDouble(iCount);
+                    dTonCuoi = Convert.ToDouble(objTonCuoi);
                 }
-                if (dCount < Convert.ToDouble(r["soluong"]))
+                if (dTonCuoi < Convert.ToDouble(r["soluong"]))
                 {
                     pStatus = false;
                     break;
@@ -618,7 +618,7 @@ namespace HosPrinter.BangKe.Classes
                 string pSQL = "";
                 if (pSuaHang)
                 {
-                    double dAvai = 0;
+                    double dSLDoi = 0;
                     foreach (DataRow r in pDtChiTiet.Rows)
                     {
                         string status = r["trangthai"]?.ToString() ?? "";
@@ -646,8 +646,8 @@ namespace HosPrinter.BangKe.Classes
                     DataTable dtLoHH = GetCacLoHangHoa(strThang, strNam, pMaHang, pMakhoCP);
                     foreach (DataRow r in dtLoHH.Rows)
                     {
-                        double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                        if (dToanCuoi > 0)
+                        double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                        if (dTonCuoi > 0)
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
@@ -662,28 +662,28 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["cachuong"] = cachuong;
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
-                                double dThanhTien = Math.Round(Convert.ToDouble(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                double dThanhTien = Math.Round(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dAvai = pSoLuong;
+                                dSLDoi = pSoLuong;
                                 pSoLuong = 0;
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                double dThanhTien = Math.Round(Convert.ToDouble(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                nDr["soluong"] = dTonCuoi;
+                                double dThanhTien = Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dAvai = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
 
-                            pSQL += CNTonKho(r["mahh"]?.ToString() ?? "", r["giavat"], r["giaxuat"], r["handung"]?.ToString() ?? "", dAvai,
+                            pSQL += CNTonKho(r["mahh"]?.ToString() ?? "", r["giavat"], r["giaxuat"], r["handung"]?.ToString() ?? "", dSLDoi,
                                 strThang, strNam, strMaKhoCP, r["solo"]?.ToString() ?? "", v_QuanlyKhoTheoLoHangHoa);
-                            pSQL += AddTemp(pStatus, pSoHD, pNgayLV, r["mahh"]?.ToString() ?? "", r["giavat"], r["giaxuat"], r["handung"]?.ToString() ?? "", r["visa"]?.ToString() ?? "", r["solo"]?.ToString() ?? "", dAvai, "1", "1", pMakhoCP, strLoaixn, strTenMay, strTenMayWin);
+                            pSQL += AddTemp(pStatus, pSoHD, pNgayLV, r["mahh"]?.ToString() ?? "", r["giavat"], r["giaxuat"], r["handung"]?.ToString() ?? "", r["visa"]?.ToString() ?? "", r["solo"]?.ToString() ?? "", dSLDoi, "1", "1", pMakhoCP, strLoaixn, strTenMay, strTenMayWin);
                         }
                         if (pSoLuong == 0)
                             break;
@@ -700,7 +700,7 @@ namespace HosPrinter.BangKe.Classes
                         double vat = Convert.ToDouble(r["giavat"]);
                         double xuat = Convert.ToDouble(r["giaxuat"]);
                         string hd = r["handung"]?.ToString() ?? "";
-                        double toancuoi = Convert.ToDouble(r["toncuoi"]);
+                        double toncuoi = Convert.ToDouble(r["toncuoi"]);
                         foreach (DataRow tmp in pDtChiTiet.Rows)
                         {
                             string hh = tmp["mahh"]?.ToString() ?? "";
@@ -729,8 +729,8 @@ namespace HosPrinter.BangKe.Classes
                     pSoLuong += dTongSLDoi;
                     foreach (DataRow r in dtLoHH.Rows)
                     {
-                        double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                        if (dToanCuoi > 0)
+                        double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                        if (dTonCuoi > 0)
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
@@ -745,7 +745,7 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["cachuong"] = cachuong;
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
                                 double dThanhTien = Math.Round(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
@@ -755,11 +755,11 @@ namespace HosPrinter.BangKe.Classes
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                double dThanhTien = Math.Round(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
+                                nDr["soluong"] = dTonCuoi;
+                                double dThanhTien = Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dSLDoi = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
@@ -810,8 +810,8 @@ namespace HosPrinter.BangKe.Classes
                     }
                     foreach (DataRow r in pDtLoHH.Rows)
                     {
-                        double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                        if (dToanCuoi > 0)
+                        double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                        if (dTonCuoi > 0)
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
@@ -826,7 +826,7 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["sltanggiam"] = r["sltanggiam"];
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
                                 Int64 dThanhTien = Convert.ToInt64(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()));
@@ -836,11 +836,11 @@ namespace HosPrinter.BangKe.Classes
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                Int64 dThanhTien = Convert.ToInt64(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()));
+                                nDr["soluong"] = dTonCuoi;
+                                Int64 dThanhTien = Convert.ToInt64(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()));
                                 nDr["thanhtien"] = dThanhTien;
-                                dSLDoi = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
@@ -876,8 +876,8 @@ namespace HosPrinter.BangKe.Classes
                     pSoLuong += dSLDaXuat;
                     foreach (DataRow r in pDtLoHH.Rows)
                     {
-                        double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                        if (dToanCuoi > 0)
+                        double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                        if (dTonCuoi > 0)
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
@@ -892,7 +892,7 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["sltanggiam"] = r["sltanggiam"];
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
                                 long dThanhTien = (long)Math.Round(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
@@ -902,11 +902,11 @@ namespace HosPrinter.BangKe.Classes
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                long dThanhTien = (long)Math.Round(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
+                                nDr["soluong"] = dTonCuoi;
+                                long dThanhTien = (long)Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dSLDoi = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
@@ -996,7 +996,7 @@ namespace HosPrinter.BangKe.Classes
                     namkt = strNam,
                     userin = strTaiKhoan,
                     kho = pKho,
-                    ngayuong = ((object)pNgayUong).toDecimal(),
+                    ngayuong = pNgayUong.toDecimal(),
                     ptbanle = pDtChiTiet.Rows[0]["ptbanle"].toDecimal(),
                     giolap = CmdPgSQL.DATESYS
                 };
@@ -1079,8 +1079,7 @@ namespace HosPrinter.BangKe.Classes
                             lieu_dung = r["cachuong"].toVString(),
                         };
                         pSQL += CmdSQL.getCMDInsert(ni_chitiet_thuoc) + ";";
-                        string pSQLPHM = "";
-                        pSQL += pSQLPHM + ";";
+                        pSQL += ";";
                         iDem++;
                     }
                 }
@@ -1166,8 +1165,8 @@ namespace HosPrinter.BangKe.Classes
                     {
                         foreach (DataRow r in pDtLoHH.Rows)
                         {
-                            double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                            if (dToanCuoi > 0)
+                            double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                            if (dTonCuoi > 0)
                             {
                                 DataRow nDr;
                                 nDr = pDtChiTiet.NewRow();
@@ -1183,21 +1182,21 @@ namespace HosPrinter.BangKe.Classes
                                 nDr["trangthai"] = 1;
                                 nDr["change"] = 1;
                                 nDr["cachuong"] = cachuong;
-                                if (dToanCuoi >= pSoLuong)
+                                if (dTonCuoi >= pSoLuong)
                                 {
                                     nDr["soluong"] = pSoLuong;
-                                    double dThanhTien = Math.Round(Convert.ToDouble(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                    double dThanhTien = Math.Round(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                     nDr["thanhtien"] = dThanhTien;
                                     dSLDoi = pSoLuong;
                                     pSoLuong = 0;
                                 }
                                 else
                                 {
-                                    nDr["soluong"] = dToanCuoi;
-                                    double dThanhTien = Math.Round(Convert.ToDouble(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                    nDr["soluong"] = dTonCuoi;
+                                    double dThanhTien = Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                     nDr["thanhtien"] = dThanhTien;
-                                    dSLDoi = dToanCuoi;
-                                    pSoLuong = pSoLuong - dToanCuoi;
+                                    dSLDoi = dTonCuoi;
+                                    pSoLuong = pSoLuong - dTonCuoi;
                                 }
                                 pDtChiTiet.Rows.Add(nDr);
                                 pDtChiTiet.AcceptChanges();
@@ -1211,7 +1210,7 @@ namespace HosPrinter.BangKe.Classes
                     {
                         foreach (DataRow r in pDtSua.Rows)
                         {
-                            double dToanCuoi = Convert.ToDouble("0" + r["soluong"]?.ToString());
+                            double dTonCuoi = Convert.ToDouble("0" + r["soluong"]?.ToString());
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
 
@@ -1226,21 +1225,21 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["cachuong"] = cachuong;
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
-                                double dThanhTien = Math.Round(Convert.ToDouble(pSoLuong * Convert.ToDouble("0" + pGiaBanSua.ToString())), 0);
+                                double dThanhTien = Math.Round(pSoLuong * Convert.ToDouble("0" + pGiaBanSua.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
                                 dSLDoi = pSoLuong;
                                 pSoLuong = 0;
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                double dThanhTien = Math.Round(Convert.ToDouble(dToanCuoi * Convert.ToDouble("0" + r["giaban"]?.ToString())), 0);
+                                nDr["soluong"] = dTonCuoi;
+                                double dThanhTien = Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaban"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dSLDoi = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
@@ -1292,8 +1291,8 @@ namespace HosPrinter.BangKe.Classes
 
                     foreach (DataRow r in pDtLoHH.Rows)
                     {
-                        double dToanCuoi = Convert.ToDouble(r["toncuoi"]);
-                        if (dToanCuoi > 0)
+                        double dTonCuoi = Convert.ToDouble(r["toncuoi"]);
+                        if (dTonCuoi > 0)
                         {
                             DataRow nDr;
                             nDr = pDtChiTiet.NewRow();
@@ -1308,21 +1307,21 @@ namespace HosPrinter.BangKe.Classes
                             nDr["trangthai"] = 1;
                             nDr["change"] = 1;
                             nDr["cachuong"] = cachuong;
-                            if (dToanCuoi >= pSoLuong)
+                            if (dTonCuoi >= pSoLuong)
                             {
                                 nDr["soluong"] = pSoLuong;
-                                double dThanhTien = Math.Round(Convert.ToDouble(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                double dThanhTien = Math.Round(pSoLuong * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
                                 dSLDoi = pSoLuong;
                                 pSoLuong = 0;
                             }
                             else
                             {
-                                nDr["soluong"] = dToanCuoi;
-                                double dThanhTien = Math.Round(Convert.ToDouble(dToanCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString())), 0);
+                                nDr["soluong"] = dTonCuoi;
+                                double dThanhTien = Math.Round(dTonCuoi * Convert.ToDouble("0" + r["giaxuat"]?.ToString()), 0);
                                 nDr["thanhtien"] = dThanhTien;
-                                dSLDoi = dToanCuoi;
-                                pSoLuong = pSoLuong - dToanCuoi;
+                                dSLDoi = dTonCuoi;
+                                pSoLuong = pSoLuong - dTonCuoi;
                             }
                             pDtChiTiet.Rows.Add(nDr);
                             pDtChiTiet.AcceptChanges();
@@ -1418,18 +1417,18 @@ namespace HosPrinter.BangKe.Classes
             string pMakh, string pKQCDoan, string pTenKH, object pGioiTinh, object pTuoi, object pDVTTuoi, DateTime pNgaySinh,
            string pDiaChi, object pThanhTien, string pKho, double pNgayUong, DataTable pDtChinh, DataTable pDtChiTiet, V_QuanlyKhoTheoLoHangHoa v_QuanlyKhoTheoLoHangHoa)
         {
-            string strSQL = "";
+            string strThayDoi = "";
             bool pStatus;
             try
             {
                 string pSQL = "";
                 pSQL += Delete(true, pSoHD, pNgayHD, pDtChinh, null, v_QuanlyKhoTheoLoHangHoa);
-                strSQL = "- Trước chỉnh";
+                strThayDoi = "- Trước chỉnh";
                 foreach (DataRow r in pDtChinh.Rows)
-                    strSQL += "\n  + [" + r["mahh"] + "]" + r["tenhh"] + ".SL:" + Ctrl.Number.ToDecimal(r["soluong"]).ToString("###,###") + ".Tiền:" + Ctrl.Number.ToDecimal(r["thanhtien"]).ToString("###,###");
-                strSQL += "\n- Sau chỉnh";
+                    strThayDoi += "\n  + [" + r["mahh"] + "]" + r["tenhh"] + ".SL:" + Ctrl.Number.ToDecimal(r["soluong"]).ToString("###,###") + ".Tiền:" + Ctrl.Number.ToDecimal(r["thanhtien"]).ToString("###,###");
+                strThayDoi += "\n- Sau chỉnh";
                 foreach (DataRow r in pDtChiTiet.Rows)
-                    strSQL += "\n  + [" + r["mahh"] + "]" + r["tenhh"] + ".SL:" + Ctrl.Number.ToDecimal(r["soluong"]).ToString("###,###") + ".Tiền:" + Ctrl.Number.ToDecimal(r["thanhtien"]).ToString("###,###");
+                    strThayDoi += "\n  + [" + r["mahh"] + "]" + r["tenhh"] + ".SL:" + Ctrl.Number.ToDecimal(r["soluong"]).ToString("###,###") + ".Tiền:" + Ctrl.Number.ToDecimal(r["thanhtien"]).ToString("###,###");
 
                 pSQL += UpdateTKWhenUpdate(strMaKhoCP, pSoHD, pDtChiTiet);
 
@@ -1437,7 +1436,7 @@ namespace HosPrinter.BangKe.Classes
                 string strNhatKy = "Xuất bán lẻ : " + "[Kho " + strMaKhoCP + "]";
                 strNhatKy += " - Chỉnh sửa chứng từ (" + Ctrl.Number.ToDecimal(pDtChinh.AsEnumerable().Sum(x => x.Field<decimal>("thanhtien"))).ToString("###,###");
                 strNhatKy += "->" + Ctrl.Number.ToDecimal(pDtChiTiet.AsEnumerable().Sum(x => x.Field<decimal>("thanhtien"))).ToString("###,###") + ")\n";
-                strNhatKy += strSQL;
+                strNhatKy += strThayDoi;
                 pSQL += OTH.ClsPostgres.CmdPgSQL.GetSQLGhiNhatKy(strTaiKhoan, strTenMay, "Chỉnh", pSoHD, Application.ProductName, strNhatKy, "");
                 pDtChiTiet.DefaultView.RowFilter = "trangthai <> '2'";
                 CmdPgSQL.ExecuteSQL(pSQL, null);
