@@ -23,7 +23,7 @@ namespace HosPrinter.BangKe.Forms
     {
         #region Khai báo biến
 
-        ClsStatus f;
+        ClsStatus StatusWindow;
         private string strMaKhoCP = "", strTenSoYTe = "", strTenBV = "";
         private string strThang = "", strNam = "";
         private string strMadvCP = "", strTendvCP = "";
@@ -136,7 +136,7 @@ namespace HosPrinter.BangKe.Forms
             {
                 chkTatCa.Checked = false;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                this.f = new ClsStatus();
+                this.StatusWindow = new ClsStatus();
 
                 /// thời gian
                 DateTime[] dtime = ClsCommon.GetSandEofMonth(strThang, strNam, this.NgayLV);
@@ -180,7 +180,7 @@ namespace HosPrinter.BangKe.Forms
                 // mcboKhoCP_ValueChanged has no such check, so setting its value at load already
                 // runs a query.
                 this.LoadFormFinish = true;
-                this.f.Close();
+                this.StatusWindow.Close();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 // Applies the date-only or date-and-time format to match the checkbox. The
                 // designer default includes the time.
@@ -196,7 +196,7 @@ namespace HosPrinter.BangKe.Forms
             }
             catch (Exception exp)
             {
-                this.f.Close();
+                this.StatusWindow.Close();
                 ClsCommon.CatchException(exp);
             }
         }
@@ -402,7 +402,7 @@ namespace HosPrinter.BangKe.Forms
                         if (this.tabThongKe.SelectedTab == this.tabTheoSP)
                         {
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                            this.f = new ClsStatus(LoaiBaoCao.BaoCao);
+                            this.StatusWindow = new ClsStatus(LoaiBaoCao.BaoCao);
                             // The report window is reused while it is open and created again after
                             // it has been closed. Parameters are cleared on every print so older
                             // values do not carry over.
@@ -433,7 +433,7 @@ namespace HosPrinter.BangKe.Forms
                             // report matches what the grid shows.
                             objFrmPrintSP.dtReport = ((DataTable)dgSP.DataSource).DefaultView.ToTable();
                             objFrmPrintSP.Show();
-                            this.f.Close();
+                            this.StatusWindow.Close();
 
                             this.Cursor = System.Windows.Forms.Cursors.Default;
                             objFrmPrintSP.Activate();
@@ -441,7 +441,7 @@ namespace HosPrinter.BangKe.Forms
                         if (this.tabThongKe.SelectedTab == this.tabTheoHD)
                         {
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                            this.f = new ClsStatus(LoaiBaoCao.BaoCao);
+                            this.StatusWindow = new ClsStatus(LoaiBaoCao.BaoCao);
                             if (objFrmPrintHD == null || objFrmPrintHD.IsDisposed)
                             {
                                 objFrmPrintHD = new FrmPrintReport("bk.xblhd", strTendvCP, strTenSoYTe, strTenBV);
@@ -465,7 +465,7 @@ namespace HosPrinter.BangKe.Forms
 
                             objFrmPrintHD.dtReport = ((DataTable)dgHD.DataSource).DefaultView.ToTable();
                             objFrmPrintHD.Show();
-                            this.f.Close();
+                            this.StatusWindow.Close();
 
                             this.Cursor = System.Windows.Forms.Cursors.Default;
                             objFrmPrintHD.Activate();
@@ -478,7 +478,7 @@ namespace HosPrinter.BangKe.Forms
             }
             catch (Exception ex)
             {
-                this.f.Close();
+                this.StatusWindow.Close();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 ClsCommon.CatchException(ex);
             }

@@ -55,18 +55,18 @@ namespace HosPrinter.BangKe.Forms
                     // The copy follows the view's current sort and filter, so the output lists
                     // codes in the order shown.
                     var dtData = ((DataTable)dgKho.DataSource).DefaultView.ToTable();
-                    var ld = false;
+                    var coChon = false;
                     foreach (DataRow dr in dtData.Rows)
                     {
-                        ld = Convert.ToBoolean(dr["chon"]);
-                        if (ld)
+                        coChon = Convert.ToBoolean(dr["chon"]);
+                        if (coChon)
                         {
                             break;
                         }
 
                     }
                     // With no tick the dialog stays open and mokhoa stays false.
-                    if (!ld)
+                    if (!coChon)
                     {
                         MsgBoxAdv.Warning("Chưa chọn chứng từ để mở khóa.");
                     }
@@ -74,8 +74,7 @@ namespace HosPrinter.BangKe.Forms
                     {
                         foreach (DataRow dr in dtData.Rows)
                         {
-                            var bd = Convert.ToBoolean(dr["chon"]);
-                            if (bd)
+                            if (Convert.ToBoolean(dr["chon"]))
                             {
                                 if (strKhoBC == "")
                                 {

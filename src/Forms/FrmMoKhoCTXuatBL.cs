@@ -20,7 +20,7 @@ namespace HosPrinter.BangKe.Forms
 {
     public class FrmMoKhoCTXuatBL : Form
     {
-        ClsStatus f;
+        ClsStatus StatusWindow;
         DateTime NgayLV;
         string strThangKT = "";
         string strNamKT = "";
@@ -182,7 +182,7 @@ namespace HosPrinter.BangKe.Forms
         }
         private void FrmMoKhoCTXuatBL_Load(object sender, EventArgs e)
         {
-            f = new ClsStatus();
+            StatusWindow = new ClsStatus();
             try
             {
                 // rdoTheoNgay starts checked, so the first load shows only the working day.
@@ -195,7 +195,7 @@ namespace HosPrinter.BangKe.Forms
             }
             finally
             {
-                f.Close();
+                StatusWindow.Close();
             }
 
         }
@@ -248,8 +248,7 @@ namespace HosPrinter.BangKe.Forms
                 Janus.Windows.GridEX.GridEXRow _row = dgXuat.GetRow();
                 if (_row.IsNotNull() && _row.RowType == RowType.Record)
                 {
-                    DataRow rowTemp = ((DataRowView)_row.DataRow).Row;
-                    return rowTemp;
+                    return ((DataRowView)_row.DataRow).Row;
                 }
             }
             return null;
@@ -293,17 +292,17 @@ namespace HosPrinter.BangKe.Forms
                                 // prompt.
                                 case V_AllowMoKhoaCTDathu.BinhNhan_ChungTu_CaiDat:
                                     {
-                                        string s = "";
-                                        s += " SELECT sohd ";
-                                        s += " FROM current.pshdxn AS hd ";
-                                        s += " WHERE COALESCE(hd.xoa,0) = 0 AND COALESCE(hd.soctvp,'')<> '' ";
-                                        s += "    AND hd.mabn='" + SqlText(dataRow["mabn"].toVString()) + "' ";
-                                        s += "    AND hd.makh='" + SqlText(dataRow["makh"].toVString()) + "' ";
-                                        s += "    AND hd.sohd='" + SqlText(dataRow["sohd"].toVString()) + "' ";
-                                        s += "    AND hd.loaixn='" + SqlText(dataRow["loaixn"].toVString()) + "' ";
-                                        s += " LIMIT 1 ";
+                                        string sSql = "";
+                                        sSql += " SELECT sohd ";
+                                        sSql += " FROM current.pshdxn AS hd ";
+                                        sSql += " WHERE COALESCE(hd.xoa,0) = 0 AND COALESCE(hd.soctvp,'')<> '' ";
+                                        sSql += "    AND hd.mabn='" + SqlText(dataRow["mabn"].toVString()) + "' ";
+                                        sSql += "    AND hd.makh='" + SqlText(dataRow["makh"].toVString()) + "' ";
+                                        sSql += "    AND hd.sohd='" + SqlText(dataRow["sohd"].toVString()) + "' ";
+                                        sSql += "    AND hd.loaixn='" + SqlText(dataRow["loaixn"].toVString()) + "' ";
+                                        sSql += " LIMIT 1 ";
 
-                                        string soctvp = CmdPgSQL.GetString(s).toVString();
+                                        string soctvp = CmdPgSQL.GetString(sSql).toVString();
                                         if (soctvp.IsNotEmpty())
                                         {
                                             XMsgBox.Warn($"Bệnh nhân đã có chứng từ [{soctvp.ToHTMLBold()}] đã thu tiền. Vui lòng liên hệ quản trị hệ thống.", this);

@@ -149,7 +149,7 @@ namespace HosPrinter.BangKe.Forms
             // 
             // ctrlbtn
             // 
-            this.ctrlbtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top)));
+            this.ctrlbtn.Anchor = System.Windows.Forms.AnchorStyles.Top;
             this.ctrlbtn.BtnChonState = false;
             this.ctrlbtn.BtnExcelState = false;
             this.ctrlbtn.BtnInBTCState = false;

@@ -114,7 +114,7 @@ namespace HosPrinter.BangKe.Forms
                                 dr["cap2"] = demgroup.ToString().PadLeft(2, '0') + "." + expMain.Groups[j].Text;
                                 dr["menutitle"] = expMain.Groups[j].Items[i].Text;
                                 dr["xem"] = false;
-                                dr["thaydoi"] = Convert.ToInt32(0);
+                                dr["thaydoi"] = 0;
                                 dr["stt"] = dem;
                                 dt.Rows.Add(dr);
                                 dem++;
@@ -213,7 +213,7 @@ namespace HosPrinter.BangKe.Forms
                                     string menutitle = tmnu1.DropDownItems[i].Text;
                                     dr["menutitle"] = menutitle;
                                     dr["xem"] = false;
-                                    dr["thaydoi"] = Convert.ToInt32(0);
+                                    dr["thaydoi"] = 0;
                                     dr["stt"] = dem;
                                     dt.Rows.Add(dr);
                                     addQuyen(cap1, menutitle, dem, pTaiKhoan);
@@ -311,8 +311,8 @@ namespace HosPrinter.BangKe.Forms
                 if (Loai != 0) strSql += "     AND cap1 != '01.Hệ thống' ";
                 strSql += ";";
 
-                DataTable dt2 = (DataTable)dgQuyen.DataSource;
-                foreach (DataRow dr in dt2.Rows)
+                DataTable dtQuyen = (DataTable)dgQuyen.DataSource;
+                foreach (DataRow dr in dtQuyen.Rows)
                 {
                     int xem = 0;
                     // Ticks are stored as 1 or 0. The load queries turn them back into booleans
@@ -362,10 +362,10 @@ namespace HosPrinter.BangKe.Forms
 
         private void txtFindTen_TextChanged(object sender, EventArgs e)
         {
-            DataTable dtLan = (DataTable)dgData.DataSource;
+            DataTable dtNhanVien = (DataTable)dgData.DataSource;
             // Prefix match on ten. Typing "Lan" gives " ten like 'Lan%'". Quotes are stripped and
             // the pattern characters * % [ ] bracketed so the filter expression stays valid.
-            dtLan.DefaultView.RowFilter = " ten like '"
+            dtNhanVien.DefaultView.RowFilter = " ten like '"
                                         + System.Text.RegularExpressions.Regex.Replace(txtFindTen.Text.Trim().Replace("'", ""), @"[\*%\[\]]", "[$0]")
                                         + "%'";
         }
@@ -400,8 +400,8 @@ namespace HosPrinter.BangKe.Forms
 
         private void chkALL_CheckedChanged(object sender, EventArgs e)
         {
-            DataTable dt2 = (DataTable)dgQuyen.DataSource;
-            foreach (DataRow dr in dt2.Rows)
+            DataTable dtQuyen = (DataTable)dgQuyen.DataSource;
+            foreach (DataRow dr in dtQuyen.Rows)
             {
                 // Only the view right is set. Change rights are left as they are.
                 dr["xem"] = chkALL.Checked;

@@ -42,7 +42,7 @@ namespace HosPrinter.BangKe.Forms
         /// <summary>
         /// Status window shown while a report is being built.
         /// </summary>
-        private Status.ClsStatus f;
+        private Status.ClsStatus StatusWindow;
 
         private string strTenSoYTe = "";
         private string strTenBV = "";
@@ -56,7 +56,7 @@ namespace HosPrinter.BangKe.Forms
         /// goes through it.
         /// </summary>
         private HosPrinter.BangKe.CLSAdapter.TKXuatKhoAdapter objThongKe;
-        private HosPrinter.BangKe.Reports.FrmPrintReport objFrmPrint;
+        private HosPrinter.BangKe.Reports.FrmPrintReport objFrmPrintSP;
         private HosPrinter.BangKe.Reports.FrmPrintReport objFrmPrintHD;
         private System.DateTime NgayLV;
         private System.Data.DataTable dtSP;
@@ -130,13 +130,13 @@ namespace HosPrinter.BangKe.Forms
         /// <summary>
         /// Method lay map thang ke toan
         /// </summary>
-        public DateTime[] GetSandEofMonth(string pThang, string pNam, DateTime pNgayDangNhap)
+        public DateTime[] GetSandEofMonth(string dtime, string pNam, DateTime pNgayDangNhap)
         {
             // Returns the start and end of the accounting month from current.thangkt, with quotes
             // doubled inside the literals.
             string strSql = "    select ngaybd,ngaykt    " +
                             "    from current.thangkt    " +
-                            "    where thangkt = '" + (pThang ?? "").Replace("'", "''") + "'     " +
+                            "    where thangkt = '" + (dtime ?? "").Replace("'", "''") + "'     " +
                             "     and namkt   = '" + (pNam ?? "").Replace("'", "''") + "'  ";
             DataTable dt = ClsPostgres.CmdPgSQL.GetDataTable(strSql);
             DateTime dtimStart, dtimEnd;
@@ -258,9 +258,9 @@ namespace HosPrinter.BangKe.Forms
             SetStatusCalendar(!chkTatCa.Checked);
             if (chkTatCa.Checked)
             {
-                DateTime[] pThang = GetSandEofMonth(strThang, strNam, NgayLV);
-                cboTuNgay.Value = pThang[0];
-                cboDenNgay.Value = pThang[1];
+                DateTime[] dtime = GetSandEofMonth(strThang, strNam, NgayLV);
+                cboTuNgay.Value = dtime[0];
+                cboDenNgay.Value = dtime[1];
             }
             else
             {
@@ -401,13 +401,13 @@ namespace HosPrinter.BangKe.Forms
                     cboLoaiKho.Text = dtKho.Rows[0]["diengiai"]?.ToString() ?? "";
                 }
 
-                DateTime[] pThang = GetSandEofMonth(strThang, strNam, NgayLV);
+                DateTime[] dtime = GetSandEofMonth(strThang, strNam, NgayLV);
                 // The pickers are bounded to the accounting month before the working date is
                 // assigned to them.
-                cboTuNgay.MinDate = pThang[0];
-                cboTuNgay.MaxDate = pThang[1];
-                cboDenNgay.MinDate = pThang[0];
-                cboDenNgay.MaxDate = pThang[1];
+                cboTuNgay.MinDate = dtime[0];
+                cboTuNgay.MaxDate = dtime[1];
+                cboDenNgay.MinDate = dtime[0];
+                cboDenNgay.MaxDate = dtime[1];
                 cboTuNgay.Value = NgayLV;
                 cboDenNgay.Value = NgayLV;
 
@@ -467,7 +467,7 @@ namespace HosPrinter.BangKe.Forms
                 // Dispatch goes by the control's Name property, read through reflection. Many
                 // checkbox handlers call this method with ctrlbtn.btnXem to force a reload, so
                 // renaming "btnXem", "btnInan" or "btnThoat" silently stops those actions.
-                switch (((System.Windows.Forms.Control)(sender)).GetType().GetProperty("Name").GetValue(sender, null)?.ToString() ?? "")
+                switch (sender.GetType().GetProperty("Name").GetValue(sender, null)?.ToString() ?? "")
                 {
                     case "btnXem":
 
@@ -579,11 +579,11 @@ namespace HosPrinter.BangKe.Forms
                             // example A and B give "'A','B'". Quotes inside a value are doubled,
                             // the loop stops at the first empty value, and nothing checked gives
                             // "".
-                            object[] s = cboDsDoiTuong.CheckedValues;
+                            object[] dsDoiTuong = cboDsDoiTuong.CheckedValues;
                             string vDSDOITUONG = "";
-                            if (s != null)
+                            if (dsDoiTuong != null)
                             {
-                                foreach (object vDT in s)
+                                foreach (object vDT in dsDoiTuong)
                                 {
                                     if ((vDT?.ToString() ?? "") == "")
                                     {
@@ -623,7 +623,7 @@ namespace HosPrinter.BangKe.Forms
                         else if (tabThongKe.SelectedTab == this.tabTheoHD)
                         {
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                            f = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_hd);
+                            StatusWindow = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_hd);
                             // A print form still open is closed, so each print gets a new one with
                             // its own report.
                             objFrmPrintHD?.Close();
@@ -673,8 +673,7 @@ namespace HosPrinter.BangKe.Forms
 
                             // Clone copies only the schema. GetDataRows yields the rows the grid
                             // currently shows after its filters, so the report matches the screen.
-                            DataTable dts = new DataTable();
-                            dts = ((DataTable)dgHD.DataSource).Clone();
+                            DataTable dts = ((DataTable)dgHD.DataSource).Clone();
                             foreach (Janus.Windows.GridEX.GridEXRow dgdr in dgHD.GetDataRows())
                             {
                                 dts.Rows.Add(((DataRowView)dgdr.DataRow).Row.ItemArray);
@@ -682,7 +681,7 @@ namespace HosPrinter.BangKe.Forms
                             objFrmPrintHD.dtReport = dts;
                             objFrmPrintHD.Show();
                             // The status window is closed only after the print form is shown.
-                            f.Close();
+                            StatusWindow.Close();
                             this.Cursor = System.Windows.Forms.Cursors.Default;
                             objFrmPrintHD.Activate();
                         }
@@ -698,8 +697,8 @@ namespace HosPrinter.BangKe.Forms
             catch (System.Exception ex)
             {
                 // On failure the status window is closed and the reference dropped.
-                f?.Close();
-                f = null;
+                StatusWindow?.Close();
+                StatusWindow = null;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 CatchException(ex);
             }
@@ -708,18 +707,18 @@ namespace HosPrinter.BangKe.Forms
         private void PrintTheoSP(bool bTheoNhomThuoc)
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            f = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_sp);
+            StatusWindow = new Status.ClsStatus(Status.LoaiBaoCao.tkxuat_sp);
             // The report name is fixed when the print form is created, so a print form still open
             // is closed and each call gets a new one for its bTheoNhomThuoc.
-            objFrmPrint?.Close();
-            if (objFrmPrint == null || objFrmPrint.IsDisposed)
+            objFrmPrintSP?.Close();
+            if (objFrmPrintSP == null || objFrmPrintSP.IsDisposed)
             {
                 if (bTheoNhomThuoc)
-                    objFrmPrint = new FrmPrintReport("bk.xkbsp", strTendvCP, strTenSoYTe, strTenBV);
+                    objFrmPrintSP = new FrmPrintReport("bk.xkbsp", strTendvCP, strTenSoYTe, strTenBV);
                 else
-                    objFrmPrint = new FrmPrintReport("bk.xkbsp_koGroupNhom", strTendvCP, strTenSoYTe, strTenBV);
+                    objFrmPrintSP = new FrmPrintReport("bk.xkbsp_koGroupNhom", strTendvCP, strTenSoYTe, strTenBV);
             }
-            objFrmPrint.MdiParent = this.MdiParent;
+            objFrmPrintSP.MdiParent = this.MdiParent;
             string pThoiGian = "";
             if (chkTatCa.Checked)
                 pThoiGian = "Tháng " + strThang + " năm " + strNam;
@@ -729,9 +728,9 @@ namespace HosPrinter.BangKe.Forms
             {
                 pThoiGian = pThoiGian + ". Nhân viên: " + mcboTheoNV.Text;
             }
-            objFrmPrint.ValuesParam.Clear();
-            objFrmPrint.ValuesParam.Add("thoigianbaocao", pThoiGian);
-            objFrmPrint.ValuesParam.Add("ngaythang", NgayLV.toLibraryAppTextNgay());
+            objFrmPrintSP.ValuesParam.Clear();
+            objFrmPrintSP.ValuesParam.Add("thoigianbaocao", pThoiGian);
+            objFrmPrintSP.ValuesParam.Add("ngaythang", NgayLV.toLibraryAppTextNgay());
             string pTenBaoCao = "";
             if (rdoNgoaiTru.Checked && !rdoNoiTru.Checked)
             {
@@ -749,7 +748,7 @@ namespace HosPrinter.BangKe.Forms
             {
                 pTenBaoCao = pTenBaoCao + " - " + txtTenKhoa.Text.ToUpper();
             }
-            objFrmPrint.ValuesParam.Add("tenbaocao", pTenBaoCao);
+            objFrmPrintSP.ValuesParam.Add("tenbaocao", pTenBaoCao);
             DataTable dts = new DataTable();
             if (tabThongKe.SelectedTab == this.tabTheoSP)
             {
@@ -798,11 +797,11 @@ namespace HosPrinter.BangKe.Forms
                             };
                 dts = query.LINQToDataTable();
             }
-            objFrmPrint.dtReport = dts;
-            objFrmPrint.Show();
-            f.Close();
+            objFrmPrintSP.dtReport = dts;
+            objFrmPrintSP.Show();
+            StatusWindow.Close();
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            objFrmPrint.Activate();
+            objFrmPrintSP.Activate();
 
             // Only the product grid is collapsed after printing.
             dgSP.CollapseRecords();
@@ -1070,11 +1069,11 @@ namespace HosPrinter.BangKe.Forms
         {
             if (LoadFormFinish)
             {
-                object[] s = cboLoaiKho.CheckedValues;
+                object[] dsLoaiKho = cboLoaiKho.CheckedValues;
                 string vLOAIKHO = "";
-                if (s != null)
+                if (dsLoaiKho != null)
                 {
-                    foreach (object vCV in s)
+                    foreach (object vCV in dsLoaiKho)
                     {
                         if ((vCV?.ToString() ?? "") == "")
                         {
@@ -1123,11 +1122,11 @@ namespace HosPrinter.BangKe.Forms
         {
             if (LoadFormFinish)
             {
-                object[] s = cboKho.CheckedValues;
+                object[] dsKho = cboKho.CheckedValues;
                 string vKHOQL = "";
-                if (s != null)
+                if (dsKho != null)
                 {
-                    foreach (object vK in s)
+                    foreach (object vK in dsKho)
                     {
                         if ((vK?.ToString() ?? "") == "")
                         {

@@ -52,7 +52,7 @@ namespace HosPrinter.BangKe.Reports
         private ReportViewer.ReportViewer crvPrint;
         private IContainer components = null;
 
-        #region Alway Method
+        #region Always Method
 
         /// <summary>
         /// This constructor leaves ValuesParam empty. The show step adds every header value itself,
@@ -118,25 +118,22 @@ namespace HosPrinter.BangKe.Reports
             object objtongtien = pData.Compute("SUM(thanhtien)", "");
             // Compute returns DBNull when there are no rows, which becomes 0. The total stays an
             // exact decimal, so the words follow the real total at any size.
-            string strTongTienChu = Convert.ToDecimal(objtongtien == DBNull.Value ? 0 : objtongtien).ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "";
-            this.rptXuatKhoLe.SetParameterValue("tongtienchu", ClsExtensionMethods.ToStringNumberVN(ClsExtensionMethods.toDecimal(strTongTienChu)));
+            string strTongTien = Convert.ToDecimal(objtongtien == DBNull.Value ? 0 : objtongtien).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            this.rptXuatKhoLe.SetParameterValue("tongtienchu", ClsExtensionMethods.ToStringNumberVN(ClsExtensionMethods.toDecimal(strTongTien)));
             this.rptXuatKhoLe.SetParameterValue("ngaythang", pNgayThang);
             this.rptXuatKhoLe.SetParameterValue("nguoinhanhang", pNguoiNhanHang);
 
             #region Chữ ký cuối báo cáo
-            string strtenmauso = "";
-            strtenmauso = strtenmauso = "Mẫu số : C21 - HD \n(Ban hành theo QĐ số: 19/2006/QĐ-BTC\n ngày 30/03/2006 của Bộ Tài Chính BTC)";
-            // This local shadows the field, and only this.strChuKy is sent to the report below.
-            string strChuKy = "";
-            strChuKy = "Người lập                     Người nhận                  Thủ kho                  Kế toán trưởng (Phụ trách BP)                      Trưởng đơn vị";
+            string strtenmauso = "Mẫu số : C21 - HD \n(Ban hành theo QĐ số: 19/2006/QĐ-BTC\n ngày 30/03/2006 của Bộ Tài Chính BTC)";
+            string strChuKyMacDinh = "Người lập                     Người nhận                  Thủ kho                  Kế toán trưởng (Phụ trách BP)                      Trưởng đơn vị";
             this.rptXuatKhoLe.SetParameterValue("mauso", strtenmauso);
             this.arrDefault = new string[] { "Trưởng khoa dược", "Người nhận", "Thủ kho", "Người lập" };
-            this.arrConfgbc = this.objBaoCao.GetFooterBaocao(ClsCommon.ReportsConfig.xuatc21.ToString() ?? "");
+            this.arrConfgbc = this.objBaoCao.GetFooterBaocao(ClsCommon.ReportsConfig.xuatc21.ToString());
             // An empty footer configuration falls back to the fixed five-title signature line.
             // Otherwise the configured titles are combined with arrDefault.
             if (this.arrConfgbc.Length == 0)
             {
-                this.strChuKy = strChuKy;
+                this.strChuKy = strChuKyMacDinh;
             }
             else
             {
