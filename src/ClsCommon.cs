@@ -77,8 +77,7 @@ namespace HosPrinter.BangKe
         //Vd: Ngày 07 tháng 05 năm 2008
         public static string TextNgay(DateTime pDay)
         {
-            string result = "Ngày " + pDay.Day.ToString().PadLeft(2, '0') + " tháng " + pDay.Month.ToString().PadLeft(2, '0') + " năm " + pDay.Year.ToString();
-            return result;
+            return "Ngày " + pDay.Day.ToString().PadLeft(2, '0') + " tháng " + pDay.Month.ToString().PadLeft(2, '0') + " năm " + pDay.Year.ToString();
         }
         private static string PgText(string pValue)
         {
@@ -259,14 +258,12 @@ namespace HosPrinter.BangKe
         {
             // Mixes the 24-hour HH with tt, so an afternoon time shows as, for example, 14:05:00
             // PM. The separators and AM/PM text follow the current culture.
-            string result = pDay.ToString("dd/MM/yyyy HH:mm:ss tt");
-            return result;
+            return pDay.ToString("dd/MM/yyyy HH:mm:ss tt");
         }
         //Vd: Ngày 07/05/2008 
         public static string TextNgayDMY(DateTime pDay)
         {
-            string result =  pDay.ToString("dd/MM/yyyy");
-            return result;
+            return pDay.ToString("dd/MM/yyyy");
         }
 
         /// <summary>
@@ -312,11 +309,9 @@ namespace HosPrinter.BangKe
             string Result = "";
             try
             {
-                System.Globalization.CultureInfo CultureInformation = Thread.CurrentThread.CurrentCulture;
-                System.Globalization.TextInfo TextInformation = CultureInformation.TextInfo;
                 // ToTitleCase leaves words that are all upper case as they are. A null input
                 // throws, and the catch then returns null.
-                Result = TextInformation.ToTitleCase(mText);
+                Result = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(mText);
             }
             catch
             {
@@ -369,11 +364,10 @@ namespace HosPrinter.BangKe
                         "     and xoa     = 0 " + "     and sohd    = {0} ".toVFormat(pSoHD.toPgVAR()) +
                         "     and current.isnull(noitru,0)  = 0 " +
                         "     and loaixn  = " + PgText(pLoaixn) + "  ";
-            object str = CmdPgSQL.GetString(sql);
+            object dain = CmdPgSQL.GetString(sql);
             // A DBNull result means false (not printed). Whether a missing row comes back as
             // DBNull depends on CmdPgSQL.GetString.
-            bool result = Convert.ToBoolean(str == DBNull.Value ? false : str);
-            return result;
+            return Convert.ToBoolean(dain == DBNull.Value ? false : dain);
         }
 
         //Check da thu hay chua, True: la da thu, False: la chua thu
@@ -388,8 +382,7 @@ namespace HosPrinter.BangKe
                         "     and current.isnull(noitru,0)  = 0 " +
                         "     and loaixn  = " + PgText(pLoaixn) +
                         "     and COALESCE(soctvp,'')<>''   ";
-            DataTable dtable = CmdPgSQL.GetDataTable(sql);
-            return dtable.IsRowCountGreater0();
+            return CmdPgSQL.GetDataTable(sql).IsRowCountGreater0();
         }
 
         //Check khoa thang  va ngay lam viec
@@ -400,8 +393,7 @@ namespace HosPrinter.BangKe
                         "    where thangkt = " + PgText(pThang) +
                         "     and namkt   = " + PgText(pNam) + "  ";
             object dakhoa = CmdPgSQL.GetString(sql);
-            bool result = Convert.ToBoolean(dakhoa == DBNull.Value ? false : dakhoa);
-            if (result)
+            if (Convert.ToBoolean(dakhoa == DBNull.Value ? false : dakhoa))
             {
                 MsgBoxAdv.Warning("Tháng làm việc này đã bị khóa.");
                 return "1";
@@ -415,8 +407,7 @@ namespace HosPrinter.BangKe
                       "   and date_part('year',ngay) = " + pNgayLV.Year.ToString() +
                       "   and thang = " + PgText(pThang + "/" + pNam) + " ";
                 dakhoa = CmdPgSQL.GetString(sql);
-                bool result_1 = Convert.ToBoolean(dakhoa == DBNull.Value ? false : dakhoa);
-                if (result_1)
+                if (Convert.ToBoolean(dakhoa == DBNull.Value ? false : dakhoa))
                 {
                     MsgBoxAdv.Warning("Ngày làm việc này đã bị khóa.");
                     return "2";
@@ -717,10 +708,9 @@ namespace HosPrinter.BangKe
         {
             // The custom NumberFormatInfo is never passed to ToString, so the output uses the
             // current culture's separators. Unparseable or null input returns an empty string.
-            System.Globalization.NumberFormatInfo us = new System.Globalization.NumberFormatInfo();
-            us.NumberDecimalSeparator = ",";
-            int[] test = { 3 };
-            us.NumberGroupSizes = test;
+            System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
+            numberFormat.NumberDecimalSeparator = ",";
+            numberFormat.NumberGroupSizes = new int[] { 3 };
             double rs = 0;
             try
             {
@@ -737,9 +727,8 @@ namespace HosPrinter.BangKe
 
         public static string DoubleNum(object Num, int pSoThapPhan)
         {
-            System.Globalization.NumberFormatInfo us = new System.Globalization.NumberFormatInfo();
-            int[] test = { 3 };
-            us.NumberGroupSizes = test;
+            System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
+            numberFormat.NumberGroupSizes = new int[] { 3 };
             double rs = 0;
             try
             {
@@ -754,10 +743,9 @@ namespace HosPrinter.BangKe
 
         public static string DoubleNum1(object Num, int pSoThapPhan)
         {
-            System.Globalization.NumberFormatInfo us = new System.Globalization.NumberFormatInfo();
-            us.NumberDecimalSeparator = ",";
-            int[] test = { 3 };
-            us.NumberGroupSizes = test;
+            System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
+            numberFormat.NumberDecimalSeparator = ",";
+            numberFormat.NumberGroupSizes = new int[] { 3 };
             
             double rs = 0;
             try

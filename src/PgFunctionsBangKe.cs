@@ -69,10 +69,7 @@ namespace HosPrinter.BangKe
             string returnStr = "";
             try
             {
-                System.Globalization.CultureInfo newCulture
-                    = System.Threading.Thread.CurrentThread.CurrentCulture;
-                System.Globalization.TextInfo TextInfo = newCulture.TextInfo;
-                returnStr = TextInfo.ToTitleCase(mText.ToLower());
+                returnStr = System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(mText.ToLower());
             }
             catch
             {
@@ -330,8 +327,7 @@ namespace HosPrinter.BangKe
             NpgsqlCommand cmd = new NpgsqlCommand(sql, this.bsConn);
             cmd.Parameters.AddWithValue(":thangkt", pThangkt);
             cmd.Parameters.AddWithValue(":namkt", pNamkt);
-            object obj = cmd.ExecuteScalar();
-            return Convert.ToBoolean(obj);
+            return Convert.ToBoolean(cmd.ExecuteScalar());
         }
 
         /// <summary>
@@ -401,10 +397,10 @@ namespace HosPrinter.BangKe
         }
 
         /// <summary>
-        /// Tra ve bang theo pTable, neu*** pTable rong thi lay theo strSelect
+        /// Tra ve bang theo pTable, neu pSelectString khac rong thi lay theo pSelectString
         /// </summary>
         /// <param name="pTable">Bang trong database</param>
-        /// <param name="pSelectString">Neu szSelect khac rong thi no se duoc su dung</param>
+        /// <param name="pSelectString">Neu pSelectString khac rong thi no se duoc su dung</param>
         /// <returns></returns>
         public virtual DataTable GetTable(string pTable, string pSelectString)
         {
@@ -430,8 +426,7 @@ namespace HosPrinter.BangKe
         {
             NpgsqlCommand cmd = new NpgsqlCommand(SqlString, this.bsConn);
 
-            object x = cmd.ExecuteScalar();
-            return x;
+            return cmd.ExecuteScalar();
         }
 
         public virtual void ExecuteSQL(string SqlString, NpgsqlTransaction pTrans)
@@ -477,9 +472,7 @@ namespace HosPrinter.BangKe
                 cmd.Parameters.AddWithValue("$" + i.ToString() + 1.ToString(), pTS[i]);
             }
 
-            object tReturn = cmd.ExecuteScalar();
-
-            return tReturn;
+            return cmd.ExecuteScalar();
         }
 
 
@@ -494,8 +487,7 @@ namespace HosPrinter.BangKe
         {
             try
             {
-                object[] obj = { pLoaixn, pThangkt, pNamkt };
-                object strMaxSoHD = GetOneValueStore(strSchema + "generateloaixn", obj);
+                object strMaxSoHD = GetOneValueStore(strSchema + "generateloaixn", new object[] { pLoaixn, pThangkt, pNamkt });
                 return (pLoaixn.ToUpper()) + (strMaxSoHD?.ToString() ?? "").PadLeft(4, '0');
             }
             catch (Exception ex)
@@ -931,8 +923,7 @@ namespace HosPrinter.BangKe
         public string GetHoTenNV(string pManv)
         {
             string sqlNV = "select holot || ' ' || ten as hoten from current.dmnhanvien ";
-            object tempo = GetOneValue(sqlNV, "manv", pManv.ToUpper());
-            return(tempo?.ToString() ?? "");
+            return GetOneValue(sqlNV, "manv", pManv.ToUpper())?.ToString() ?? "";
         }
 
 
@@ -1097,8 +1088,8 @@ namespace HosPrinter.BangKe
                 }
             }
 
-            string qOrigin = "insert into " + pTableName + "(" + tablefields + ") values (" + tablevalues + ")";
-            NpgsqlCommand cmd = new NpgsqlCommand(qOrigin, this.bsConn);
+            string qInsert = "insert into " + pTableName + "(" + tablefields + ") values (" + tablevalues + ")";
+            NpgsqlCommand cmd = new NpgsqlCommand(qInsert, this.bsConn);
             for (int i = 0; i < pColumns.Length; i++)
             {
                 cmd.Parameters.AddWithValue(":" + pColumns[i], ht[pColumns[i]]);
