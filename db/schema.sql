@@ -1,5 +1,5 @@
 -- Schema `current` of the HosPrinter.BangKe module (PostgreSQL 15).
--- Built from ../shared/DB.md: every table, column, default and function the SQL in src/ uses,
+-- Every table, column, default and function the SQL in src/ uses,
 -- the audit-log table written by CmdPgSQL.GhiNhatKy, and the settings rows of current.system.
 -- Runs on an empty database: psql -v ON_ERROR_STOP=1 -f db/schema.sql (running it again is harmless).
 --

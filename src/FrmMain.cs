@@ -36,31 +36,31 @@ namespace HosPrinter.BangKe
             Controls.Add(mnuMedicine);
 
             bool nhaThuoc = callForm.PrinterRunAs == V_PrinterRunAs.Nhathuoc;
-            ToolStripMenuItem banLe = Menu("mnuBanLe", "Xuất bán lẻ");
-            Item(banLe, "mnuXuatBanLe", "Phiếu xuất bán lẻ", () => new InvoiceDetailForm(vsManager, login.khoaduoc, login.hoten, login.ngaylv,
+            ToolStripMenuItem banLe = AddMenu("mnuBanLe", "Xuất bán lẻ");
+            AddItem(banLe, "mnuXuatBanLe", "Phiếu xuất bán lẻ", () => new InvoiceDetailForm(vsManager, login.khoaduoc, login.hoten, login.ngaylv,
                 login.thangkt, login.namkt, tenSoYTe, tenBV, login.madv, login.tendv, login.khochan, login.khocp, login.tenkho,
                 login.taikhoanlv, login.tenmay, callForm.PrinterRunAs));
-            Item(banLe, "mnuMoKhoaBanLe", "Mở khóa chứng từ bán lẻ", () => new FrmMoKhoCTXuatBL(vsManager, login.thangkt, login.namkt,
+            AddItem(banLe, "mnuMoKhoaBanLe", "Mở khóa chứng từ bán lẻ", () => new FrmMoKhoCTXuatBL(vsManager, login.thangkt, login.namkt,
                 login.ngaylv, login.taikhoanlv, login.tenmay, login.khocp));
-            ToolStripMenuItem baoCao = Menu("mnuBaoCao", "Báo cáo");
-            Item(baoCao, "mnuBKXuatBanLe", "Bảng kê xuất bán lẻ", () => new FrmBKXuatBLe(vsManager, nhaThuoc ? 0 : 1, login.ngaylv,
+            ToolStripMenuItem baoCao = AddMenu("mnuBaoCao", "Báo cáo");
+            AddItem(baoCao, "mnuBKXuatBanLe", "Bảng kê xuất bán lẻ", () => new FrmBKXuatBLe(vsManager, nhaThuoc ? 0 : 1, login.ngaylv,
                 login.thangkt, login.namkt, login.madv, login.tendv, login.khocp, tenSoYTe, tenBV));
-            Item(baoCao, "mnuTKXuatKhamBenh", "Thống kê xuất khám bệnh", () => new FrmTKXuatKhamBenh(vsManager, 0, login.ngaylv,
+            AddItem(baoCao, "mnuTKXuatKhamBenh", "Thống kê xuất khám bệnh", () => new FrmTKXuatKhamBenh(vsManager, 0, login.ngaylv,
                 login.thangkt, login.namkt, tenSoYTe, tenBV, login.madv, login.tendv, login.khochan, login.khocp,
                 login.taikhoanlv, login.tenmay));
-            ToolStripMenuItem heThong = Menu("mnuHeThong", "Hệ thống");
-            Item(heThong, "mnuPhanQuyen", "Phân quyền", () => new FrmPhanQuyen(Janus.Windows.Common.VisualStyle.Office2010, login.madv,
+            ToolStripMenuItem heThong = AddMenu("mnuHeThong", "Hệ thống");
+            AddItem(heThong, "mnuPhanQuyen", "Phân quyền", () => new FrmPhanQuyen(Janus.Windows.Common.VisualStyle.Office2010, login.madv,
                 login.khocp, 1, "PRINTER"));
         }
 
-        ToolStripMenuItem Menu(string name, string text)
+        ToolStripMenuItem AddMenu(string name, string text)
         {
             ToolStripMenuItem top = new ToolStripMenuItem(text) { Name = name };
             mnuMedicine.Items.Add(top);
             return top;
         }
 
-        static void Item(ToolStripMenuItem top, string name, string text, Func<Form> create)
+        static void AddItem(ToolStripMenuItem top, string name, string text, Func<Form> create)
         {
             top.DropDownItems.Add(new ToolStripMenuItem(text, null, (s, e) => Open(top.Owner.FindForm(), create())) { Name = name });
         }

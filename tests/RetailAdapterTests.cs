@@ -20,7 +20,7 @@ namespace HosPrinter.BangKe.Tests
         static readonly DateTime Day = DateTime.Today;
         static readonly int DayNo = Day.toLibraryAppNgay2Number();
         static readonly string Thang = Day.ToString("MM"), Nam = Day.ToString("yyyy");
-        XKXuatBLAdapter a;
+        XKXuatBLAdapter adapter;
         V_QuanlyKhoTheoLoHangHoa mode;
         ELogin login;
 
@@ -38,7 +38,7 @@ namespace HosPrinter.BangKe.Tests
             login = callForm.login;
             OptionPrinterRunMode options = callForm.PrinterRunAs == V_PrinterRunAs.Nhathuoc ? HisObj.OptionPrinter.Nhathuoc : HisObj.OptionPrinter.Khoaduoc;
             mode = options.V_QuanlyKhoTheoLoHangHoa == V_QuanlyKhoTheoLoHangHoa.Co ? V_QuanlyKhoTheoLoHangHoa.Co : V_QuanlyKhoTheoLoHangHoa.Khong;
-            a = new XKXuatBLAdapter(login.thangkt, login.namkt, login.madv, login.khocp, login.khochan, login.taikhoanlv, login.tenmay, 0, mode);
+            adapter = new XKXuatBLAdapter(login.thangkt, login.namkt, login.madv, login.khocp, login.khochan, login.taikhoanlv, login.tenmay, 0, mode);
         }
 
         static void Lot(string mahh, string solo, string handung, decimal ton, string uutien = "0") =>
@@ -61,24 +61,24 @@ namespace HosPrinter.BangKe.Tests
             return dt;
         }
 
-        DataTable Lines(string sohd) => Filter(a.GetChungTuDetail(sohd, DayNo, false));
+        DataTable Lines(string sohd) => Filter(adapter.GetChungTuDetail(sohd, DayNo, false));
 
         /// <summary>btnLuuDetail in add mode (AddHangHoa).</summary>
         void Add(DataTable detail, string sohd, string mahh, double qty)
         {
-            a.AddHangHoa(login.khocp, false, "T", Day, sohd, "", mahh, qty, a.GetCacLoHangHoa(mahh).Copy(), detail, mode, "");
+            adapter.AddHangHoa(login.khocp, false, "T", Day, sohd, "", mahh, qty, adapter.GetCacLoHangHoa(mahh).Copy(), detail, mode, "");
             Filter(detail);
         }
 
         /// <summary>btnThem, one line, btnLuu: a saved invoice.</summary>
         string Sell(string mahh, double qty)
         {
-            string stt = a.GenerateSoHD().toStringDef();
+            string stt = adapter.GenerateSoHD().toStringDef();
             string sohd = login.tenmay + "." + stt.PadLeft(5, '0') + "/" + Thang + Nam.Substring(2, 2);
             DataTable detail = Lines("").Clone();
             Add(detail, sohd, mahh, qty);
             DataTable lines = detail.DefaultView.ToTable();
-            a.ExcuteInsert(stt, 0, "BS Lan", sohd, Day, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
+            adapter.ExcuteInsert(stt, 0, "BS Lan", sohd, Day, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
                 "Q1", lines.Compute("sum(thanhtien)", ""), "01", 0, lines);
             return sohd;
         }
@@ -90,11 +90,11 @@ namespace HosPrinter.BangKe.Tests
             Db.Exec("insert into current.capsoct (thangkt, namkt, loaixn, tenmay, maloai, stt) values (@p0,@p1,'xbl','MAY02','9',7), (@p0,@p1,'xbb','MAY01','9',5)", Thang, Nam);
             Open();
 
-            Assert.Equal(1, Convert.ToInt32(a.GenerateSoHD()));
+            Assert.Equal(1, Convert.ToInt32(adapter.GenerateSoHD()));
             Sell("TH01", 1);
-            Assert.Equal(2, Convert.ToInt32(a.GenerateSoHD()));
+            Assert.Equal(2, Convert.ToInt32(adapter.GenerateSoHD()));
             Sell("TH01", 1);
-            Assert.Equal(3, Convert.ToInt32(a.GenerateSoHD()));
+            Assert.Equal(3, Convert.ToInt32(adapter.GenerateSoHD()));
             Assert.Equal(1, Count("current.capsoct where tenmay = 'MAY01' and loaixn = 'xbl' and stt = 2"));
             Assert.Equal(2, Count("current.chungtu where sohd in (@p0, @p1)", "MAY01.00001/" + Thang + Nam.Substring(2), "MAY01.00002/" + Thang + Nam.Substring(2)));
         }
@@ -131,14 +131,14 @@ namespace HosPrinter.BangKe.Tests
             Add(Lines("").Clone(), "S2", "TH01", 6);   // the unsaved invoice already holds the lot's last 6
 
             Assert.Equal(0m, Ton("L1"));
-            Assert.False(a.CheckStock("TH01", 1000m, 1200m, "12/26", 6m, "L1", mode));
-            Assert.True(a.CheckStock("TH01", 1000m, 1200m, "12/26", 7m, "L1", mode));
+            Assert.False(adapter.CheckStock("TH01", 1000m, 1200m, "12/26", 6m, "L1", mode));
+            Assert.True(adapter.CheckStock("TH01", 1000m, 1200m, "12/26", 7m, "L1", mode));
 
             // A lot whose temporary issues exceed its stock reads as short, not as an error.
             Db.Exec("update current.pstonkho set tamxuat = 2");
-            Assert.Equal(-2, a.GetLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
+            Assert.Equal(-2, adapter.GetLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
             Db.Exec("update current.pstonkho set toncuoi = -1");
-            Assert.Equal(-1, a.GetHangHoaTonCuoiTheoLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
+            Assert.Equal(-1, adapter.GetHangHoaTonCuoiTheoLo(Thang, Nam, "TH01", 1000, 1200, "12/26", "K01"));
         }
 
         [Fact]
@@ -170,16 +170,16 @@ namespace HosPrinter.BangKe.Tests
             // btnSua: the lines as they were, copied into the temporary rows; then 3 more of the item.
             DataTable grid = Lines(sohd);
             DataTable chinh = grid.Copy();
-            a.FillTempChinh(Day, grid.DefaultView.ToTable());
-            a.AddHangHoaWhenUpdate(login.khocp, false, "S", Day, sohd, "", "TH01", "Paracetamol", "viên", 3, 0, 0, "", "", "",
-                new DataTable(), a.GetCacLoHangHoa("TH01").Copy(), grid, "");
+            adapter.FillTempChinh(Day, grid.DefaultView.ToTable());
+            adapter.AddHangHoaWhenUpdate(login.khocp, false, "S", Day, sohd, "", "TH01", "Paracetamol", "viên", 3, 0, 0, "", "", "",
+                new DataTable(), adapter.GetCacLoHangHoa("TH01").Copy(), grid, "");
             DataTable lines = Filter(grid).DefaultView.ToTable();
 
             Assert.Equal(new object[] { 8m }, lines.AsEnumerable().Select(r => r["soluong"]));
-            Assert.False(a.CheckStock("TH01", 1000m, 1200m, "12/26", 3m, "L1", mode));
-            Assert.True(a.CheckStock("TH01", 1000m, 1200m, "12/26", 6m, "L1", mode));
+            Assert.False(adapter.CheckStock("TH01", 1000m, 1200m, "12/26", 3m, "L1", mode));
+            Assert.True(adapter.CheckStock("TH01", 1000m, 1200m, "12/26", 6m, "L1", mode));
 
-            Assert.True(a.Update(0, "BS Lan", sohd, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
+            Assert.True(adapter.Update(0, "BS Lan", sohd, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
                 "Q1", lines.Compute("sum(thanhtien)", ""), "01", 0, chinh, lines, mode));
 
             Assert.Equal(9600m, Db.Scalar("select thanhtien from current.chungtu where sohd = @p0 and xoa = 0", sohd));
@@ -193,8 +193,8 @@ namespace HosPrinter.BangKe.Tests
             Lot("TH02", "V1", "12/26", 10);
             DataTable again = Lines(sohd);
             again.Columns.Add("sltanggiam", typeof(decimal));
-            a.FillTempChinh(Day, again.DefaultView.ToTable());
-            a.AddHangHoaWhenUpdate(true, "S", Day, sohd, "", "TH01", "TH02", "Vitamin C", "viên", 2, a.GetCacLoHangHoa("TH02").Copy(), again);
+            adapter.FillTempChinh(Day, again.DefaultView.ToTable());
+            adapter.AddHangHoaWhenUpdate(true, "S", Day, sohd, "", "TH01", "TH02", "Vitamin C", "viên", 2, adapter.GetCacLoHangHoa("TH02").Copy(), again);
             Assert.Equal(new object[] { "TH02" }, Filter(again).DefaultView.ToTable().AsEnumerable().Select(r => r["mahh"]));
             Assert.Equal(1, Count("current.tkdatatemp where mahh = 'TH02' and solo = 'V1' and soluong = 2"));
         }
@@ -207,11 +207,11 @@ namespace HosPrinter.BangKe.Tests
             string kept = Sell("TH01", 2);
             string sohd = Sell("TH01", 4);
 
-            a.Delete(sohd, Day, Lines(sohd).DefaultView.ToTable(), mode);
+            adapter.Delete(sohd, Day, Lines(sohd).DefaultView.ToTable(), mode);
 
             Assert.Equal(1, Count("current.chungtu where sohd = @p0 and xoa = 1 and ngayxoa is not null", sohd));
             Assert.Equal(0, Count("current.pshdxn where sohd = @p0 and xoa = 0", sohd));
-            Assert.Equal(new[] { kept }, a.GetDsChungTu(DayNo, true).AsEnumerable().Select(r => r["sohd"]));
+            Assert.Equal(new[] { kept }, adapter.GetDsChungTu(DayNo, true).AsEnumerable().Select(r => r["sohd"]));
             Assert.Equal(new[] { 8m, 2m }, new[] { Ton("L1"), Ton("L1", "xuat") });
             Assert.Equal(1, Count("current.nhatky where thaotac = 'Xóa' and sohd = @p0", sohd));
         }
@@ -227,14 +227,14 @@ namespace HosPrinter.BangKe.Tests
             Add(detail, "S1", "TH02", 3);
             // btnDelDetail: the TH02 line goes, its stock comes back at once.
             detail.DefaultView.RowFilter = " mahh = 'TH02' and trangthai <> '2' ";
-            a.DeleteDetail(login.khocp, Day, "S1", "TH02", detail.DefaultView.ToTable(), mode);
+            adapter.DeleteDetail(login.khocp, Day, "S1", "TH02", detail.DefaultView.ToTable(), mode);
             Assert.Equal(new[] { 6m, 10m }, new[] { Ton("L1"), Ton("L2") });
 
             // The form opens again (Load): a leftover add is rolled back.
             Open();
-            DataTable temp = a.CheckTemp();
+            DataTable temp = adapter.CheckTemp();
             Assert.Equal("T", temp.Rows[0]["formstatus"]);
-            a.CancelAddNew(Convert.ToDateTime(temp.Rows[0]["ngaylv"]), temp, mode);
+            adapter.CancelAddNew(Convert.ToDateTime(temp.Rows[0]["ngaylv"]), temp, mode);
 
             Assert.Equal(new[] { 10m, 0m, 10m, 0m }, new[] { Ton("L1"), Ton("L1", "xuat"), Ton("L2"), Ton("L2", "xuat") });
             Assert.Equal(0, Count("current.tkdatatemp"));
@@ -250,8 +250,8 @@ namespace HosPrinter.BangKe.Tests
                 Thang, Nam, d1, d2);
             Open();
 
-            Assert.Equal(new[] { "HD1" }, a.GetDsChungTu(d1.toLibraryAppNgay2Number(), false).AsEnumerable().Select(r => r["sohd"]));
-            DataTable month = a.GetDsChungTu(d1.toLibraryAppNgay2Number(), true);
+            Assert.Equal(new[] { "HD1" }, adapter.GetDsChungTu(d1.toLibraryAppNgay2Number(), false).AsEnumerable().Select(r => r["sohd"]));
+            DataTable month = adapter.GetDsChungTu(d1.toLibraryAppNgay2Number(), true);
             Assert.Equal(new[] { "HD1", "HD2" }, month.AsEnumerable().Select(r => r["sohd"]));
             Assert.Equal(new[] { "Nữ", "Tháng", "Toa Đông Y" }, new[] { "tengioitinh", "dvttuoibl", "tenkho" }.Select(c => month.Rows[1][c]));
         }
@@ -266,9 +266,9 @@ namespace HosPrinter.BangKe.Tests
             Open();
             int day = d1.toLibraryAppNgay2Number();
 
-            Assert.Equal(new[] { false, true, false }, new[] { "HD1", "HD2", "HD3" }.Select(s => a.CheckQRStatus(s, day, false)));
-            Assert.False(a.CheckQRStatus("HD2", day + 1, false));
-            Assert.True(a.CheckQRStatus("HD2", day + 1, true));
+            Assert.Equal(new[] { false, true, false }, new[] { "HD1", "HD2", "HD3" }.Select(s => adapter.CheckQRStatus(s, day, false)));
+            Assert.False(adapter.CheckQRStatus("HD2", day + 1, false));
+            Assert.True(adapter.CheckQRStatus("HD2", day + 1, true));
         }
     }
 }

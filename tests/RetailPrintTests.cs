@@ -30,7 +30,7 @@ namespace HosPrinter.BangKe.Tests
             Db.Reset();
             TextPrinter.Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "print-test", "retail");
             if (Directory.Exists(TextPrinter.Folder)) Directory.Delete(TextPrinter.Folder, true);
-            XtraRPT.SettingsFile = Path.Combine(Path.GetTempPath(), "fprint-printers-" + Guid.NewGuid() + ".txt");
+            XtraRPT.SettingsFile = Path.Combine(Path.GetTempPath(), "hosprinter-printers-" + Guid.NewGuid() + ".txt");
             Db.Exec("insert into current.dmkhocp (khocp, diengiai, loai, khocpc, khoaduoc) values ('K01','Nhà thuốc',2,'K00',2)");
             Db.Exec("insert into current.dmthuoc (mahh, tenhh, dvt, hamluong, maloai, tienich) values " +
                 "('TH01','Paracetamol','viên','500mg','',0), ('TH02','Morphin','ống','10mg','N',0), ('TH03','Diazepam','viên','5mg','HT',0), ('TI01','Khẩu trang','cái','','',1)");

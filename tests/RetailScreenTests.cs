@@ -15,7 +15,7 @@ namespace HosPrinter.BangKe.Tests
     public class RetailScreenTests
     {
         static readonly DateTime Day = DateTime.Today;
-        static readonly DateTime Other = Day.Day == 1 ? Day.AddDays(1) : Day.AddDays(-1);
+        static readonly DateTime OtherDay = Day.Day == 1 ? Day.AddDays(1) : Day.AddDays(-1);
         static readonly string Thang = Day.ToString("MM"), Nam = Day.ToString("yyyy");
 
         public RetailScreenTests()
@@ -110,7 +110,7 @@ namespace HosPrinter.BangKe.Tests
             Lot("TH01", "L1", 10, 3);
             Lot("TH02", "L2", 10, 4);
             Invoice("HD1", Day, "Nguyễn An", "TH01", "L1", 2, "TH02", "L2", 1);
-            Invoice("HD2", Other, "Trần Bình", "TH01", "L1", 1);
+            Invoice("HD2", OtherDay, "Trần Bình", "TH01", "L1", 1);
             // An add left unfinished: 3 of lot L2 held by a temporary row of this machine.
             Db.Exec("insert into current.tkdatatemp (khocp, formstatus, mahh, giavat, giaxuat, handung, solo, soluong, sohd, ngaylv, loaixn, trangthai, change, tenmay) values ('K01','T','TH02',1000,1200,'12/30','L2',3,'MAY01.00009',@p0,'xbl','1','1','MAY01')", Day);
 

@@ -96,7 +96,7 @@ namespace OTH
             Print(printerKey, title, userName, report, null);
         }
 
-        /// <summary>Prints the report stored under reportName (titled title) the same way.</summary>
+        /// <summary>Prints a report named reportName (titled title), filled the same way.</summary>
         public void PrintPreview(string reportName, string title, string printerGroup, string userName, Form owner)
         {
             XtraReport report = new XtraReport();

@@ -117,7 +117,6 @@ namespace DevExpress.XtraEditors
             {
                 if (!editorButton.Visible)
                     continue;
-                EditorButton current = editorButton;
                 Button button = new Button();
                 button.Text = editorButton.Caption;
                 button.Enabled = editorButton.Enabled;
@@ -125,7 +124,7 @@ namespace DevExpress.XtraEditors
                 if (editorButton.Width >= 0)
                     button.Width = editorButton.Width;
                 button.Margin = new Padding(0);
-                button.Click += (sender, e) => Properties.RaiseButtonClick(this, current);
+                button.Click += (sender, e) => Properties.RaiseButtonClick(this, editorButton);
                 pnlButtons.Controls.Add(button);
             }
         }

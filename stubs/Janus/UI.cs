@@ -185,11 +185,10 @@ namespace Janus.Windows.UI.CommandBars
             strip.Items.Clear();
             foreach (UICommand command in Commands)
             {
-                UICommand clicked = command;
                 string text = command.Text
                     ?? CommandManager?.Commands.FirstOrDefault(c => c.Key == command.Key)?.Text
                     ?? command.Key;
-                strip.Items.Add(text, null, (s, e) => CommandManager?.RaiseCommandClick(clicked));
+                strip.Items.Add(text, null, (s, e) => CommandManager?.RaiseCommandClick(command));
             }
             strip.Show(control, position);
         }

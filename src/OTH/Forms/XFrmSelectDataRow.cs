@@ -171,10 +171,10 @@ namespace OTH.Forms
 
         private void MoveCurrentRow(int step)
         {
-            BindingManagerBase position = BindingContext[view];
-            if (position.Count > 0)
+            BindingManagerBase manager = BindingContext[view];
+            if (manager.Count > 0)
             {
-                position.Position = Math.Max(0, Math.Min(position.Count - 1, position.Position + step));
+                manager.Position = Math.Max(0, Math.Min(manager.Count - 1, manager.Position + step));
             }
         }
 
