@@ -14,7 +14,7 @@ namespace HosPrinter.BangKe.Forms
     public partial class InvoiceDetailForm : Form
     {
         /// <summary>
-        /// Bindingding du lieu
+        /// Binding du lieu
         /// </summary>
         private void binding()
         {
@@ -60,7 +60,7 @@ namespace HosPrinter.BangKe.Forms
         /// <param name="e"></param>
         private void controlKeypress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 if (sender.Equals(txtSoHD))
                 {
