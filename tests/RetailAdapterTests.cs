@@ -78,7 +78,7 @@ namespace HosPrinter.BangKe.Tests
             DataTable detail = Lines("").Clone();
             Add(detail, sohd, mahh, qty);
             DataTable lines = detail.DefaultView.ToTable();
-            adapter.ExcuteInsert(stt, 0, "BS Lan", sohd, Day, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
+            adapter.ExecuteInsert(stt, 0, "BS Lan", sohd, Day, Day, "BL" + sohd, "Sốt", "Nguyễn An", 1, 30, 1, new DateTime(Day.Year, 1, 1),
                 "Q1", lines.Compute("sum(thanhtien)", ""), "01", 0, lines);
             return sohd;
         }

@@ -40,7 +40,7 @@ namespace HosPrinter.BangKe.Tests
             Invoice(SoHD, "Nguyễn An", ("TH01", "L1", 3, 1200), ("TH01", "L2", 2, 1200), ("TH02", "M1", 1, 5000), ("TH03", "D1", 2, 1500), ("TI01", "K1", 1, 8000));
         }
 
-        /// <summary>A saved invoice: its chungtu and pshdxn rows as XKXuatBLAdapter.ExcuteInsert writes them.</summary>
+        /// <summary>A saved invoice: its chungtu and pshdxn rows as XKXuatBLAdapter.ExecuteInsert writes them.</summary>
         static void Invoice(string sohd, string name, params (string mahh, string solo, decimal qty, decimal price)[] lines)
         {
             Db.Exec("insert into current.chungtu (thangkt, namkt, loaixn, sohd, ngayhd, madv, khochan, khole, makh, mabn, tenkhbl, tenbsbl, kqcdoan, " +

@@ -938,7 +938,7 @@ namespace HosPrinter.BangKe.Classes
             else return false;
         }
 	
-        public void ExcuteInsert(string pSTT, int pLoaiToa, string pTenBS, string pSoHD, DateTime pNgayLV, DateTime pNgayHD,
+        public void ExecuteInsert(string pSTT, int pLoaiToa, string pTenBS, string pSoHD, DateTime pNgayLV, DateTime pNgayHD,
             string pMakh, string pKQCDoan, string pTenKH, object pGioiTinh, object pTuoi, object pDVTTuoi, DateTime pNgaySinh,
             string pDiaChi, object pThanhTien, string pKho, double pNgayUong, DataTable pDtChiTiet)
         {

@@ -454,7 +454,7 @@ namespace HosPrinter.BangKe.Forms
             this.txtTimMshh.Name = "txtTimMshh";
             this.txtTimMshh.Size = new System.Drawing.Size(93, 20);
             this.txtTimMshh.TabIndex = 196;
-            this.txtTimMshh.TextChanged += new System.EventHandler(this.txtFindMshh_TextChanged);
+            this.txtTimMshh.TextChanged += new System.EventHandler(this.txtTimMshh_TextChanged);
             // 
             // label7
             // 
@@ -475,7 +475,7 @@ namespace HosPrinter.BangKe.Forms
             this.txtTimTenhang.Name = "txtTimTenhang";
             this.txtTimTenhang.Size = new System.Drawing.Size(182, 20);
             this.txtTimTenhang.TabIndex = 197;
-            this.txtTimTenhang.TextChanged += new System.EventHandler(this.txtFindTenhh_TextChanged);
+            this.txtTimTenhang.TextChanged += new System.EventHandler(this.txtTimTenhang_TextChanged);
             // 
             // txtTenKho
             // 

@@ -544,7 +544,7 @@ namespace HosPrinter.BangKe.Forms
         /// <summary>
         /// tìm kiếm mshh
         /// </summary>
-        private void txtFindMshh_TextChanged(object sender, EventArgs e)
+        private void txtTimMshh_TextChanged(object sender, EventArgs e)
         {
             try
             {
@@ -560,7 +560,7 @@ namespace HosPrinter.BangKe.Forms
         /// <summary>
         /// tìm kiếm tenhh
         /// </summary>
-        private void txtFindTenhh_TextChanged(object sender, EventArgs e)
+        private void txtTimTenhang_TextChanged(object sender, EventArgs e)
         {
             try
             {
@@ -576,7 +576,7 @@ namespace HosPrinter.BangKe.Forms
         /// <summary>
         /// tìm kiếm mshh
         /// </summary>
-        private void txtFindMshh_KeyDown(object sender, KeyEventArgs e)
+        private void txtTimMshh_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

@@ -486,7 +486,7 @@ AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
                                 }
                             }
 
-                            objXKXuatBL.ExcuteInsert(strSTT, intLoaiToa, txtHoTenBS.Text
+                            objXKXuatBL.ExecuteInsert(strSTT, intLoaiToa, txtHoTenBS.Text
                                             , txtSoHD.Text, NgayLV, cboNgay.Value
                                             , txtMaKH.Text, txtKQCDoan.Text, txtHoTenBN.Text
                                             , Sex, Tuoi, DonviTuoi, cboNgaySinh.Value
