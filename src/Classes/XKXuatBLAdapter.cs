@@ -406,8 +406,7 @@ namespace HosPrinter.BangKe.Classes
             }
             strSQL += ")  group by b.khoql, k.diengiai,a.mahh,b.tenhh,b.dvt,b.kho,c.diengiai, a.giaban,a.loaixn,s.tennhom " +
                 "    order by b.tenhh ";
-            DataTable dt = OTH.ClsPostgres.CmdPgSQL.GetDataTable(strSQL);
-            return dt.DefaultView.ToTable();
+            return OTH.ClsPostgres.CmdPgSQL.GetDataTable(strSQL).DefaultView.ToTable();
         }
 
         public double GetHangHoaTonCuoi(string pMshh)
@@ -1095,8 +1094,7 @@ namespace HosPrinter.BangKe.Classes
 
         public bool CheckStock(string pMshh, object pGiaVat, object pGiaBan, string pHanDung, object pSoLuong, string pSolo, V_QuanlyKhoTheoLoHangHoa v_QuanlyKhoTheoLoHangHoa)
         {
-            string strSQL = "";
-            strSQL = ClsCommon.GetSQLTonKho(0, strThang, strNam, strMaKhoCP, pHanDung, pSolo, v_QuanlyKhoTheoLoHangHoa);
+            string strSQL = ClsCommon.GetSQLTonKho(0, strThang, strNam, strMaKhoCP, pHanDung, pSolo, v_QuanlyKhoTheoLoHangHoa);
             NpgsqlCommand cmd = new NpgsqlCommand(strSQL, bsConn);
             cmd.Parameters.AddWithValue(":mahh", pMshh);
             cmd.Parameters.AddWithValue(":soluong", pSoLuong);

@@ -94,8 +94,7 @@ namespace HosPrinter.BangKe.Forms
                            "   or taikhoan = 'admin' " +
                            " order by taikhoan ";
 
-            DataTable dt = CmdPgSQL.GetDataTable(sSQL);
-            return dt;
+            return CmdPgSQL.GetDataTable(sSQL);
         }
         /// <summary>
         /// Lấy danh sách loại kho
@@ -109,8 +108,7 @@ namespace HosPrinter.BangKe.Forms
                           " from  current.dmloaikhoql " +
                           " order by kho ";
 
-            DataTable dt = CmdPgSQL.GetDataTable(sSQL);
-            return dt;
+            return CmdPgSQL.GetDataTable(sSQL);
         }
         /// <summary>
         /// Lấy danh sách kho CP
@@ -126,8 +124,7 @@ namespace HosPrinter.BangKe.Forms
                           " from  current.dmkhocp " +
                           " where khoaduoc = " + iKhoaduoc.ToString();
 
-            DataTable dt = CmdPgSQL.GetDataTable(sSQL);
-            return dt;
+            return CmdPgSQL.GetDataTable(sSQL);
         }
 
         private void FrmBKXuatBLe_Load(object sender, System.EventArgs e)
@@ -227,8 +224,7 @@ namespace HosPrinter.BangKe.Forms
         /// <returns></returns>
         private DataTable GetHDBanLe(bool pTatca, string pTaiKhoan, string pDsKhoCP)
         {
-            string sSQL = " ";
-            sSQL = " SELECT ps.sohd, to_char(ps.ngayhd, 'dd/MM/yyyy') as ngayhd, "
+            string sSQL = " SELECT ps.sohd, to_char(ps.ngayhd, 'dd/MM/yyyy') as ngayhd, "
                   + "        case when ps.loaixn = 'xbl' "
                   + "        then 'Xuất bán lẻ' "
                   + "        end as loaixn, "
@@ -294,8 +290,7 @@ namespace HosPrinter.BangKe.Forms
         /// <returns></returns>
         private DataTable GetSPBanLe(bool pTatca, string pTaiKhoan, string pDsKhoCP)
         {
-            string sSQL = " ";
-            sSQL = " SELECT b.kho,ps.mahh,b.tenhh,b.dvt, "
+            string sSQL = " SELECT b.kho,ps.mahh,b.tenhh,b.dvt, "
                    + "        case when ps.loaixn = 'xbl' "
                    + "        then 'Xuất bán lẻ' "
                    + "        end as loaixn, "

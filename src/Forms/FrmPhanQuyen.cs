@@ -258,8 +258,7 @@ namespace HosPrinter.BangKe.Forms
                 strSql += "   ) ";
             try
             {  
-                bool exist = CmdPgSQL.GetString(strSql).toBool();
-                if (!exist)
+                if (!CmdPgSQL.GetString(strSql).toBool())
                 {
                     strSql = " insert into current.configquyen";
                     strSql += "(taikhoan, menutitle, xem, thaydoi, khocp, module, cap1, stt) ";

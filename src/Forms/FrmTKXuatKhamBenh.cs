@@ -851,8 +851,7 @@ namespace HosPrinter.BangKe.Forms
             ButtonClick(ctrlbtn.btnXem, e);
             // Column auto-resize is switched on only for screens wider than 1024 pixels. Narrower
             // screens keep the current setting.
-            int width = Screen.PrimaryScreen.Bounds.Width;
-            if (width > 1024)
+            if (Screen.PrimaryScreen.Bounds.Width > 1024)
             {
                 dgSP.ColumnAutoResize = true;
             }
@@ -1092,8 +1091,7 @@ namespace HosPrinter.BangKe.Forms
                 // The warehouse list is rebuilt for the chosen types and every entry is checked.
                 // For types K1 and K2 the grid filter becomes " kho IN ('K1','K2')".
                 cboKho.Clear();
-                DataTable dts = objThongKe.GetDsKhoql(vLOAIKHO);
-                cboKho.DropDownDataSource = dts;
+                cboKho.DropDownDataSource = objThongKe.GetDsKhoql(vLOAIKHO);
                 cboKho.CheckAll();
 
                 if (vLOAIKHO == "")

@@ -104,7 +104,7 @@ namespace HosPrinter.BangKe.Forms
                         ButtonStatusDetail(FormStatus.ThemCT);
                         //Đông y và tây dược
 
-                        strDongvaTayDuoc = HOSSytem.GetThamSo("DongvaTayDuoc").toStringDef();
+                        strDongvaTayDuoc = HOSSytem.GetThamSo("DongvaTayDuoc");
                         // The DongvaTayDuoc parameter sets the prescription type. "01" and "06"
                         // each fix the type and reset the days of use to 0. Any other value falls
                         // back to type "01" with the other attribute setting on the type field.
@@ -193,14 +193,12 @@ namespace HosPrinter.BangKe.Forms
                                                     // The line amount is quantity times the issue price,
                                                     // rounded to whole currency units. For example 3 ×
                                                     // 12500.4 = 37501.2, stored as 37501.
-                                                    double val = Math.Round(soLuong * Convert.ToDouble("0" + rowlohang["giaxuat"]?.ToString()), 0);
-                                                    newrow["thanhtien"] = val;
+                                                    newrow["thanhtien"] = Math.Round(soLuong * Convert.ToDouble("0" + rowlohang["giaxuat"]?.ToString()), 0);
                                                 }
                                                 else
                                                 {
                                                     newrow["soluong"] = toncuoi;
-                                                    double val = Math.Round(toncuoi * Convert.ToDouble("0" + rowlohang["giaxuat"]?.ToString()), 0);
-                                                    newrow["thanhtien"] = val;
+                                                    newrow["thanhtien"] = Math.Round(toncuoi * Convert.ToDouble("0" + rowlohang["giaxuat"]?.ToString()), 0);
                                                 }
                                                 dtChiTiet.Rows.Add(newrow);
                                                 dtChiTiet.AcceptChanges();
@@ -393,8 +391,7 @@ namespace HosPrinter.BangKe.Forms
                             // this number and customer code before an edit is saved.
                             string sqlCheckThu = $@"SELECT dathu FROM current.chungtu WHERE sohd={txtSoHD.Text.Trim().toPgVAR()}
 AND xoa=0 AND loaixn='xbl' AND makh={txtMaKH.Text.toPgVAR()} LIMIT 1;";
-                            string chk = GetString(sqlCheckThu);
-                            if (chk.toDecimal().Equals(1))
+                            if (GetString(sqlCheckThu).toDecimal().Equals(1))
                             {
                                 XMsgBox.Warn("Chứng từ đã thu. Không thể lưu.!", this);
                                 return;

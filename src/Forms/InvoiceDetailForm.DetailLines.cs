@@ -94,7 +94,6 @@ namespace HosPrinter.BangKe.Forms
 
                 // Holds copies of every visible line of the item being edited. One item may span
                 // several lots and prices.
-                dtSuaHangHetTon = new DataTable();
                 dtSuaHangHetTon = dt.Clone();
 
                 foreach (DataRow r in dt.Rows)
@@ -402,7 +401,7 @@ namespace HosPrinter.BangKe.Forms
                     // Expression columns fix the markup percent at the moment they are created.
                     // Example: thanhtien 200000 with ptbanle 5 gives thanhtientang 200000 + 200000
                     // * 0.01 * 5 = 210000.
-                    dt.Columns.Add("ptbanle", typeof(decimal), Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString()).ToString() ?? "");
+                    dt.Columns.Add("ptbanle", typeof(decimal), Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString()).ToString());
                     dt.Columns.Add("thanhtientang", typeof(decimal), "[thanhtien] + ([thanhtien] * 0.01 * " + Convert.ToDecimal("0" + dgDs.GetValue("ptbanle")?.ToString()).ToString() + ")");
                 }
                 // Only the schema is copied, so dtChiTiet starts empty, with the same columns as

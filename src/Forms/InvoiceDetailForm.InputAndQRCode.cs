@@ -44,7 +44,7 @@ namespace HosPrinter.BangKe.Forms
                     // Day ages count back from today. Month and year ages keep the day, and year
                     // ages keep the month, of the date already in the box; a day past the end of
                     // the month found becomes its last day.
-                    this.cboNgaySinh.Value = DateTime.Today.AddDays((double)(this.numTuoi.Value * -1));
+                    this.cboNgaySinh.Value = DateTime.Today.AddDays(this.numTuoi.Value * -1);
                 }
                 else if (this.mcboDVTuoi.Text == "Tháng")
                 {
@@ -360,7 +360,7 @@ namespace HosPrinter.BangKe.Forms
                 {
                     this.cboNgaySinh.IsNullDate = true;
                     this.cboNgaySinh.IsNullDate = false;
-                    this.cboNgaySinh.Value = this.dNgayHeThong.AddDays((double)-this.numTuoi.Value);
+                    this.cboNgaySinh.Value = this.dNgayHeThong.AddDays(-this.numTuoi.Value);
                 }
             }
             // iTuoi records the value as it stands after validation, including any value reset
@@ -700,7 +700,7 @@ namespace HosPrinter.BangKe.Forms
             };
             // The amount sent is the grid total of ThanhTien, and a null total becomes 0.
             objHosQRPay.settlementAmount = this.dgChiTiet.GetTotal(this.dgChiTiet.RootTable.Columns["ThanhTien"], Janus.Windows.GridEX.AggregateFunction.Sum).toDecimalForce0();
-            objHosQRPay.settlementAmountBangChu = objHosQRPay.settlementAmount.toDecimalForce0().ToStringNumberVN();
+            objHosQRPay.settlementAmountBangChu = objHosQRPay.settlementAmount.ToStringNumberVN();
             if (isHaveQRData)
             {
                 // Payment lines and their vouchers are built from the detail grid only when QR

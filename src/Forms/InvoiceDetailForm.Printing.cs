@@ -62,9 +62,7 @@ namespace HosPrinter.BangKe.Forms
                 // Without convenience-goods splitting, all detail rows go on one receipt.
                 DataTable dtThuocTam = ((DataTable)dgChiTiet.DataSource).DefaultView.ToTable();
 
-                DataTable dtInPhieuThu = dtThuocTam;
-
-                InPhieuThu(dtInPhieuThu, "Printer_XuatBanLe_PhieuThu", "Xuất bán lẻ");
+                InPhieuThu(dtThuocTam, "Printer_XuatBanLe_PhieuThu", "Xuất bán lẻ");
 
                 if (dgDs.GetValue("dain")?.ToString() != "1")
                 {
@@ -158,7 +156,7 @@ namespace HosPrinter.BangKe.Forms
 
                 string strTuNgay = cboNgay.Value.toLibraryAppTextNgay();
                 string tienchu = thanhtien1.toDecimal().ToStringNumberVN();
-                string tienchubh = thanhtiencpc.toDecimal().ToStringNumberVN();
+                string tienchubh = thanhtiencpc.ToStringNumberVN();
                 XtraRPT.Xtra.SetNew();
                 // The computed column is added to the caller's table. The Contains check keeps a
                 // second call from adding it twice. For example, tenhh "Paracetamol" with hamluong
