@@ -184,9 +184,9 @@ namespace HosPrinter.BangKe.CLSAdapter
             int iTuNgay = pTuNgay.toLibraryAppNgay2Number();
             int iDenNgay = pDenNgay.toLibraryAppNgay2Number();
 
-            // Each fragment ends in "ELSE CAST(0 AS DECIMAL)", and the templates supply "then {0} end". Every sum
-            // therefore reads CASE ... THEN value ELSE 0 END, and a non-matching line adds 0
-            // instead of null.
+            // Each fragment ends in "ELSE CAST(0 AS DECIMAL)", and the templates supply
+            // "then {0} end". Every sum therefore reads CASE ... THEN value ELSE 0 END, and a
+            // non-matching line adds 0 instead of null.
             string strCaseSoLuong = " CAST(COALESCE(a.soluong,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
             string strCaseThanhTien = " CAST(COALESCE(a.thanhtien,0) AS DECIMAL) ELSE CAST(0 AS DECIMAL) ";
 
